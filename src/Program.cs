@@ -15,6 +15,7 @@ namespace Fennovel.BP
     {
         public static LANGUAGE g_Language;
         public static COMMLINE ComLine;
+        private const string iniPath = "D:\\Fennovel BMS.ini";
 
         [DllImport("kernel32.dll", EntryPoint = "GetSystemDefaultLangID")]
         private static extern ushort GetSystemDefaultLangID();
@@ -31,7 +32,6 @@ namespace Fennovel.BP
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            string iniPath = "D:\\Fennovel BMS.ini";
             // Capacity 9 fits the longest chip name: "SH367306" is 8 characters plus the
             // terminator.
             StringBuilder buffer = new StringBuilder(9);
@@ -125,13 +125,22 @@ namespace Fennovel.BP
             Application.Run(new MainForm(serialPort));
         }
 
+        /// <summary>
+        /// Stores a value under the key in the Settings section of the INI file Main uses.
+        /// </summary>
         public static void SetConfigValue(string AppKey, string AppValue)
         {
+            WritePrivateProfileString("Settings", AppKey, AppValue, iniPath);
         }
 
+        /// <summary>
+        /// Reads the value stored under the key, or "" when there is none.
+        /// </summary>
         public static string GetConfigValue(string AppKey)
         {
-            return "";
+            StringBuilder buffer = new StringBuilder(256);
+            GetPrivateProfileString("Settings", AppKey, "", buffer, buffer.Capacity, iniPath);
+            return buffer.ToString();
         }
 
         /// <summary>

@@ -94,7 +94,8 @@ namespace Fennovel.BP.GUI
 
         private void BackUpGridView_Initialize1(ref DataGridView grid1, int index, ref BindingList<BackUpDataListItem> list1)
         {
-            grid1.AutoGenerateColumns = false;
+            // Columns are generated when DataSource is set (Mono does it only then).
+            grid1.AutoGenerateColumns = true;
             grid1.RowHeadersVisible = false;
             grid1.Font = new Font(new FontFamily("Microsoft Sans Serif"), 9);
             grid1.BackgroundColor = SystemColors.Control;

@@ -91,6 +91,24 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
     }
 
     /// <summary>
+    /// Reads the hub's spooler buffer: channel, start address (4 bytes) and buffer length (1 byte).
+    /// </summary>
+    class BulkCMD_Hub_Buffer : BulkCMD_Base
+    {
+        public override byte getBulkCMD()
+        {
+            return USB_HUB_READBUF;
+        }
+        public BulkCMD_Hub_Buffer(byte SubChannel)
+            : base(SubChannel)
+        {
+            m_cmd |= USB_HUB_READBUF;
+            m_BlockType = USBBlockType.USBCMD_TYPE_OUT64;
+            m_DirectIn = DirectInOut.DirectIn;
+        }
+    }
+
+    /// <summary>
     /// Has no StartInvoke override, so every call returns false. Create has no case for this class.
     /// </summary>
     class BulkCMD_HUB_Read : BulkCMD_Base
