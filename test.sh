@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Builds the program, the stand-ins and the tests, then runs the tests (under xvfb-run when there
-# is no display).
+# is no display). Extra arguments go to dotnet test, e.g. --filter FullyQualifiedName~ConnectTests.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 "$here/stubs/build.sh"
-export LD_PRELOAD="$here/stubs/build/libkernel32.so"
-cmd=(dotnet test "$here/tests/Fennovel.BP.Tests.csproj" --logger "console;verbosity=normal")
+export LD_PRELOAD="$here/stubs/build/libkernel32.so $here/stubs/build/libttyshim.so"
+cmd=(dotnet test "$here/tests/Fennovel.BP.Tests.csproj" --logger "console;verbosity=normal" "$@")
 if [ -n "${DISPLAY:-}" ]; then
     "${cmd[@]}"
 else
