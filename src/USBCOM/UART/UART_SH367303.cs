@@ -232,7 +232,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                     bytesSend[0] = twiadr;
                     bytesSend[1] = cmd;
-                    bytesSend[2] = 0x02;
+                    bytesSend[2] = 0x01;
 
                     // Dropping stale input before each send keeps bytes from an earlier attempt
                     // out of BytesToRead. It also keeps them out of the tail kept by
