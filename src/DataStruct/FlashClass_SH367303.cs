@@ -224,14 +224,14 @@ namespace Fennovel.BP.DataStruct
 
             // Dictionary keys are the decimal class IDs, so 82 is 0x52. Each chip address plus
             // length defines the range the conversions search.
-            AddClass(82, Create("GaugeSwitch", 0x0052, 19, ClassTypes.Unsealed367303, null, XDATAClass82, null));
+            AddClass(82, Create("GaugeSwitch", 0x0052, 30, ClassTypes.Unsealed367303, null, XDATAClass82, null));
             AddClass(83, Create("Chem ID", 0x0053, 82, ClassTypes.Unsealed367303, null, XDATAClass83, null));
             AddClass(84, Create("OCV B 0", 0x0054, 80, ClassTypes.Unsealed367303, null, XDATAClass84, null));
             AddClass(88, Create("Cell0 R_a flag", 0x0058, 32, ClassTypes.Unsealed367303, null, XDATAClass88, null));
-            AddClass(89, Create("xCell0 R_a flag", 0x0059, 30, ClassTypes.Unsealed367303, null, XDATAClass89, null));
+            AddClass(89, Create("xCell0 R_a flag", 0x0059, 32, ClassTypes.Unsealed367303, null, XDATAClass89, null));
             AddClass(85, Create("Rb_Hi 0", 0x55, 32, ClassTypes.Unsealed367303, null, XDATAClass85, null));
             AddClass(108, Create("Rb_Lo 0", 0x6C, 30, ClassTypes.Unsealed367303, null, XDATAClass108, null));
-            AddClass(80, Create("Load Select", 0x0050, 79, ClassTypes.Unsealed367303, null, XDATAClass80, null));
+            AddClass(80, Create("Load Select", 0x0050, 96, ClassTypes.Unsealed367303, null, XDATAClass80, null));
 
             // Assigned last, after all classes exist, because the hooks read the dictionary.
             AfterWriteAFI = AfterWriteAFI_Preform;
