@@ -17,7 +17,6 @@ namespace Fennovel.BP.GUI
 
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
             this.tabControl_Flash = new System.Windows.Forms.TabControl();
             this.tabPage_System = new System.Windows.Forms.TabPage();
             this.tabPage_Charge = new System.Windows.Forms.TabPage();
@@ -28,11 +27,8 @@ namespace Fennovel.BP.GUI
             this.panel_Button = new System.Windows.Forms.Panel();
             this.button_Read = new System.Windows.Forms.Button();
             this.button_Write = new System.Windows.Forms.Button();
-            this.contextMenuStrip_Grid = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem_WriteValue = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControl_Flash.SuspendLayout();
             this.panel_Button.SuspendLayout();
-            this.contextMenuStrip_Grid.SuspendLayout();
             this.SuspendLayout();
             // 
             // tabControl_Flash
@@ -125,20 +121,6 @@ namespace Fennovel.BP.GUI
             this.button_Write.UseVisualStyleBackColor = true;
             this.button_Write.Click += new System.EventHandler(this.button_Write_Click);
             // 
-            // contextMenuStrip_Grid
-            // 
-            this.contextMenuStrip_Grid.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem_WriteValue});
-            this.contextMenuStrip_Grid.Name = "contextMenuStrip_Grid";
-            this.contextMenuStrip_Grid.Size = new System.Drawing.Size(140, 26);
-            // 
-            // toolStripMenuItem_WriteValue
-            // 
-            this.toolStripMenuItem_WriteValue.Name = "toolStripMenuItem_WriteValue";
-            this.toolStripMenuItem_WriteValue.Size = new System.Drawing.Size(139, 22);
-            this.toolStripMenuItem_WriteValue.Text = "Write Value";
-            this.toolStripMenuItem_WriteValue.Click += new System.EventHandler(this.toolStripMenuItem_WriteValue_Click);
-            // 
             // Form_Flash
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -152,7 +134,6 @@ namespace Fennovel.BP.GUI
             this.Text = "Form_Flash";
             this.tabControl_Flash.ResumeLayout(false);
             this.panel_Button.ResumeLayout(false);
-            this.contextMenuStrip_Grid.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -169,7 +150,5 @@ namespace Fennovel.BP.GUI
         private System.Windows.Forms.Panel panel_Button;
         private System.Windows.Forms.Button button_Read;
         private System.Windows.Forms.Button button_Write;
-        private System.Windows.Forms.ContextMenuStrip contextMenuStrip_Grid;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_WriteValue;
     }
 }

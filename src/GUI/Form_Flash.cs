@@ -37,6 +37,12 @@ namespace Fennovel.BP.GUI
         private TabPage[] tabPages;
         private readonly List<DataGridView> grids = new List<DataGridView>();
 
+        /// <summary>
+        /// Completes when the view gets its window, that is when the main window shows, after its
+        /// constructor has configured the port.
+        /// </summary>
+        private readonly TaskCompletionSource<bool> windowCreated = new TaskCompletionSource<bool>();
+
         public Form_Flash(int index)
         {
             InitializeComponent();
@@ -194,7 +200,10 @@ namespace Fennovel.BP.GUI
             grid.CellFormatting += FlashGridView_CellFormatting;
             if (normal)
             {
-                grid.ContextMenuStrip = contextMenuStrip_Grid;
+                ToolStripMenuItem writeValue = new ToolStripMenuItem();
+                writeValue.Click += (sender, e) => WriteValueToChip(grid);
+                grid.ContextMenuStrip = new ContextMenuStrip();
+                grid.ContextMenuStrip.Items.Add(writeValue);
                 grid.CellMouseDown += FlashGridView_CellMouseDown;
             }
             grids.Add(grid);
@@ -362,15 +371,19 @@ namespace Fennovel.BP.GUI
             return ret;
         }
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            windowCreated.TrySetResult(true);
+        }
+
         /// <summary>
-        /// Called from the main window's timer thread for the first read.
+        /// The main window asks for the first read from its timer thread, and its first tick may
+        /// come while the window is still being built: the read then waits for the view's window.
         /// </summary>
         public Task RefreshFromFlash_AllAsync()
         {
-            return Task.Run(() =>
-            {
-                ReadAllFromChip();
-            });
+            return windowCreated.Task.ContinueWith(created => ReadAllFromChip(), TaskScheduler.Default);
         }
 
         /// <summary>
@@ -465,13 +478,13 @@ namespace Fennovel.BP.GUI
         }
 
         /// <summary>
-        /// Writes the row's value alone. The item checks the range and shows its own message; the
-        /// row shows the outcome when the item reports back.
+        /// Write Value of the grid's menu: writes the current row's value alone. The item checks
+        /// the range and shows its own message; the row shows the outcome when the item reports
+        /// back.
         /// </summary>
-        private void toolStripMenuItem_WriteValue_Click(object sender, EventArgs e)
+        private void WriteValueToChip(DataGridView grid)
         {
-            DataGridView grid = contextMenuStrip_Grid.SourceControl as DataGridView;
-            if (grid == null || grid.CurrentRow == null)
+            if (grid.CurrentRow == null)
             {
                 return;
             }
@@ -547,7 +560,6 @@ namespace Fennovel.BP.GUI
             {
                 button_Read.Text = "读取";
                 button_Write.Text = "写入";
-                toolStripMenuItem_WriteValue.Text = "写入该值";
                 tabPage_System.Text = "系统参数";
                 tabPage_Charge.Text = "充电参数";
                 tabPage_Discharge.Text = "放电参数";
@@ -557,7 +569,6 @@ namespace Fennovel.BP.GUI
             {
                 button_Read.Text = "Read";
                 button_Write.Text = "Write";
-                toolStripMenuItem_WriteValue.Text = "Write Value";
                 tabPage_System.Text = "System";
                 tabPage_Charge.Text = "Charge";
                 tabPage_Discharge.Text = "Discharge";
@@ -571,6 +582,8 @@ namespace Fennovel.BP.GUI
                     grid.Columns["m_Value"].HeaderText = "数值";
                     grid.Columns["m_Unit"].HeaderText = "单位";
                     grid.Columns[column_State].HeaderText = "状态";
+                    if (grid.ContextMenuStrip != null)
+                        grid.ContextMenuStrip.Items[0].Text = "写入该值";
                 }
                 else
                 {
@@ -578,6 +591,8 @@ namespace Fennovel.BP.GUI
                     grid.Columns["m_Value"].HeaderText = "Value";
                     grid.Columns["m_Unit"].HeaderText = "Unit";
                     grid.Columns[column_State].HeaderText = "State";
+                    if (grid.ContextMenuStrip != null)
+                        grid.ContextMenuStrip.Items[0].Text = "Write Value";
                 }
             }
             // Only the parameter pages have names in both languages; the AFI and UFI items keep
