@@ -1,23 +1,27 @@
+using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 using Fennovel.BP.DataStruct;
+using Fennovel.BP.GUI.subGUI;
 using Fennovel.BP.Tests.Harness;
 using Xunit;
 
 namespace Fennovel.BP.Tests
 {
     /// <summary>
-    /// J1, J3: the port dialog opens the stand-in's port, the main window starts on it, and
-    /// Option -> Comm Config closes and reopens it; the status panel follows.
+    /// J1, J3: the port dialog opens the stand-in's port and the main window starts on it;
+    /// Option -> Comm Config closes and reopens the port, and the status panel follows.
+    /// J5: the SingleLine/DoubleLine boxes set how the serial layer waits for a reply.
     /// </summary>
     public class ConnectTests
     {
         [Fact]
-        public void PortDialogOpensTheChipPortAndMainWindowShowsPortOK()
+        public void CommConfigClosesAndReopensThePortAndTheStatusPanelFollows()
         {
-            Domain.Run(ConnectScenario);
+            Domain.Run(CommConfigScenario);
         }
 
-        private static void ConnectScenario()
+        private static void CommConfigScenario()
         {
             using (Chip chip = Chip.Start("303"))
             {
@@ -26,8 +30,69 @@ namespace Fennovel.BP.Tests
                 Ui.Until(() => Ui.Get(main, () => port.Text) == "Port OK", "Port OK");
                 Assert.True(Communicator.ReadWord(0x01));
                 Assert.Equal(0x0E74, Communicator.GetDualByte());
+
+                Ui.Click(Ui.Field<ToolStripMenuItem>(main, "ComConfigToolStripMenuItem"), main);
+                Form_ComSelect dialog = Ui.WaitForm<Form_ComSelect>();
+                Assert.False(Ui.Get(dialog, () => Ui.Field<ComboBox>(dialog, "comboBox_ICName").Enabled));
+                Session.OpenPort(dialog);
+                Button openClose = Ui.Field<Button>(dialog, "btnOpenOrCloseSerial");
+                Ui.Click(openClose);
+                Ui.Until(() => Ui.Get(main, () => port.Text) == "Port Fail", "Port Fail once the port is closed");
+                Session.OpenPort(dialog);
+                Ui.Click(Ui.Field<Button>(dialog, "button_ok"));
+                Ui.WaitClosed(dialog);
+                Ui.Until(() => Ui.Get(main, () => port.Text) == "Port OK", "Port OK after reopening");
+                Assert.True(Communicator.ReadWord(0x01));
+                Assert.Equal(0x0E74, Communicator.GetDualByte());
                 Session.Exit(main);
             }
+        }
+
+        /// <summary>
+        /// On a single wire the program also waits for the echo of its request. With an echoing
+        /// line that wait ends at once; without one SINGLE still reads right but only after its
+        /// whole wait, while DOUBLE answers at once. (An echo sent in the same write as the reply
+        /// is read right in DOUBLE too, since the program keeps the tail of what arrived.)
+        /// </summary>
+        [Fact]
+        public void SingleLineWaitsForTheEchoAndDoubleLineDoesNot()
+        {
+            Domain.Run(WireScenario, null, "echo", true);
+            Domain.Run(WireScenario, null, "echo", false);
+        }
+
+        private static void WireScenario()
+        {
+            bool echo = Domain.Arg<bool>("echo");
+            using (Chip chip = Chip.Start("303", echo))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303", singleWire: true);
+                Assert.Equal(COMMLINE.SINGLE, Program.ComLine);
+                Assert.InRange(FastestRead(), echo ? 0 : 55, echo ? 50 : 1000);
+                if (!echo)
+                {
+                    Ui.Click(Ui.Field<CheckBox>(main, "checkBox_DOUBLE"));
+                    Ui.Until(() => Program.ComLine == COMMLINE.DOUBLE, "DoubleLine");
+                    Assert.False(Ui.Get(main, () => Ui.Field<CheckBox>(main, "checkBox_SINGLE").Checked));
+                    Assert.InRange(FastestRead(), 0, 50);
+                }
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
+        /// Reads Cell1 Voltage three times (each must be right) and returns the shortest time in ms.
+        /// </summary>
+        private static long FastestRead()
+        {
+            return Enumerable.Range(0, 3).Select(i =>
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                Assert.True(Communicator.ReadWord(0x01));
+                long ms = watch.ElapsedMilliseconds;
+                Assert.Equal(0x0E74, Communicator.GetDualByte());
+                return ms;
+            }).Min();
         }
     }
 }

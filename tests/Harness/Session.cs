@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using Fennovel.BP.GUI;
 using Fennovel.BP.GUI.subGUI;
 
 namespace Fennovel.BP.Tests.Harness
@@ -33,6 +34,18 @@ namespace Fennovel.BP.Tests.Harness
             Ui.Click(Ui.Field<Button>(dialog, "btnOpenOrCloseSerial"));
             Button ok = Ui.Field<Button>(dialog, "button_ok");
             Ui.Until(() => Ui.Get(dialog, () => ok.Visible), "the port to open");
+        }
+
+        /// <summary>
+        /// Waits for the program's message box, closes it with its OK button, returns its text.
+        /// </summary>
+        public static string Message()
+        {
+            Form_MessageBox box = Ui.WaitForm<Form_MessageBox>();
+            string text = Ui.Get(box, () => Ui.Field<Label>(box, "label_Message").Text);
+            Ui.Click(Ui.Field<Button>(box, "button_OK"));
+            Ui.WaitClosed(box);
+            return text;
         }
 
         public static void Exit(MainForm main)

@@ -1,0 +1,103 @@
+using System.Windows.Forms;
+using Fennovel.BP.GUI;
+using Fennovel.BP.Tests.Harness;
+using Xunit;
+
+namespace Fennovel.BP.Tests
+{
+    /// <summary>
+    /// J22: the PRO view's raw byte, word and buffer reads and writes (its button stays hidden, as
+    /// the designer leaves it; the tests raise its Click), and the failures the transfers detect.
+    /// </summary>
+    public class ProTests
+    {
+        private static Form_PRO OpenView(MainForm main)
+        {
+            Ui.Click(Ui.Field<Button>(main, "button_PRO"));
+            Form_PRO view = Form_PRO.GetSelectForm(0);
+            Ui.Until(() => Ui.Get(view, () => view.Visible), "the PRO view");
+            return view;
+        }
+
+        /// <summary>
+        /// Fills the text boxes (name, text, ...), clicks the button, returns the result line.
+        /// </summary>
+        private static string Press(Form_PRO view, string button, params string[] boxes)
+        {
+            Label result = Ui.Field<Label>(view, "labelResult");
+            Ui.Do(view, () =>
+            {
+                result.Text = "";
+                for (int i = 0; i < boxes.Length; i += 2)
+                    Ui.Field<TextBox>(view, boxes[i]).Text = boxes[i + 1];
+            });
+            Ui.Click(Ui.Field<Button>(view, button));
+            Ui.Until(() => Ui.Get(view, () => result.Text) != "", button + " to finish");
+            return Ui.Get(view, () => result.Text);
+        }
+
+        private static string Box(Form_PRO view, string name)
+        {
+            return Ui.Get(view, () => Ui.Field<TextBox>(view, name).Text);
+        }
+
+        [Fact]
+        public void RawByteWordAndBufferReadsAndWritesReachTheChip()
+        {
+            Domain.Run(RawScenario);
+        }
+
+        private static void RawScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                Form_PRO view = OpenView(main);
+                Assert.Equal("Read BYTE Success", Press(view, "button_BYTE_Read", "textBox_ReadBYTE_CMD", "0x01"));
+                Assert.Equal("0x0E", Box(view, "textBox_ReadBYTE_Data"));
+                Assert.Equal("Read WORD Success", Press(view, "button_WORD_Read", "textBox_ReadWORD_CMD", "0x01"));
+                Assert.Equal("0x0E74", Box(view, "textBox_ReadWORD_Data"));
+                Assert.Equal("Read Buffer Success", Press(view, "button_Buffer_Read", "textBox_ReadBuffer_CMD", "10", "textBox_ReadBuffer_Len", "4"));
+                Assert.Equal("FF FF FA 24 ", Box(view, "textBox_ReadBuffer_Buf"));
+
+                Assert.Equal("Write BYTE Success", Press(view, "button_BYTE_Write", "textBox_ReadBYTE_CMD", "21", "textBox_ReadBYTE_Data", "0x5A"));
+                Assert.Equal(new byte[] { 0x5A }, chip.Register(0x21));
+                Assert.Equal("Write WORD Success", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
+                Assert.Equal(new byte[] { 0x12, 0x34 }, chip.Register(0x20));
+                Assert.Equal("Write Buffer Success", Press(view, "button_Buffer_Write", "textBox_WriteBuffer_CMD", "22", "textBox_WriteBuffer_Len", "4", "textBox_WriteBuffer_Buf", "01 02 03"));
+                Assert.Equal(new byte[] { 1, 2, 3, 0 }, chip.Register(0x22));
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
+        /// A reply whose CRC is wrong and a chip that does not answer both end in Fail, with the
+        /// data box left as it was and nothing stored.
+        /// </summary>
+        [Fact]
+        public void BadCrcAndSilenceEndInFail()
+        {
+            Domain.Run(FailScenario);
+        }
+
+        private static void FailScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                Form_PRO view = OpenView(main);
+                chip.Corrupt = true;
+                Assert.Equal("Read WORD Fail", Press(view, "button_WORD_Read", "textBox_ReadWORD_CMD", "01", "textBox_ReadWORD_Data", ""));
+                Assert.Equal("", Box(view, "textBox_ReadWORD_Data"));
+                Assert.Equal("Read BYTE Fail", Press(view, "button_BYTE_Read", "textBox_ReadBYTE_CMD", "01"));
+                Assert.Equal("Read Buffer Fail", Press(view, "button_Buffer_Read", "textBox_ReadBuffer_CMD", "10", "textBox_ReadBuffer_Len", "4"));
+                chip.Corrupt = false;
+                chip.Silent = true;
+                Assert.Equal("Read WORD Fail", Press(view, "button_WORD_Read", "textBox_ReadWORD_CMD", "01"));
+                Assert.Equal("Write WORD Fail", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
+                Assert.Empty(chip.Register(0x20));
+                Session.Exit(main);
+            }
+        }
+    }
+}
