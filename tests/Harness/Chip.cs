@@ -54,12 +54,12 @@ namespace Fennovel.BP.Tests.Harness
             socat = Process.Start(start);
             try
             {
-                Ui.Until(() => File.Exists(Port) && File.Exists(DumpFile), "the chip stand-in to start at " + Port + " (" + dir + ")", 15000);
+                Ui.Until(() => File.Exists(Port) && File.Exists(DumpFile), "the chip stand-in to start at " + Port, 15000);
             }
-            catch
+            catch (TimeoutException e)
             {
                 Dispose();
-                throw;
+                throw new TimeoutException(e.Message + ": " + File.ReadAllText(Path.Combine(dir, "socat.log")));
             }
         }
 
