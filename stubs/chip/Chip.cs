@@ -409,10 +409,17 @@ internal static class Chip
 
     private static string HexText(byte[] b, int offset, int length)
     {
-        StringBuilder sb = new StringBuilder(length * 3);
-        for (int i = offset; i < offset + length; i++)
-            sb.Append(i > offset ? " " : "").Append(b[i].ToString("X2"));
-        return sb.ToString();
+        if (length == 0)
+            return "";
+        char[] text = new char[length * 3 - 1];
+        for (int i = 0; i < length; i++)
+        {
+            text[3 * i] = "0123456789ABCDEF"[b[offset + i] >> 4];
+            text[3 * i + 1] = "0123456789ABCDEF"[b[offset + i] & 15];
+            if (i + 1 < length)
+                text[3 * i + 2] = ' ';
+        }
+        return new string(text);
     }
 
     private static int Hex(string s)
