@@ -5,7 +5,9 @@ namespace Fennovel.BP.GUI
 {
     /// <summary>
     /// Control updates that are safe from worker threads: each one marshals to the control's
-    /// thread when needed and ignores a control disposed meanwhile, like the forms' SetText.
+    /// thread when needed and ignores a control disposed meanwhile, like the forms' SetText. Mono
+    /// also lets a closing window's control ask for Invoke and then throws InvalidOperationException
+    /// (the base of ObjectDisposedException): that is ignored the same way.
     /// </summary>
     internal static class WinformGUIInvoke
     {
@@ -17,7 +19,7 @@ namespace Fennovel.BP.GUI
                 {
                     control.Invoke(new Action<Control, bool>(SetEnabled), control, value);
                 }
-                catch (ObjectDisposedException)
+                catch (InvalidOperationException)
                 {
                 }
             }
@@ -33,7 +35,7 @@ namespace Fennovel.BP.GUI
                 {
                     picBox.Invoke(new Action<PictureBox, bool>(SetPicVisible), picBox, visible);
                 }
-                catch (ObjectDisposedException)
+                catch (InvalidOperationException)
                 {
                 }
             }
@@ -53,7 +55,7 @@ namespace Fennovel.BP.GUI
                 {
                     return (bool)strip.Invoke(new Func<StatusStrip, int, string, bool>(SetText), strip, itemIndex, text);
                 }
-                catch (ObjectDisposedException)
+                catch (InvalidOperationException)
                 {
                     return false;
                 }
