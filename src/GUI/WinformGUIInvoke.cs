@@ -5,9 +5,7 @@ namespace Fennovel.BP.GUI
 {
     /// <summary>
     /// Control updates that are safe from worker threads: each one marshals to the control's
-    /// thread when needed and ignores a control disposed meanwhile, like the forms' SetText. Mono
-    /// also lets a closing window's control ask for Invoke and then throws InvalidOperationException
-    /// (the base of ObjectDisposedException): that is ignored the same way.
+    /// thread when needed and ignores a control disposed meanwhile, like the forms' SetText.
     /// </summary>
     internal static class WinformGUIInvoke
     {
@@ -19,7 +17,7 @@ namespace Fennovel.BP.GUI
                 {
                     control.Invoke(new Action<Control, bool>(SetEnabled), control, value);
                 }
-                catch (InvalidOperationException)
+                catch (ObjectDisposedException)
                 {
                 }
             }
@@ -35,7 +33,7 @@ namespace Fennovel.BP.GUI
                 {
                     picBox.Invoke(new Action<PictureBox, bool>(SetPicVisible), picBox, visible);
                 }
-                catch (InvalidOperationException)
+                catch (ObjectDisposedException)
                 {
                 }
             }
@@ -55,7 +53,7 @@ namespace Fennovel.BP.GUI
                 {
                     return (bool)strip.Invoke(new Func<StatusStrip, int, string, bool>(SetText), strip, itemIndex, text);
                 }
-                catch (InvalidOperationException)
+                catch (ObjectDisposedException)
                 {
                     return false;
                 }
