@@ -1502,7 +1502,7 @@ namespace Fennovel.BP
                     SETTEXT Fun = new SETTEXT(SetText1);
                     control.Invoke(Fun, new object[] { control, value, strFont });
                 }
-                catch (System.InvalidOperationException)
+                catch (System.ObjectDisposedException)
                 { }
             }
             else
