@@ -34,9 +34,7 @@ namespace Fennovel.BP.Tests
 
         internal static void Exit(MainForm main)
         {
-            Ui.Click(Ui.Field<Button>(main, "button_Exit"));
-            Ui.Answer(Ui.WaitForm<Form_Exit>(), DialogResult.Yes);
-            Ui.WaitProgramEnd();
+            Session.Exit(main);
         }
 
         [Fact]

@@ -25,13 +25,19 @@ namespace Fennovel.BP.GUI
                 control.Enabled = value;
         }
 
+        /// <summary>
+        /// Asks the form, not the picture: Mono answers InvokeRequired from the control's own handle,
+        /// so a hidden picture (no handle yet) shown from a worker would get its handle there, and
+        /// every later Invoke on it would wait for that worker forever.
+        /// </summary>
         public static void SetPicVisible(this PictureBox picBox, bool visible)
         {
-            if (picBox.InvokeRequired)
+            Control owner = picBox.TopLevelControl ?? picBox;
+            if (owner.InvokeRequired)
             {
                 try
                 {
-                    picBox.Invoke(new Action<PictureBox, bool>(SetPicVisible), picBox, visible);
+                    owner.Invoke(new Action<PictureBox, bool>(SetPicVisible), picBox, visible);
                 }
                 catch (ObjectDisposedException)
                 {

@@ -78,6 +78,10 @@ namespace Fennovel.BP.Tests.Harness
                 {
                     AppDomain.CurrentDomain.SetData("scenario.failure", e.ToString());
                 }
+                finally
+                {
+                    Session.StopBackgroundTimers();
+                }
             }
         }
     }

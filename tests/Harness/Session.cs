@@ -1,4 +1,7 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Fennovel.BP.GUI;
 using Fennovel.BP.GUI.subGUI;
@@ -50,9 +53,44 @@ namespace Fennovel.BP.Tests.Harness
 
         public static void Exit(MainForm main)
         {
+            StopBackgroundTimer(main);
             Ui.Click(Ui.Field<Button>(main, "button_Exit"));
             Ui.Answer(Ui.WaitForm<Form_Exit>(), DialogResult.Yes);
             Ui.WaitProgramEnd();
+        }
+
+        /// <summary>
+        /// Stops the main window's timer of a program that is still running when its scenario ends
+        /// (one that failed midway), so that unloading the AppDomain does not abort a tick into the
+        /// message box its catch shows, which would block the unload.
+        /// </summary>
+        public static void StopBackgroundTimers()
+        {
+            MainForm[] open;
+            try
+            {
+                open = Application.OpenForms.OfType<MainForm>().ToArray();
+            }
+            catch (System.InvalidOperationException)
+            {
+                return;
+            }
+            foreach (MainForm main in open)
+                StopBackgroundTimer(main);
+        }
+
+        /// <summary>
+        /// The program's process ends with Program.Main, and the main window's 1-second timer with
+        /// it; here the AppDomain lives on until it is unloaded, and a tick on the closed window
+        /// would throw, show a message box on its pool thread and block the unload. So the timer is
+        /// stopped before exiting: a tick still running re-arms a stand-in timer that does nothing.
+        /// </summary>
+        private static void StopBackgroundTimer(MainForm main)
+        {
+            FieldInfo field = typeof(MainForm).GetField("timer_Background", BindingFlags.NonPublic | BindingFlags.Instance);
+            System.Threading.Timer timer = (System.Threading.Timer)field.GetValue(main);
+            field.SetValue(main, new System.Threading.Timer(state => { }, null, Timeout.Infinite, Timeout.Infinite));
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
         }
     }
 }

@@ -102,11 +102,21 @@ namespace Fennovel.BP.Tests.Harness
         }
 
         /// <summary>
-        /// Waits until no open form matches any more.
+        /// Waits until the form is closed (a closed dialog has lost its window handle).
         /// </summary>
         public static void WaitClosed(Form form, int timeout = Timeout)
         {
-            Until(() => form.IsDisposed || !Get(form, () => form.Visible), "the window " + form.Text + " to close", timeout);
+            Until(() =>
+            {
+                try
+                {
+                    return form.IsDisposed || !form.IsHandleCreated || !Get(form, () => form.Visible);
+                }
+                catch (InvalidOperationException)
+                {
+                    return true;
+                }
+            }, "a window to close", timeout);
         }
 
         public static void Until(Func<bool> condition, string what, int timeout = Timeout)
