@@ -136,6 +136,12 @@ namespace Fennovel.BP.Tests
             }
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "englishToolStripMenuItem"), main);
             Ui.Until(() => Ui.Get(main, () => main.Text).StartsWith("Fennovel"), "the main window to switch to English");
+            // The status labels are rewritten by the 1-second timer, whose tick may still carry
+            // the language it started with: wait for the next one.
+            for (int wait = 0; wait < 30 && !Enumerable.Range(0, views.Length).All(i => english[i].SequenceEqual(Captions(views[i]))); wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
             for (int i = 0; i < views.Length; i++)
             {
                 Assert.Equal(english[i], Captions(views[i]));
