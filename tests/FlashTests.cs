@@ -74,18 +74,6 @@ namespace Fennovel.BP.Tests
         }
 
         /// <summary>
-        /// Waits for the program's message box, closes it with OK and returns its text.
-        /// </summary>
-        private static string Message()
-        {
-            Form_MessageBox box = Ui.WaitForm<Form_MessageBox>();
-            string text = Ui.Get(box, () => Ui.Field<Label>(box, "label_Message").Text);
-            Ui.Click(Ui.Field<Button>(box, "button_OK"));
-            Ui.Until(() => box.IsDisposed || !box.Visible, "the message to close");
-            return text;
-        }
-
-        /// <summary>
         /// Answers Mono's file dialog (Open or Save) with the file's path.
         /// </summary>
         private static void AnswerFileDialog(string path)
@@ -102,7 +90,7 @@ namespace Fennovel.BP.Tests
             string path = Path.Combine(Domain.NewFolder(), "flash.txt");
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "saveDataFlashTiletxtToolStripMenuItem"), main);
             AnswerFileDialog(path);
-            Assert.Equal("Save DataFlash File Success!", Message());
+            Assert.Equal("Save DataFlash File Success!", Session.Message());
             return path;
         }
 
@@ -110,7 +98,7 @@ namespace Fennovel.BP.Tests
         {
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "openDataFlashFiletxtToolStripMenuItem"), main);
             AnswerFileDialog(path);
-            return Message();
+            return Session.Message();
         }
 
         #endregion
@@ -168,7 +156,7 @@ namespace Fennovel.BP.Tests
                 Ui.Do(view, () => row.DataGridView.CurrentCell = row.Cells["m_Value"]);
                 Ui.Click(row.DataGridView.ContextMenuStrip.Items[0], view);
                 string limits = "The value entered is out of limits. Please enter a value between 0 and 31200";
-                Assert.Equal(limits, Message());
+                Assert.Equal(limits, Session.Message());
                 Ui.Until(() => Cell(view, "Over Voltage Release", "State") == limits, "the row to show the message");
                 Assert.Equal(new byte[] { 0x0F, 0xA0 }, chip.FlashClass(0x02).Skip(2).Take(2));
                 Session.Exit(main);
@@ -289,7 +277,7 @@ namespace Fennovel.BP.Tests
                 byte[][] before = Enumerable.Range(0x7B, 5).Select(id => chip.FlashClass((byte)id)).ToArray();
                 Edit(view, "Chem ID", "1234");
                 WritePage(view, "Chem ID");
-                Assert.Equal(Assert.Throws<KeyNotFoundException>(() => FlashClass.GetClassBuffer(0x22)).Message, Message());
+                Assert.Equal(Assert.Throws<KeyNotFoundException>(() => FlashClass.GetClassBuffer(0x22)).Message, Session.Message());
                 byte[][] after = Enumerable.Range(0x7B, 5).Select(id => chip.FlashClass((byte)id)).ToArray();
                 Assert.Equal(2, Enumerable.Range(0, 5).Sum(c => Enumerable.Range(0, 96).Count(i => before[c][i] != after[c][i])));
                 Edit(view, "Chem ID", "0000");
