@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.Linq;
 using System.Windows.Forms;
 using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI.subGUI;
@@ -49,13 +47,11 @@ namespace Fennovel.BP.Tests
         }
 
         /// <summary>
-        /// On a single wire the program also waits for the echo of its request. With an echoing
-        /// line that wait ends at once; without one SINGLE still reads right but only after its
-        /// whole wait, while DOUBLE answers at once. (An echo sent in the same write as the reply
-        /// is read right in DOUBLE too, since the program keeps the tail of what arrived.)
+        /// On a single wire the request comes back before the reply: SINGLE waits for both and
+        /// reads right, DOUBLE takes the echo for the reply. Without the echo DOUBLE reads right.
         /// </summary>
         [Fact]
-        public void SingleLineWaitsForTheEchoAndDoubleLineDoesNot()
+        public void SingleLineReadsAnEchoingLineAndDoubleLineDoesNot()
         {
             Domain.Run(WireScenario, null, "echo", true);
             Domain.Run(WireScenario, null, "echo", false);
@@ -66,33 +62,25 @@ namespace Fennovel.BP.Tests
             bool echo = Domain.Arg<bool>("echo");
             using (Chip chip = Chip.Start("303", echo))
             {
-                MainForm main = Session.OpenMainWindow("SH367303", singleWire: true);
-                Assert.Equal(COMMLINE.SINGLE, Program.ComLine);
-                Assert.InRange(FastestRead(), echo ? 0 : 55, echo ? 50 : 1000);
-                if (!echo)
+                MainForm main = Session.OpenMainWindow("SH367303", singleWire: echo);
+                if (echo)
                 {
+                    Assert.Equal(COMMLINE.SINGLE, Program.ComLine);
+                    Assert.True(Communicator.ReadWord(0x01));
+                    Assert.Equal(0x0E74, Communicator.GetDualByte());
                     Ui.Click(Ui.Field<CheckBox>(main, "checkBox_DOUBLE"));
                     Ui.Until(() => Program.ComLine == COMMLINE.DOUBLE, "DoubleLine");
                     Assert.False(Ui.Get(main, () => Ui.Field<CheckBox>(main, "checkBox_SINGLE").Checked));
-                    Assert.InRange(FastestRead(), 0, 50);
+                    Assert.False(Communicator.ReadWord(0x01));
+                }
+                else
+                {
+                    Assert.Equal(COMMLINE.DOUBLE, Program.ComLine);
+                    Assert.True(Communicator.ReadWord(0x01));
+                    Assert.Equal(0x0E74, Communicator.GetDualByte());
                 }
                 Session.Exit(main);
             }
-        }
-
-        /// <summary>
-        /// Reads Cell1 Voltage three times (each must be right) and returns the shortest time in ms.
-        /// </summary>
-        private static long FastestRead()
-        {
-            return Enumerable.Range(0, 3).Select(i =>
-            {
-                Stopwatch watch = Stopwatch.StartNew();
-                Assert.True(Communicator.ReadWord(0x01));
-                long ms = watch.ElapsedMilliseconds;
-                Assert.Equal(0x0E74, Communicator.GetDualByte());
-                return ms;
-            }).Min();
         }
     }
 }

@@ -5,8 +5,8 @@
 //
 //   mono chip.exe IMAGE [--echo] [--dump FILE] [--silent FLAGFILE] [--corrupt FLAGFILE]
 //
-//   --echo     sends each request back in front of its reply (in the same write), as a
-//              single-wire adapter does
+//   --echo     sends each request back at once and the reply 30 ms later, as on a single wire,
+//              where the adapter hears its own request before the chip answers
 //   --dump     writes the whole memory to FILE (image format) after every frame that changes it
 //   --silent   answers nothing (and stores nothing) while FLAGFILE exists
 //   --corrupt  inverts the last byte of every reply (its CRC, sum or ACK) while FLAGFILE exists
@@ -31,6 +31,7 @@ using System.Text;
 internal static class Chip
 {
     private const byte Ack = 0x5A, Nack = 0xFF;
+    private const int EchoGap = 30;
     private static readonly byte[][] reg = new byte[256][];
     private static readonly Dictionary<int, byte[]> ctrl = new Dictionary<int, byte[]>
     {
@@ -103,10 +104,15 @@ internal static class Chip
                     Dump();
                 if (reply != null && corrupt != null && File.Exists(corrupt))
                     reply[reply.Length - 1] ^= 0xFF;
-                byte[] send = echo ? frame.Concat(reply ?? new byte[0]).ToArray() : reply;
-                if (send != null && send.Length > 0)
+                if (echo)
                 {
-                    output.Write(send, 0, send.Length);
+                    output.Write(frame, 0, frame.Length);
+                    output.Flush();
+                    System.Threading.Thread.Sleep(EchoGap);
+                }
+                if (reply != null && reply.Length > 0)
+                {
+                    output.Write(reply, 0, reply.Length);
                     output.Flush();
                 }
             }
