@@ -64,7 +64,7 @@ namespace Fennovel.BP.GUI
             this.dataGridView_SBS.TabIndex = 0;
             this.dataGridView_SBS.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.dataGridView_SBS_CellBeginEdit);
             this.dataGridView_SBS.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView_SBS_CellValidating);
-            this.dataGridView_SBS.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataGridView_SBS_CurrentCellDirtyStateChanged);
+            this.dataGridView_SBS.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_SBS_CellContentClick);
             // 
             // column_Name
             // 

@@ -241,6 +241,9 @@ namespace Fennovel.BP.GUI
                 }
             }
             FlagBitGroup.UpdateDataGridView(ChannelIndex, ref dataGridView_PackStatus, ref dataGridView_BatteryStatus);
+            // Mono does not repaint a cell whose style colour changes.
+            dataGridView_PackStatus.Invalidate();
+            dataGridView_BatteryStatus.Invalidate();
         }
 
         #endregion
@@ -273,15 +276,15 @@ namespace Fennovel.BP.GUI
         }
 
         /// <summary>
-        /// A Scan or Log tick takes effect at once, and the row shows the other box it changed.
+        /// A click on a Scan or Log box takes effect at once, and the row shows the other box it
+        /// changed.
         /// </summary>
-        private void dataGridView_SBS_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        private void dataGridView_SBS_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            int column = dataGridView_SBS.CurrentCell.ColumnIndex;
-            if (dataGridView_SBS.IsCurrentCellDirty && (column == column_Scan.Index || column == column_Log.Index))
+            if (e.ColumnIndex == column_Scan.Index || e.ColumnIndex == column_Log.Index)
             {
-                dataGridView_SBS.CommitEdit(DataGridViewDataErrorContexts.Commit);
-                dataGridView_SBS.InvalidateRow(dataGridView_SBS.CurrentCell.RowIndex);
+                dataGridView_SBS.EndEdit();
+                dataGridView_SBS.InvalidateRow(e.RowIndex);
             }
         }
 

@@ -27,11 +27,17 @@ namespace Fennovel.BP.GUI
 
         public static void SetPicVisible(this PictureBox picBox, bool visible)
         {
-            if (picBox.InvokeRequired)
+            // Mono answers InvokeRequired false for a control without a handle (a picture never
+            // shown yet), which would create its handle on the calling thread; the nearest parent
+            // with a handle tells the owning thread instead.
+            Control owner = picBox;
+            while (!owner.IsHandleCreated && owner.Parent != null)
+                owner = owner.Parent;
+            if (owner.InvokeRequired)
             {
                 try
                 {
-                    picBox.Invoke(new Action<PictureBox, bool>(SetPicVisible), picBox, visible);
+                    owner.Invoke(new Action<PictureBox, bool>(SetPicVisible), picBox, visible);
                 }
                 catch (ObjectDisposedException)
                 {
