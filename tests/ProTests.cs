@@ -11,8 +11,14 @@ namespace Fennovel.BP.Tests
     /// </summary>
     public class ProTests
     {
+        /// <summary>
+        /// Scanning is turned off first: the byte read and the word write take no lock, so their
+        /// frames would meet the scan's on the wire.
+        /// </summary>
         private static Form_PRO OpenView(MainForm main)
         {
+            Ui.Click(Ui.Field<ToolStripMenuItem>(main, "scanoffToolStripMenuItem"), main);
+            Ui.Until(() => !Form_SBS.GetSelectForm(0).IsScaning, "Scan Off");
             Ui.Click(Ui.Field<Button>(main, "button_PRO"));
             Form_PRO view = Form_PRO.GetSelectForm(0);
             Ui.Until(() => Ui.Get(view, () => view.Visible), "the PRO view");
