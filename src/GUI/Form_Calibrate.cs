@@ -105,19 +105,20 @@ namespace Fennovel.BP.GUI
             }
             foreach (CaliCMD cmd in caliDict.Keys)
             {
-                DataGridViewRow row = dataGridView_Cali.Rows[dataGridView_Cali.Rows.Add()];
+                // The row is built with its own cells: Mono inserts, instead of replacing, a cell
+                // set through the indexer.
+                bool hasSBS = sbsDict != null && sbsDict.ContainsKey(cmd);
+                DataGridViewRow row = new DataGridViewRow();
+                row.Cells.AddRange(new DataGridViewTextBoxCell(), new DataGridViewTextBoxCell(), new DataGridViewTextBoxCell(),
+                    hasSBS ? (DataGridViewCell)new DataGridViewCheckBoxCell() : new DataGridViewTextBoxCell(),
+                    hasSBS || cmd == CaliCMD.CaliCellVolt ? (DataGridViewCell)new DataGridViewButtonCell { UseColumnTextForButtonValue = true } : new DataGridViewTextBoxCell());
+                row = dataGridView_Cali.Rows[dataGridView_Cali.Rows.Add(row)];
                 row.Tag = cmd;
-                if (sbsDict == null || !sbsDict.ContainsKey(cmd))
+                if (!hasSBS)
                 {
                     row.Cells[columnOffset_Reference].ReadOnly = true;
                     row.Cells[columnOffset_Reference].Style.BackColor = SystemColors.Control;
-                    row.Cells[columnOffset_Select] = new DataGridViewTextBoxCell();
                     row.Cells[columnOffset_Select].ReadOnly = true;
-                    if (cmd != CaliCMD.CaliCellVolt)
-                    {
-                        row.Cells[columnOffset_Calibrate] = new DataGridViewTextBoxCell();
-                        row.Cells[columnOffset_Calibrate].ReadOnly = true;
-                    }
                 }
             }
             timer_Measured.Enabled = dataGridView_Cali.Rows.Count > 0;
@@ -284,6 +285,7 @@ namespace Fennovel.BP.GUI
 
         private void button_CaliSelected_Click(object sender, EventArgs e)
         {
+            // Every ticked row, in the registry's order.
             Calibrate(caliNames.Keys.ToArray(), false, Calibration.DoCalibrate);
         }
 
