@@ -241,7 +241,7 @@ namespace Fennovel.BP.GUI.subGUI
             SetGUIEnabled(true);
             isUpdating = false;
             Form_MessageBox submsg = new Form_MessageBox(result);
-            submsg.ShowDialog();
+            submsg.Show();
         }
 
         /// <summary>
