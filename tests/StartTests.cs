@@ -126,7 +126,7 @@ namespace Fennovel.BP.Tests
         {
             File.WriteAllText(IniFile, "[Settings]\nLanguage=0\nSelectedIC=SH367309\n");
             MainForm main = OpenMainWindow();
-            Control[] views = { main, Form_BackUp.GetSelectForm(0), Form_AFE.GetSelectForm(0) };
+            Control[] views = { main, Form_SBS.GetSelectForm(0), Form_BackUp.GetSelectForm(0), Form_Calibrate.GetSelectForm(0), Form_AFE.GetSelectForm(0) };
             string[][] english = views.Select(Captions).ToArray();
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "chineseToolStripMenuItem"), main);
             Ui.Until(() => Ui.Get(main, () => main.Text).StartsWith("中颖"), "the main window to switch to Chinese");
