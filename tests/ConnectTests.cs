@@ -26,6 +26,7 @@ namespace Fennovel.BP.Tests
                 MainForm main = Session.OpenMainWindow("SH367303");
                 Label port = Ui.Field<Label>(main, "label_Port");
                 Ui.Until(() => Ui.Get(main, () => port.Text) == "Port OK", "Port OK");
+                Session.WaitStartRead();
                 Assert.True(Communicator.ReadWord(0x01));
                 Assert.Equal(0x0E74, Communicator.GetDualByte());
 

@@ -34,6 +34,7 @@ namespace Fennovel.BP.Tests
                 MainForm main = Session.OpenMainWindow("SH367303");
                 Form_SBS view = Form_SBS.GetSelectForm(0);
                 WaitValue(view, "Cell1 Voltage", "3700");
+                Session.WaitStartRead();
                 Ui.Click(Menu(main, "scanoffToolStripMenuItem"), main);
                 Ui.Until(() => Ui.Get(main, () => Menu(main, "scanonToolStripMenuItem").Enabled), "Scan On to be offered");
                 Assert.False(view.IsScaning);

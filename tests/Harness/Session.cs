@@ -27,6 +27,17 @@ namespace Fennovel.BP.Tests.Harness
         }
 
         /// <summary>
+        /// Waits for the MCU view's read at start to fill its first row; when that read ends it
+        /// turns scanning back on and it holds the line, so tests of the line wait for it.
+        /// </summary>
+        public static void WaitStartRead()
+        {
+            Form_Flash flash = Form_Flash.GetSelectForm(0);
+            DataGridView grid = Ui.Field<System.Collections.Generic.List<DataGridView>>(flash, "grids")[0];
+            Ui.Until(() => Ui.Get(flash, () => (string)grid.Rows[0].Cells["State"].FormattedValue) == "OK", "the MCU view's start read");
+        }
+
+        /// <summary>
         /// Picks Chip.Port in a port dialog and clicks Open Comm until the port is open.
         /// </summary>
         public static void OpenPort(Form_ComSelect dialog)
