@@ -70,7 +70,6 @@ namespace Fennovel.BP.Tests
             {
                 MainForm main = Session.OpenMainWindow("SH367303");
                 // Scanning off, so that only the calibration moves the status-strip bar.
-                Session.WaitStartRead();
                 Ui.Click(Ui.Field<ToolStripMenuItem>(main, "scanoffToolStripMenuItem"), main);
                 Form_Calibrate view = OpenView(main);
                 Assert.Equal(22, Ui.Get(view, () => Ui.Field<DataGridView>(view, "dataGridView_Cali").Rows.Count));

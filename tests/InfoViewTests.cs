@@ -34,7 +34,6 @@ namespace Fennovel.BP.Tests
                 MainForm main = Session.OpenMainWindow("SH367303");
                 Form_SBS view = Form_SBS.GetSelectForm(0);
                 WaitValue(view, "Cell1 Voltage", "3700");
-                Session.WaitStartRead();
                 Ui.Click(Menu(main, "scanoffToolStripMenuItem"), main);
                 Ui.Until(() => Ui.Get(main, () => Menu(main, "scanonToolStripMenuItem").Enabled), "Scan On to be offered");
                 Assert.False(view.IsScaning);
@@ -70,7 +69,7 @@ namespace Fennovel.BP.Tests
                 Assert.Equal("5000", Value(view, "FullChargeCapacity"));
                 Assert.Equal("80", Value(view, "RSOC"));
                 Assert.Equal("000B", Value(view, "Pack Status"));
-                Assert.Equal("Scan OK", Ui.Get(main, () => Ui.Field<ToolStripItem>(main, "label_MassCommStatus").Text));
+                Ui.Until(() => Ui.Get(main, () => Ui.Field<ToolStripItem>(main, "label_MassCommStatus").Text) == "Scan OK", "Scan OK");
                 // Bit 0 sits in the last column of the lower row; set bits are red, clear ones green.
                 DataGridView pack = Ui.Field<DataGridView>(view, "dataGridView_PackStatus");
                 DataGridView battery = Ui.Field<DataGridView>(view, "dataGridView_BatteryStatus");

@@ -12,12 +12,11 @@ namespace Fennovel.BP.Tests
     public class ProTests
     {
         /// <summary>
-        /// Scanning is turned off first, once the start read that turns it back on has ended: the
-        /// byte read and the word write take no lock, so their frames would meet the scan's.
+        /// Scanning is turned off first: the byte read and the word write take no lock, so their
+        /// frames would meet the scan's on the wire.
         /// </summary>
         private static Form_PRO OpenView(MainForm main)
         {
-            Session.WaitStartRead();
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "scanoffToolStripMenuItem"), main);
             Ui.Until(() => !Form_SBS.GetSelectForm(0).IsScaning, "Scan Off");
             Ui.Click(Ui.Field<Button>(main, "button_PRO"));

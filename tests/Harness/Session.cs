@@ -23,14 +23,16 @@ namespace Fennovel.BP.Tests.Harness
             Form_ComSelect dialog = Ui.WaitForm<Form_ComSelect>();
             OpenPort(dialog);
             Ui.Click(Ui.Field<Button>(dialog, "button_ok"));
-            return Ui.WaitForm<MainForm>();
+            MainForm main = Ui.WaitForm<MainForm>();
+            WaitStartRead();
+            return main;
         }
 
         /// <summary>
-        /// Waits for the MCU view's read at start to fill its first row; when that read ends it
-        /// turns scanning back on and it holds the line, so tests of the line wait for it.
+        /// Waits for the MCU view's read at start to fill its first row, as a user waits for the
+        /// values: that read holds the line, and when it ends it turns scanning back on.
         /// </summary>
-        public static void WaitStartRead()
+        private static void WaitStartRead()
         {
             Form_Flash flash = Form_Flash.GetSelectForm(0);
             DataGridView grid = Ui.Field<System.Collections.Generic.List<DataGridView>>(flash, "grids")[0];
