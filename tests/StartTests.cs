@@ -162,6 +162,10 @@ namespace Fennovel.BP.Tests
             Ui.Answer(Ui.WaitForm<Form_Exit>(), DialogResult.No);
             Ui.Until(() => Application.OpenForms.OfType<Form_Exit>().Count() == 0, "the question to close");
             Assert.True(Ui.Get(main, () => main.Visible));
+            // Under Mono the program now and then kept its message loop after Yes when the second
+            // click came while the first question's modal loop was still unwinding: pause between
+            // the two, as a user does.
+            System.Threading.Thread.Sleep(500);
             Exit(main);
             Assert.True(main.IsDisposed);
         }

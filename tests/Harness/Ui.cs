@@ -44,7 +44,7 @@ namespace Fennovel.BP.Tests.Harness
         public static void WaitProgramEnd(int timeout = Timeout)
         {
             if (!uiThread.Join(timeout))
-                throw new TimeoutException("the program did not end");
+                throw new TimeoutException("the program did not end; open: " + OpenFormsText());
             if (uiFailure != null)
                 throw new Exception("the program failed", uiFailure);
         }
@@ -98,7 +98,9 @@ namespace Fennovel.BP.Tests.Harness
 
         private static string DescribeLabels(Form f)
         {
-            return f.GetType().Name.Contains("MessageBox") || f.GetType().Name.Contains("Exception") ? " [" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)) + "]" : "";
+            // Mono's MessageBoxForm draws its text itself, from the field msgbox_text.
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return f.GetType().Name.Contains("MessageBox") || f.GetType().Name.Contains("Exception") ? " [" + (text == null ? "" : text.GetValue(f) + "|") + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)) + "]" : "";
         }
 
         /// <summary>
