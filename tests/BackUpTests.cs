@@ -52,10 +52,7 @@ namespace Fennovel.BP.Tests
                 // The handler's own SaveFileDialog (Mono's): type a file name and press Save.
                 string file = Path.Combine(Directory.GetCurrentDirectory(), "backup.txt");
                 Ui.Click(Ui.Field<Button>(view, "button_Save"));
-                Form dialogForm = Ui.WaitForm("DialogForm");
-                object saveDialog = Ui.Field<object>(dialogForm, "owner");
-                Ui.Do(dialogForm, () => Ui.Field<ComboBox>(saveDialog, "fileNameComboBox").Text = file);
-                Ui.Click(Ui.Field<Button>(saveDialog, "openSaveButton"));
+                Ui.AnswerFileDialog(file);
                 Assert.Equal("Save BackUp File Success!", Session.Message());
                 string[] lines = File.ReadAllLines(file);
                 Assert.Equal("[BackUpData]", lines[0]);

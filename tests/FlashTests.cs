@@ -73,23 +73,11 @@ namespace Fennovel.BP.Tests
             Ui.Click(Ui.Field<Button>(view, "button_Write"));
         }
 
-        /// <summary>
-        /// Answers Mono's file dialog (Open or Save) with the file's path.
-        /// </summary>
-        private static void AnswerFileDialog(string path)
-        {
-            Form form = Ui.WaitForm("DialogForm");
-            FileDialog dialog = Ui.Field<FileDialog>(form, "owner");
-            ComboBox fileName = Ui.Field<ComboBox>(dialog, "fileNameComboBox");
-            Ui.Do(form, () => fileName.Text = path);
-            Ui.Click(Ui.Field<Button>(dialog, "openSaveButton"));
-        }
-
         private static string SaveFile(MainForm main)
         {
             string path = Path.Combine(Domain.NewFolder(), "flash.txt");
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "saveDataFlashTiletxtToolStripMenuItem"), main);
-            AnswerFileDialog(path);
+            Ui.AnswerFileDialog(path);
             Assert.Equal("Save DataFlash File Success!", Session.Message());
             return path;
         }
@@ -97,7 +85,7 @@ namespace Fennovel.BP.Tests
         private static string OpenFile(MainForm main, string path)
         {
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "openDataFlashFiletxtToolStripMenuItem"), main);
-            AnswerFileDialog(path);
+            Ui.AnswerFileDialog(path);
             return Session.Message();
         }
 
@@ -306,7 +294,7 @@ namespace Fennovel.BP.Tests
             Ui.Until(() => Ui.Get(view, () => (string)row.Cells["m_Name"].FormattedValue) == "充电截止电压", "the Chinese name");
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "englishToolStripMenuItem"), main);
             Ui.Until(() => Ui.Get(view, () => (string)row.Cells["m_Name"].FormattedValue) == "Charge End Voltage", "the English name");
-            StartTests.Exit(main);
+            Session.Exit(main);
         }
     }
 }

@@ -196,7 +196,7 @@ namespace Fennovel.BP.Tests
                 WaitValue(view, "Cell1 Voltage", "3700");
 
                 Ui.Click(logMenu, main);
-                Ui.Click(Ui.Field<Button>(FileDialog("Select Log File"), "cancelButton"));
+                Ui.Click(Ui.Field<Button>(Ui.FileDialog("Select Log File"), "cancelButton"));
                 Ui.Until(() => Application.OpenForms.Cast<Form>().All(f => f.GetType().Name != "DialogForm"), "the dialog to close");
                 Assert.False(view.IsLoging);
                 Assert.Equal("Start Log File", Ui.Get(main, () => logMenu.Text));
@@ -208,7 +208,7 @@ namespace Fennovel.BP.Tests
                 Ui.Call(grid, "OnCellContentClick", new DataGridViewCellEventArgs(4, row));
                 string path = Path.Combine(Domain.NewFolder(), "log.txt");
                 Ui.Click(logMenu, main);
-                ChooseFile(path);
+                Ui.AnswerFileDialog(path, "Select Log File");
                 Ui.Until(() => Ui.Get(main, () => logMenu.Text) == "Stop Log File", "Stop Log File");
                 Ui.Until(() => ReadLines(path).Length >= 3, "two log lines");
                 Ui.Click(logMenu, main);
@@ -227,27 +227,6 @@ namespace Fennovel.BP.Tests
                 }
                 Session.Exit(main);
             }
-        }
-
-        /// <summary>
-        /// The SaveFileDialog under Mono is its own form (type DialogForm) whose owner is the
-        /// dialog component; returns that component once its form is open with the title.
-        /// </summary>
-        private static FileDialog FileDialog(string title)
-        {
-            Form form = Ui.WaitForm<Form>(f => f.GetType().Name == "DialogForm" && f.Text == title);
-            return Ui.Field<FileDialog>(form, "owner");
-        }
-
-        /// <summary>
-        /// Types the path into the file name box of the open log dialog and clicks Save.
-        /// </summary>
-        private static void ChooseFile(string path)
-        {
-            FileDialog dialog = FileDialog("Select Log File");
-            ComboBox name = Ui.Field<ComboBox>(dialog, "fileNameComboBox");
-            Ui.Do(name, () => name.Text = path);
-            Ui.Click(Ui.Field<Button>(dialog, "openSaveButton"));
         }
 
         private static string[] ReadLines(string path)
@@ -288,21 +267,21 @@ namespace Fennovel.BP.Tests
 
             string path = Path.Combine(Domain.NewFolder(), "log.txt");
             Ui.Click(Menu(main, "startLogFileToolStripMenuItem"), main);
-            ChooseFile(path);
+            Ui.AnswerFileDialog(path, "Select Log File");
             Ui.Until(() => view.IsLoging, "logging to start");
             Stopwatch watch = Stopwatch.StartNew();
             Ui.Until(() => ReadLines(path).Length >= 3, "two log lines");
             Assert.InRange(watch.ElapsedMilliseconds, 3000, 6000);
             Ui.Click(Menu(main, "startLogFileToolStripMenuItem"), main);
             Ui.Until(() => !view.IsLoging, "logging to stop");
-            StartTests.Exit(main);
+            Session.Exit(main);
         }
 
         private static void SpanKeptScenario()
         {
             MainForm main = StartTests.OpenMainWindow();
             Assert.Equal(2, Form_SBS.GetSelectForm(0).LogTimeSpan);
-            StartTests.Exit(main);
+            Session.Exit(main);
         }
 
         #endregion

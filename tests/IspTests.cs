@@ -54,11 +54,7 @@ namespace Fennovel.BP.Tests
         private static void ChooseFile(Form_ISP isp, string button, string path)
         {
             Ui.Click(Ui.Field<Button>(isp, button));
-            Form dialog = Ui.WaitForm("DialogForm");
-            FileDialog fileDialog = Ui.Field<FileDialog>(dialog, "owner");
-            ComboBox fileName = Ui.Field<ComboBox>(fileDialog, "fileNameComboBox");
-            Ui.Do(dialog, () => fileName.Text = path);
-            Ui.Click(Ui.Field<Button>(fileDialog, "openSaveButton"));
+            Form dialog = Ui.AnswerFileDialog(path);
             // Not Ui.WaitClosed: under Mono an Invoke on the closing file dialog can hang.
             Ui.Until(() => !dialog.Visible, "the file dialog to close");
         }

@@ -32,11 +32,6 @@ namespace Fennovel.BP.Tests
             return Ui.WaitForm<MainForm>();
         }
 
-        internal static void Exit(MainForm main)
-        {
-            Session.Exit(main);
-        }
-
         [Fact]
         public void StartOpensMainWindowWithEveryView()
         {
@@ -55,7 +50,7 @@ namespace Fennovel.BP.Tests
             Assert.NotNull(Form_PRO.GetSelectForm(0));
             Assert.NotNull(Form_AFE.GetSelectForm(0));
             Assert.True(Ui.Get(main, () => Form_SBS.GetSelectForm(0).Visible));
-            Exit(main);
+            Session.Exit(main);
         }
 
         [Fact]
@@ -86,7 +81,7 @@ namespace Fennovel.BP.Tests
             Ui.Click(Ui.Field<CheckBox>(main, "checkBox_SINGLE"));
             Ui.Click(Ui.Field<ToolStripMenuItem>(main, "chineseToolStripMenuItem"), main);
             Ui.Until(() => Program.ComLine == COMMLINE.SINGLE && Program.g_Language == LANGUAGE.CHINESE_SIMPLIFIED, "the settings to change");
-            Exit(main);
+            Session.Exit(main);
         }
 
         private static void SecondRunScenario()
@@ -95,7 +90,7 @@ namespace Fennovel.BP.Tests
             Assert.Equal("中颖锂电管理工具 V0.1-SH367309", Ui.Get(main, () => main.Text));
             Assert.True(Ui.Get(main, () => Ui.Field<CheckBox>(main, "checkBox_SINGLE").Checked));
             Assert.False(Ui.Get(main, () => Ui.Field<CheckBox>(main, "checkBox_DOUBLE").Checked));
-            Exit(main);
+            Session.Exit(main);
         }
 
         [Fact]
@@ -146,7 +141,7 @@ namespace Fennovel.BP.Tests
             {
                 Assert.Equal(english[i], Captions(views[i]));
             }
-            Exit(main);
+            Session.Exit(main);
         }
 
         [Fact]
@@ -166,7 +161,7 @@ namespace Fennovel.BP.Tests
             // click came while the first question's modal loop was still unwinding: pause between
             // the two, as a user does.
             System.Threading.Thread.Sleep(500);
-            Exit(main);
+            Session.Exit(main);
             Assert.True(main.IsDisposed);
         }
     }

@@ -427,11 +427,7 @@ namespace Fennovel.BP.GUI
                 SetItemsFromClass(PageItems(page));
             }
             RefreshGrids();
-            if (afi)
-            {
-                return FlashClass.AfterWriteAFI();
-            }
-            return null;
+            return afi ? FlashClass.AfterWriteAFI() : null;
         }
 
         #endregion FlashDelegate

@@ -104,6 +104,34 @@ namespace Fennovel.BP.Tests.Harness
         }
 
         /// <summary>
+        /// Mono's file dialog is its own form (type DialogForm) whose owner is the dialog component;
+        /// waits for that form, with the title when one is given.
+        /// </summary>
+        private static Form FileDialogForm(string title)
+        {
+            return WaitForm<Form>(f => f.GetType().Name == "DialogForm" && (title == null || f.Text == title));
+        }
+
+        public static FileDialog FileDialog(string title = null)
+        {
+            return Field<FileDialog>(FileDialogForm(title), "owner");
+        }
+
+        /// <summary>
+        /// Answers Mono's file dialog (Open or Save) as a user does: the path typed into its
+        /// file-name box, then its Open or Save button. Returns the dialog's form.
+        /// </summary>
+        public static Form AnswerFileDialog(string path, string title = null)
+        {
+            Form form = FileDialogForm(title);
+            FileDialog dialog = Field<FileDialog>(form, "owner");
+            ComboBox fileName = Field<ComboBox>(dialog, "fileNameComboBox");
+            Do(form, () => fileName.Text = path);
+            Click(Field<Button>(dialog, "openSaveButton"));
+            return form;
+        }
+
+        /// <summary>
         /// Waits until the form is closed (a closed dialog has lost its window handle).
         /// </summary>
         public static void WaitClosed(Form form, int timeout = Timeout)
