@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Fennovel.BP.DeviceFirmwareUpdate;
 using Fennovel.BP.GUI;
 using Fennovel.BP.GUI.subGUI;
 using Fennovel.BP.Tests.Harness;
@@ -116,6 +117,28 @@ namespace Fennovel.BP.Tests
                 Ui.Until(() => !isp.Visible, "the ISP dialog to close");
                 Session.Exit(main);
             }
+        }
+
+        /// <summary>
+        /// A HEX file whose data begins at 0x0010: the decoded image, and the image packed from
+        /// that decode, hold the file's bytes from its start address.
+        /// </summary>
+        [Fact]
+        public void ImageOfHexStartingAboveZeroHoldsTheFilesBytes()
+        {
+            byte[] data = Pattern(48, 0x33);
+            string path = Path.Combine(Domain.NewFolder(), "above.hex");
+            File.WriteAllText(path, string.Join("\n", Hex(data).Split('\n').Skip(1)));
+            IAP_DataBase decoded = null;
+            using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read))
+            {
+                Assert.True(FWHexDecode.Decode_C51(file, ref decoded));
+            }
+            Assert.Equal(0x10, decoded.Address);
+            Assert.Equal(data.Skip(16).ToArray(), decoded.Data);
+            IAP_DataBase packed = null;
+            FWHexDecode.HexFileEncrypt(path, ref packed);
+            Assert.Equal(decoded.Data, packed.Data);
         }
 
         [Fact]

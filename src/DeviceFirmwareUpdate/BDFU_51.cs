@@ -152,8 +152,8 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
         }
         /// <summary>
         /// Packs the most recent decode result into an image: an 8-byte header holding start and
-        /// end in machine byte order, then the whole 524288-byte buffer. The header is then read
-        /// back, as HexFileDecode does. The filename argument is not read here.
+        /// end in machine byte order, then the buffer from the start address on. The header is
+        /// then read back, as HexFileDecode does. The filename argument is not read here.
         /// </summary>
         public static void HexFileEncrypt(string filename, ref IAP_DataBase iap)
         {
@@ -164,7 +164,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
             byte[] bufferT = new byte[buffer.Length + 8];
             Array.Copy(BitConverter.GetBytes(startAddress), bufferT, 4);
             Array.Copy(BitConverter.GetBytes(endAddress), 0, bufferT, 4, 4);
-            Array.Copy(buffer, 0, bufferT, 8, buffer.Length);
+            // Both decoders keep an address at its offset modulo the buffer's length (C51 from 0,
+            // STM32 from 0x08000000).
+            int offset = (int)(startAddress % (uint)buffer.Length);
+            Array.Copy(buffer, offset, bufferT, 8, buffer.Length - offset);
             int start = BitConverter.ToInt32(bufferT, 0);
             int end = BitConverter.ToInt32(bufferT, 4);
             int length = end - start;
@@ -326,13 +329,14 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
             }
 
             // With no data records, start stays 0xffffffff and end stays 0. The unsigned
-            // difference then wraps to 1, and Address becomes -1.
+            // difference then wraps to 1, and Address becomes -1; the copy starts at the start's
+            // offset in the buffer, which is the last byte then.
             int len = (int)(_endAddr - _startAddr);
             iap = new IAP_DataBase();
             iap.Address = (int)_startAddr;
             iap.Length = len;
             iap.Data = new byte[len];
-            Buffer.BlockCopy(firmwareBuffer, 0, iap.Data, 0, len);
+            Buffer.BlockCopy(firmwareBuffer, (int)(_startAddr % (uint)firmwareBuffer.Length), iap.Data, 0, len);
 
             flag = true;
 
