@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI;
 using Fennovel.BP.GUI.subGUI;
 using Fennovel.BP.Tests.Harness;
@@ -79,6 +80,29 @@ namespace Fennovel.BP.Tests
                 chip.SetRegister(0x16, 0x00, 0x01);
                 WaitValue(view, "Battery Status", "0001");
                 Ui.Until(() => BitColor(view, battery, 0) == Color.PaleVioletRed, "Battery Status bit 0 set");
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
+        /// Each external temperature row feeds its own sensor's value.
+        /// </summary>
+        [Fact]
+        public void ExternalTemperaturesFeedTheirOwnSensors()
+        {
+            Domain.Run(TemperatureScenario);
+        }
+
+        private static void TemperatureScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                Form_SBS view = Form_SBS.GetSelectForm(0);
+                chip.SetRegister(0x0D, 0x0B, 0xAF);
+                WaitValue(view, "External Tempe2", "26.0");
+                Assert.Equal("25.0", Data.GetTemper1(0));
+                Assert.Equal("26.0", Data.GetTemper2(0));
                 Session.Exit(main);
             }
         }

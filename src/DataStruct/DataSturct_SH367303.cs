@@ -309,7 +309,7 @@ namespace Fennovel.BP.DataStruct
         /* 9*/  SBSDataListItem.Create("Cell10 Voltage","", "mV",       USB.Create(USBR_367303.ReadSM),                             null, CaliCMD.CaliVOL10,SBSDataStruct.Create( SBS_367303.SBS_UInt16, (byte)10, "D", ACCESS.R,  SetVoltage,  "Cell10Voltage    ")),
         /*10*/  SBSDataListItem.Create("Total Voltage", "", "mV",       USB.Create(USBR_367303.ReadSM),                             null, CaliCMD.CaliVOLTotal,SBSDataStruct.Create( SBS_367303.SBS_UInt16, (byte)11, "D", ACCESS.R,  SetVoltage,  "TotalVoltage    ")),
         /*11*/  SBSDataListItem.Create("External Tempe1", "", "℃",     USB.Create(USBR_367303.ReadSM),                             null, CaliCMD.CaliTemp1,SBSDataStruct.Create( SBS_367303.SBS_Temperature, (byte)12, "0.0", ACCESS.R,  SetTemper1, "ExtTemp1    ")),
-        /*12*/  SBSDataListItem.Create("External Tempe2", "", "℃",     USB.Create(USBR_367303.ReadSM),                             null, CaliCMD.CaliTemp2,SBSDataStruct.Create( SBS_367303.SBS_Temperature, (byte)13, "0.0", ACCESS.R,  SetTemper1, "ExtTemp2    "))
+        /*12*/  SBSDataListItem.Create("External Tempe2", "", "℃",     USB.Create(USBR_367303.ReadSM),                             null, CaliCMD.CaliTemp2,SBSDataStruct.Create( SBS_367303.SBS_Temperature, (byte)13, "0.0", ACCESS.R,  SetTemper2, "ExtTemp2    "))
             };
 
             /*                BindingList<SBSDataListItem> SBS1                  */
