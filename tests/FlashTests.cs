@@ -276,6 +276,46 @@ namespace Fennovel.BP.Tests
         }
 
         /// <summary>
+        /// Fields no page shows: a float formats the value it holds, a string keeps the byte count
+        /// it is given, the CC deadband fills its one byte, a pack gain within limits is taken
+        /// without a warning; the 303's all-items list holds the parameter and AFI items.
+        /// </summary>
+        [Fact]
+        public void FieldsEncodeInTheirOwnFormAndLength()
+        {
+            Domain.Run(FieldScenario);
+        }
+
+        private static void FieldScenario()
+        {
+            FlashDataStruct number = FlashDataStruct.Create(Flash_367309.Float, 0x0100, "0.00", 0L, 100L);
+            byte[] bytes = { 0x3F, 0xC0, 0x00, 0x00 };
+            Assert.Equal("1.50", number.GetStringFromBuffer(ref bytes, "0.00"));
+            Assert.Equal("1.50", number.GetStringFromValue());
+            Assert.True(number.GetBufferFromString("2.25", FlashCheckOption.CheckandWarn));
+            Assert.Equal(new byte[] { 0x40, 0x10, 0x00, 0x00 }, number.GetBuffer());
+            Assert.Equal("2.25", number.GetStringFromValue());
+
+            Flash_String text = new Flash_String(4, FlashDataStruct.Create(Flash_367309.STRING, 0x0105, "D", 0L, 100000L));
+            Assert.True(text.GetBufferFromString("Fennovel", FlashCheckOption.CheckandWarn));
+            Assert.Equal(System.Text.Encoding.ASCII.GetBytes("Fenn"), text.GetBuffer());
+            bytes = System.Text.Encoding.ASCII.GetBytes("BP-3");
+            Assert.Equal("BP-3", text.GetStringFromBuffer(ref bytes, "D"));
+
+            FlashDataStruct deadband = FlashDataStruct.Create(Flash_367303.CCDandband, 0x5000, "D", 0L, 3L);
+            Assert.True(deadband.GetBufferFromString("7", FlashCheckOption.CheckandWarn));
+            Assert.Equal(new byte[] { 0x02 }, deadband.GetBuffer());
+
+            FlashDataStruct gain = FlashDataStruct.Create(Flash_367303.PackGain367303, 0x5000, "0.000", 0L, 380000L);
+            Assert.True(gain.GetBufferFromString("10", FlashCheckOption.CheckandWarn));
+            Assert.Equal(new byte[] { 0x00, 0x00, 0x94, 0x70 }, gain.GetBuffer());
+
+            List<FlashDataListItem> all = Data.Create(SelectIC.SH367303, 0).EnumFlashListAll().ToList();
+            Assert.Contains(all, item => item.ClassType == ClassTypes.Normal);
+            Assert.Contains(all, item => item.ClassType == ClassTypes.Sealed367303);
+        }
+
+        /// <summary>
         /// J4 for this view: the parameter names follow the language.
         /// </summary>
         [Fact]

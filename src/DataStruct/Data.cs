@@ -206,8 +206,8 @@ namespace Fennovel.BP.DataStruct
 
         public IEnumerable<FlashDataListItem> EnumFlashListAll()
         {
-            // Passes both flags at once, so the HasFlag rule above decides which items come back.
-            return EnumFlashListWithType(ClassTypes.Normal | ClassTypes.Sealed367303);
+            // Items that carry either flag, in page order.
+            return EnumFlashList().Where(item => (item.ClassType & (ClassTypes.Normal | ClassTypes.Sealed367303)) != 0);
         }
 
         public IEnumerable<FlashDataListItem> EnumFlashListNormal()

@@ -5,8 +5,7 @@ using System.Text;
 namespace Fennovel.BP.DataStruct
 {
     /// <summary>
-    /// Four-byte IEEE single-precision field. After encoding, Value holds the float's bit pattern
-    /// as UInt32. After reading, Value holds the decoded number.
+    /// Four-byte IEEE single-precision field. After encoding or reading, Value holds the number.
     /// </summary>
     class Flash_Float:FlashDataStruct
     {
@@ -20,7 +19,7 @@ namespace Fennovel.BP.DataStruct
             {
                 return "";
             }
-            return Convert.ToDouble((object)buffer).ToString(s_Fmt);
+            return Convert.ToDouble(Value).ToString(s_Fmt);
         }
         protected override int GetbyteCount() => 4;
         public override string GetStringFromBuffer(ref byte[] buffer, BIGLITTLEEDEN BigorLittle, string sfmt)//转成实际数据
@@ -54,16 +53,15 @@ namespace Fennovel.BP.DataStruct
             {
                 OutofRange<float>(MaxValue.Value, MinValue.Value);
             }
-            // Reinterprets the float's bits instead of converting the number. For example, 1.0f
-            // becomes 0x3F800000, so the buffer holds the IEEE encoding.
-            Value = (UInt32)BitConverter.ToInt32(BitConverter.GetBytes(tmp),0);
+            // The buffer holds the float's IEEE encoding: 1.0f becomes 0x3F800000.
+            Value = tmp;
             if (BigorLittle == BIGLITTLEEDEN.Little)
             {
-                buffer = BitConverter.GetBytes((int)Value);
+                buffer = BitConverter.GetBytes(tmp);
             }
             else
             {
-                buffer = BitConverter.GetBytes((int)Value).Reverse().ToArray();
+                buffer = BitConverter.GetBytes(tmp).Reverse().ToArray();
             }
             return ret;
         }

@@ -53,7 +53,7 @@ namespace Fennovel.BP.DataStruct
                 Value = 0;
             }
 
-            buffer = BitConverter.GetBytes((Int16)(byte)Value);
+            buffer = new byte[] { (byte)(int)Value };
             // No range check is made, so every input returns true.
             return true;
         }
@@ -68,6 +68,7 @@ namespace Fennovel.BP.DataStruct
         {
             buffer = new byte[GetbyteCount()];
         }
+        protected override int GetbyteCount() => 4;
         public override string GetStringFromBuffer(ref byte[] buffer, BIGLITTLEEDEN BigorLittle, string sfmt)//转成实际数据
         {
             if (CheckBuffer(ref buffer) == false)

@@ -11,6 +11,7 @@ namespace Fennovel.BP.DataStruct
 
         public Flash_String(FlashDataStruct flash) : base(flash)
         {
+            this.byteCount = 12;
             this.buffer = new byte[GetbyteCount()];
         }
 
@@ -23,7 +24,7 @@ namespace Fennovel.BP.DataStruct
 
         protected override int GetbyteCount()
         {
-            return 12;
+            return byteCount;
         }
 
 
@@ -32,7 +33,7 @@ namespace Fennovel.BP.DataStruct
             if (!CheckBuffer(ref buffer))
                 return "";
 
-            // Text ends at the first NUL byte, or after 12 bytes when there is none.
+            // Text ends at the first NUL byte, or after byteCount bytes when there is none.
             int count = GetbyteCount();
             for (int i = 0; i < count; i++)
             {
@@ -59,13 +60,13 @@ namespace Fennovel.BP.DataStruct
 
             //把string转成bytes
             ASCIIEncoding ascii = new ASCIIEncoding();
-            // A new array is zero-filled, so text shorter than 12 bytes ends up NUL-padded.
+            // A new array is zero-filled, so text shorter than byteCount bytes ends up NUL-padded.
             byte[] bytes = new byte[ GetbyteCount()];
 
             string s = "";
             try
             {
-                // Longer input is cut to 12 characters, and Value then holds the cut text.
+                // Longer input is cut to byteCount characters, and Value then holds the cut text.
                 if (count < sValue.Length)
                     s = sValue.Substring(0,count);
                 else

@@ -160,10 +160,10 @@ namespace Fennovel.BP.DataStruct
             if (double.TryParse(sValue,out tmpx) == false)
             {
                 tmpx = double.MinValue;
-            }
-            else if (checkOption.HasFlag(FlashCheckOption.Warn))
-            {
-                OutofRange(MaxValue.Value / 3800.0, MinValue.Value / 3800.0);
+                if (checkOption.HasFlag(FlashCheckOption.Warn))
+                {
+                    OutofRange(MaxValue.Value / 3800.0, MinValue.Value / 3800.0);
+                }
             }
             // Truncates toward zero, so 10.0001 gives 38000.
             tmp = (int)(tmpx * 3800);
