@@ -158,7 +158,7 @@ namespace Fennovel.BP.DataStruct
                 FlashDataListItem.Create("Design Capacity", "mAh", FlashDataStruct.Create(Flash_367309.UInt32, 0x0016, "D", 0x00000000L, 0xffffffffL), "设计容量", 6, ClassTypes.Normal),
                 FlashDataListItem.Create("Full Charge Capacity", "mAh", FlashDataStruct.Create(Flash_367309.UInt32, 0x001a, "D", 0x00000000L, 0xffffffffL), "满充容量", 6, ClassTypes.Normal),
                 FlashDataListItem.Create("Cycle Threshold", "-", FlashDataStruct.Create(Flash_367309.UInt32, 0x001e, "D", 0x00000000L, 0xffffffffL), "循环次数更新阈值", 6, ClassTypes.Normal),
-                FlashDataListItem.Create("Cycle Count", "-", FlashDataStruct.Create(Flash_367309.UInt16, 0x0022, "D", 0x0000L, 0xffffffffL), "循环次数", 4, ClassTypes.Normal),
+                FlashDataListItem.Create("Cycle Count", "-", FlashDataStruct.Create(Flash_367309.UInt16, 0x0022, "D", 0x0000L, 0xffffL), "循环次数", 4, ClassTypes.Normal),
                 FlashDataListItem.Create("Near FCC", "mAh", FlashDataStruct.Create(Flash_367309.UInt16, 0x0024, "D", 0x0000L, 0xffffL), "满充容量差值", 5, ClassTypes.Normal),
                 FlashDataListItem.Create("Learn Low Temperature", "℃", FlashDataStruct.Create(Flash_367309.Temper367309, 0x0026, "0.0", 0x0000L, 0xffffL), "禁止容量学习温度", 5, ClassTypes.Normal),
             };

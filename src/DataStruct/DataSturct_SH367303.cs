@@ -375,7 +375,7 @@ namespace Fennovel.BP.DataStruct
             // following item must start.
             FlashPage1_1 = new BindingList<FlashDataListItem>
             {
-    /*16*/  FlashDataListItem.Create("Cycle Count",                      "-",   FlashDataStruct.Create(Flash_367303.UInt16,          34, "D",  0L, 0xFFFFFFFF) ,                           "循环次数"                  ,4 ,ClassTypes.Normal ), 
+    /*16*/  FlashDataListItem.Create("Cycle Count",                      "-",   FlashDataStruct.Create(Flash_367303.UInt16,          34, "D",  0L, 0xFFFF) ,                               "循环次数"                  ,4 ,ClassTypes.Normal ), 
     /*17*/  FlashDataListItem.Create("Learn Low Temperature",            "℃" , FlashDataStruct.Create(Flash_367303.Temper367303,   36, "0.0",0L, 0xFFFF) ,                             "禁止容量学习温度"          ,5 ,ClassTypes.Normal ),  
     /*18*/  FlashDataListItem.Create("Near FCC",                         "mAh", FlashDataStruct.Create(Flash_367303.UInt16,          38, "D",  0L, 0xFFFF) ,                               "满充容量差值"              ,5 ,ClassTypes.Normal ), 
     /*19*/  FlashDataListItem.Create("DfitterCur",                       "mA",  FlashDataStruct.Create(Flash_367303.Int16 ,          40, "D",  -32767L, 32767L) ,                          "零电流允许偏差"            ,6 ,ClassTypes.Normal ), 

@@ -184,7 +184,7 @@ namespace Fennovel.BP.DataStruct
         //将写入Flash数据写入芯片，并完成相应的更新状态动作
         public void WriteFlashValueToChip(string strin)
         {
-
+            string previous = this.OldValue;
             try
             {
                 byte[] buffer = new byte[this.GetFlashValueLength()];
@@ -218,9 +218,11 @@ namespace Fennovel.BP.DataStruct
                 // Through the async wrapper, this happens on the worker thread.
                 this.s_ErrMessage = err.Message;
                 this.b_UpdateStatus = FlashUpdateStatus.OutRange;
-                this.s_Value = this.OldValue;
-                Form_MessageBox FormMessageBox = new Form_MessageBox(err.Message);
-                FormMessageBox.ShowDialog();
+                this.s_Value = previous;
+                using (Form_MessageBox FormMessageBox = new Form_MessageBox(err.Message))
+                {
+                    FormMessageBox.ShowDialog();
+                }
             }
             finally
             {

@@ -30,9 +30,9 @@ namespace Fennovel.BP.DataStruct
                 value = BitConverter.ToUInt16(buffer.Reverse().ToArray(), 0);
 
             Value = value;
-            // Right-padding with '0' to 8 characters matches the shift in GetBufferFromString.
-            // With "X4", 0x1234 shows as "12340000".
-            return value.ToString(sfmt).PadRight(8, '0');
+            // The word is shown in the top 16 bits, which the shift in GetBufferFromString undoes.
+            // With "X", 0x1234 shows as "12340000" and 0x12 as "120000".
+            return (value << 16).ToString(sfmt);
         }
 
         public override bool GetBufferFromString(string sValue, string sfmt, ref byte[] buffer, FlashCheckOption checkOption, BIGLITTLEEDEN BigorLittle)
@@ -44,10 +44,11 @@ namespace Fennovel.BP.DataStruct
             else
                 flag = uint.TryParse(sValue, System.Globalization.NumberStyles.HexNumber, null, out value);
 
-            // A padded hex string parses above 0xFFFF, so its top 16 bits are taken as the word:
-            // 0x12340000 >> 16 = 0x1234.
+            // The shown form parses above 0xFFFF, so its top 16 bits are taken as the word:
+            // 0x12340000 >> 16 = 0x1234. Any other value above 0xFFFF returns false.
             if (value > (uint)0xFFFF)
             {
+                flag &= (value & 0xFFFF) == 0;
                 value = value >> 16;
             }
 

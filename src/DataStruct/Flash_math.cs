@@ -242,12 +242,12 @@ namespace Fennovel.BP.DataStruct
             }
             UInt16 tmp = 0;
             // Zero, negative and unparsable input (set to double.MinValue above) all store
-            // MaxValue.
+            // MaxValue and return false.
             if (tmpx <= 0)
             {
+                ret = false;
                 if(checkOption.HasFlag(FlashCheckOption.Warn))
                 {
-                    ret = false;
                     OutofRange((float?)(81920f / MaxValue), (float?)(81920f / MinValue));
                 }
                 tmp = (UInt16)MaxValue.Value;

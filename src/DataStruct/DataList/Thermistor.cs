@@ -68,6 +68,11 @@ namespace Fennovel.BP.DataStruct.DataList
                 // m_tempDict may still hold an earlier table, but m_bValid stays false.
                 return m_bValid;
             }
+            finally
+            {
+                if (filereader != null)
+                    filereader.Dispose();
+            }
 
             // table has to be continue
             int startTemp = -40;
