@@ -277,8 +277,9 @@ namespace Fennovel.BP.Tests
 
         /// <summary>
         /// Fields no page shows: a float formats the value it holds, a string keeps the byte count
-        /// it is given, the CC deadband fills its one byte, a pack gain within limits is taken
-        /// without a warning; the 303's all-items list holds the parameter and AFI items.
+        /// it is given, the CC deadband and the password fill their own bytes, a pack gain within
+        /// limits is taken without a warning; the 303's all-items list holds the parameter and AFI
+        /// items.
         /// </summary>
         [Fact]
         public void FieldsEncodeInTheirOwnFormAndLength()
@@ -305,6 +306,9 @@ namespace Fennovel.BP.Tests
             FlashDataStruct deadband = FlashDataStruct.Create(Flash_367303.CCDandband, 0x5000, "D", 0L, 3L);
             Assert.True(deadband.GetBufferFromString("7", FlashCheckOption.CheckandWarn));
             Assert.Equal(new byte[] { 0x02 }, deadband.GetBuffer());
+            FlashDataStruct password = FlashDataStruct.Create(Flash_367303.Password, 0x5000, "X8", 0L, 0xFFFFFFFFL);
+            bytes = new byte[] { 0x12, 0x34, 0xAB, 0xCD };
+            Assert.Equal("1234ABCD", password.GetStringFromBuffer(ref bytes, "X8"));
 
             FlashDataStruct gain = FlashDataStruct.Create(Flash_367303.PackGain367303, 0x5000, "0.000", 0L, 380000L);
             Assert.True(gain.GetBufferFromString("10", FlashCheckOption.CheckandWarn));
