@@ -160,10 +160,10 @@ namespace Fennovel.BP.DataStruct
             if (double.TryParse(sValue,out tmpx) == false)
             {
                 tmpx = double.MinValue;
-            }
-            else if (checkOption.HasFlag(FlashCheckOption.Warn))
-            {
-                OutofRange(MaxValue.Value / 3800.0, MinValue.Value / 3800.0);
+                if (checkOption.HasFlag(FlashCheckOption.Warn))
+                {
+                    OutofRange(MaxValue.Value / 3800.0, MinValue.Value / 3800.0);
+                }
             }
             // Truncates toward zero, so 10.0001 gives 38000.
             tmp = (int)(tmpx * 3800);
@@ -242,12 +242,12 @@ namespace Fennovel.BP.DataStruct
             }
             UInt16 tmp = 0;
             // Zero, negative and unparsable input (set to double.MinValue above) all store
-            // MaxValue.
+            // MaxValue and return false.
             if (tmpx <= 0)
             {
+                ret = false;
                 if(checkOption.HasFlag(FlashCheckOption.Warn))
                 {
-                    ret = false;
                     OutofRange((float?)(81920f / MaxValue), (float?)(81920f / MinValue));
                 }
                 tmp = (UInt16)MaxValue.Value;
