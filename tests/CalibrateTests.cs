@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI;
 using Fennovel.BP.Tests.Harness;
 using Xunit;
@@ -178,6 +179,27 @@ namespace Fennovel.BP.Tests
                 chip.Silent = false;
                 Session.Exit(main);
             }
+        }
+
+        /// <summary>
+        /// ClearSelection clears the ticks of the current channel (1, beside channel 0), so the
+        /// selected run that follows has nothing to send.
+        /// </summary>
+        [Fact]
+        public void ClearSelectionClearsTheCurrentChannel()
+        {
+            Domain.Run(ClearScenario);
+        }
+
+        private static void ClearScenario()
+        {
+            Data.Create(SelectIC.SH367303, 0);
+            Data.Create(SelectIC.SH367303, 1);
+            Calibration.ProBar2 += (index, length) => { };
+            Assert.Equal(1, Calibration.CurrentChannel);
+            Assert.True(Calibration.AddSelection(CaliCMD.CaliVOLTotal, true, "3700"));
+            Calibration.ClearSelection();
+            Assert.True(Calibration.DoCalibrate());
         }
     }
 }

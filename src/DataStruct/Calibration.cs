@@ -183,7 +183,7 @@ namespace Fennovel.BP.DataStruct
 
         public static void ClearSelection()
         {
-            dict[0].dictCaliCMD.Values.ToList().ForEach(x => x.selected = false);
+            dict[CurrentChannel].dictCaliCMD.Values.ToList().ForEach(x => x.selected = false);
         }
 
         public readonly CaliCMD caliType;
