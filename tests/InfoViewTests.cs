@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
@@ -6,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI;
 using Fennovel.BP.GUI.subGUI;
 using Fennovel.BP.Tests.Harness;
@@ -86,6 +88,37 @@ namespace Fennovel.BP.Tests
         private static Color BitColor(Form_SBS view, DataGridView grid, int bit)
         {
             return Ui.Get(view, () => grid.Rows[1 - bit / 8].Cells[7 - bit % 8].Style.BackColor);
+        }
+
+        /// <summary>
+        /// The bit grids of a channel rebuilt after Init, its groups added between another
+        /// channel's: the first group, still without data, fills the first grid; the next two
+        /// follow each other in the second.
+        /// </summary>
+        [Fact]
+        public void BitGroupsKeepTheirRowsInBothGrids()
+        {
+            Domain.Run(BitGroupScenario);
+        }
+
+        private static void BitGroupScenario()
+        {
+            Func<string, List<FlagBitStruct>> bits = name => Enumerable.Range(0, 16).Select(i => FlagBitStruct.Create(i, name + i)).ToList();
+            FlagBitGroup.Add(0, 1, "Old", bits("o"));
+            FlagBitGroup.Init();
+            FlagBitGroup.Add(0, 1, "A", bits("a"));
+            FlagBitGroup.Add(0, 2, "B", bits("b"));
+            FlagBitGroup.Add(1, 1, "X", bits("x"));
+            FlagBitGroup.Add(0, 3, "C", bits("c"));
+            DataGridView grid1 = new DataGridView(), grid2 = new DataGridView();
+            FlagBitGroup.InitDataGridView(0, ref grid1, ref grid2);
+            FlagBitGroup.GetFlagBitGroup(0, 2).setBitArray(new BitArray(16, true), "FFFF");
+            FlagBitGroup.GetFlagBitGroup(0, 3).setBitArray(new BitArray(16, false), "0000");
+            FlagBitGroup.UpdateDataGridView(0, ref grid1, ref grid2);
+            Assert.Equal(new[] { "a15", "a0" }, new[] { (string)grid1.Rows[0].Cells[0].Value, (string)grid1.Rows[1].Cells[7].Value });
+            Assert.Equal(Color.LightGray, grid1.Rows[1].Cells[7].Style.BackColor);
+            Assert.Equal(new[] { "b15", "b0", "c15", "c0" }, Enumerable.Range(0, grid2.Rows.Count).Select(r => (string)grid2.Rows[r].Cells[r % 2 * 7].Value));
+            Assert.Equal(new[] { Color.PaleVioletRed, Color.LightGreen }, new[] { grid2.Rows[1].Cells[0].Style.BackColor, grid2.Rows[2].Cells[0].Style.BackColor });
         }
 
         #endregion

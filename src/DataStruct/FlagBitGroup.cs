@@ -12,8 +12,8 @@ namespace Fennovel.BP.DataStruct
 {
     /// <summary>
     /// Lays out the flag bits of one chip register in rows of eight. Groups are kept per channel.
-    /// Each group takes lineCount rows starting at startLine, numbered in the order its groups are
-    /// added.
+    /// Each group takes lineCount rows starting at startLine, numbered within its channel in the
+    /// order that channel's groups are added.
     /// </summary>
     class FlagBitGroup
     {
@@ -35,10 +35,15 @@ namespace Fennovel.BP.DataStruct
         public readonly string s_flagName;
 
         /// <summary>
-        /// A running row counter shared by all groups. Add resets it to 0 when a new channel key
-        /// appears, and Init resets it directly.
+        /// The row the next group constructed starts at. Add sets it to the rows its channel's
+        /// groups already take, and Init resets it to 0.
         /// </summary>
         private static int startLine1 = 0;
+
+        /// <summary>
+        /// Set by Init: the next Add starts its channel's groups anew.
+        /// </summary>
+        private static bool rebuild = false;
 
         private readonly int startLine;
         private readonly int lineCount;
@@ -227,10 +232,12 @@ namespace Fennovel.BP.DataStruct
                 if (!FirstLoop)
                 {
                     // A first group with no data yet keeps its grey placeholder. The flag still
-                    // flips, so the next group goes to grid2 as in InitDataGridView.
+                    // flips and its line count is kept, so the next group goes to grid2 as in
+                    // InitDataGridView.
                     if (v.bitarray == null)
                     {
                         FirstLoop = true;
+                        FirstLoopLineCount = v.lineCount;
                         continue;
                     }
                     // The bit array must hold at least bitList.Count bits; element i drives
@@ -257,7 +264,8 @@ namespace Fennovel.BP.DataStruct
                 }
                 else
                 {
-                    currReverseLine1 = -1;
+                    // The row before this group's first row in grid2.
+                    currReverseLine1 = v.startLine - FirstLoopLineCount - 1;
                     if (v.bitarray == null)
                     {
                         continue;
@@ -285,11 +293,13 @@ namespace Fennovel.BP.DataStruct
         }
 
         /// <summary>
-        /// Call this before rebuilding groups so that startLine numbering begins at 0 again.
+        /// Call this before rebuilding a channel's groups: the next Add drops that channel's old
+        /// groups, so startLine numbering begins at 0 again.
         /// </summary>
         public static void Init()
         {
             FlagBitGroup.startLine1 = 0;
+            FlagBitGroup.rebuild = true;
         }
 
         #endregion
@@ -322,11 +332,12 @@ namespace Fennovel.BP.DataStruct
                 dictFlagGroup = new Dictionary<int, List<FlagBitGroup>>();
             }
 
-            if (!dictFlagGroup.Keys.Contains(ChannelIndex))
+            if (!dictFlagGroup.Keys.Contains(ChannelIndex) || FlagBitGroup.rebuild)
             {
-                dictFlagGroup.Add(ChannelIndex, new List<FlagBitGroup>());
-                FlagBitGroup.startLine1 = 0;
+                dictFlagGroup[ChannelIndex] = new List<FlagBitGroup>();
+                FlagBitGroup.rebuild = false;
             }
+            FlagBitGroup.startLine1 = dictFlagGroup[ChannelIndex].Sum(x => x.lineCount);
 
             dictFlagGroup[ChannelIndex].Add(new FlagBitGroup(ChannelIndex, targetCommand, flagName, bitList));
         }
