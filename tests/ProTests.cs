@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI;
 using Fennovel.BP.Tests.Harness;
 using Xunit;
@@ -72,6 +73,30 @@ namespace Fennovel.BP.Tests
                 Assert.Equal(new byte[] { 0x12, 0x34 }, chip.Register(0x20));
                 Assert.Equal("Write Buffer Success", Press(view, "button_Buffer_Write", "textBox_WriteBuffer_CMD", "22", "textBox_WriteBuffer_Len", "4", "textBox_WriteBuffer_Buf", "01 02 03"));
                 Assert.Equal(new byte[] { 1, 2, 3, 0 }, chip.Register(0x22));
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
+        /// A read made on a pool thread (an Async form) between this thread's read and its look at
+        /// the result leaves that result as this thread read it.
+        /// </summary>
+        [Fact]
+        public void ReadsOnTwoThreadsKeepTheirOwnResults()
+        {
+            Domain.Run(TwoThreadScenario);
+        }
+
+        private static void TwoThreadScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                OpenView(main);
+                Assert.True(Communicator.ReadWord(0x01));
+                Assert.True(Communicator.ReadBufferAsync(0x10, 4).Result);
+                Assert.Equal(0x0E74, Communicator.GetDualByte());
+                Assert.Equal(new byte[] { 0x0E, 0x74 }, Communicator.GetBuffer());
                 Session.Exit(main);
             }
         }

@@ -24,11 +24,15 @@ namespace Fennovel.BP.DataStruct
         private static USB usb_MultiByteFlash;
 
         /// <summary>
-        /// These keep the last result. They are shared by all calls, including the Async forms on
-        /// pool threads, so overlapping calls overwrite each other.
+        /// These keep the last result of the calls made on each thread, so a call on another thread
+        /// cannot overwrite them. An Async form hands its pool thread's results on to the thread
+        /// that goes on after its await.
         /// </summary>
+        [ThreadStatic]
         private static byte _byte;
+        [ThreadStatic]
         private static ushort _dualByte;
+        [ThreadStatic]
         private static byte[] _buffer;
 
         public static ushort GetDualByte()
@@ -42,11 +46,34 @@ namespace Fennovel.BP.DataStruct
         }
 
         /// <summary>
-        /// This returns the live array, not a copy; the next call that sets _buffer replaces it.
+        /// This returns the live array, not a copy; the thread's next call that sets _buffer
+        /// replaces it.
         /// </summary>
         public static byte[] GetBuffer()
         {
             return _buffer;
+        }
+
+        /// <summary>
+        /// Runs the read on a pool thread, then copies that thread's results into the fields of
+        /// the thread that goes on after the await.
+        /// </summary>
+        private static async Task<bool> RunAsync(Func<bool> read)
+        {
+            byte b = 0;
+            ushort word = 0;
+            byte[] buffer = null;
+            bool res = await Task.Run(() => {
+                bool r = read();
+                b = _byte;
+                word = _dualByte;
+                buffer = _buffer;
+                return r;
+            });
+            _byte = b;
+            _dualByte = word;
+            _buffer = buffer;
+            return res;
         }
 
         public static bool RW_ControlCMD(int ChannelIndex, uint cmd)
@@ -63,9 +90,9 @@ namespace Fennovel.BP.DataStruct
 
         public static async Task<bool> RW_ControlCMDAsync(int ChannelIndex, uint cmd)
         {
-            // Task.Run only moves the blocking call to a pool thread. Nothing serializes access to
-            // the adapter or the shared results.
-            return await Task.Run(() => {
+            // RunAsync moves the blocking call to a pool thread and brings its results back.
+            // Nothing here serializes access to the adapter.
+            return await RunAsync(() => {
                 return RW_ControlCMD(ChannelIndex, cmd);
             });
         }
@@ -79,7 +106,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> RW_ControlCMDAsync(uint cmd)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return RW_ControlCMD(cmd);
             });
         }
@@ -94,7 +121,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> RW_ControlCMDAsync(int ChannelIndex, ushort cmd)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return RW_ControlCMD(ChannelIndex, cmd);
             });
         }
@@ -108,7 +135,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> RW_ControlCMDAsync(ushort cmd)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return RW_ControlCMD(cmd);
             });
         }
@@ -121,7 +148,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadByteAsync(int ChannelIndex, byte cmd)
         {
-            return await Task.Run(() =>
+            return await RunAsync(() =>
             {
                 return ReadByte(ChannelIndex, cmd);
             });
@@ -134,7 +161,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadByteAsync(byte cmd)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadByte(cmd);
             });
         }
@@ -173,7 +200,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadWordAsync(int ChannelIndex, byte cmd)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadWord(ChannelIndex, cmd);
             });
         }
@@ -187,7 +214,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadWordAsync(byte cmd)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadWord(cmd);
             });
         }
@@ -257,7 +284,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadBufferAsync(int ChannelIndex, byte cmd, byte length)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadBuffer(ChannelIndex, cmd, length);
             });
         }
@@ -271,7 +298,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadBufferAsync(byte cmd, byte length)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadBuffer(cmd, length);
             });
         }
@@ -286,7 +313,7 @@ namespace Fennovel.BP.DataStruct
         }
         public static async Task<bool> ReadBackUpAsync(int ChannelIndex, ushort cmd, int length)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadBackUp(ChannelIndex, cmd, length);
             });
         }
@@ -301,7 +328,7 @@ namespace Fennovel.BP.DataStruct
 
         public static async Task<bool> ReadFlaahDataAsync(int ChannelIndex, byte classNo, byte length)
         {
-            return await Task.Run(() => {
+            return await RunAsync(() => {
                 return ReadFlaahData(ChannelIndex, classNo, length);
             });
         }
