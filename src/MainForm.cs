@@ -542,11 +542,22 @@ namespace Fennovel.BP
 
         #region «·刷新背景数据事件»
         /// <summary>
-        /// Runs on a thread-pool thread about once per second. Label text and fonts go through
-        /// SetText, which marshals to the owning thread.
+        /// Fires on a thread-pool thread about once per second and runs its body on the window's
+        /// thread, which owns the labels it writes. A window closed meanwhile ends the ticks.
         /// </summary>
         private void BackgroundTimer(object obj)
         {
+            if (InvokeRequired)
+            {
+                try
+                {
+                    Invoke(new TimerCallback(BackgroundTimer), obj);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                return;
+            }
             try
             {
                 // Update current time

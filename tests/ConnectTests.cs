@@ -48,6 +48,32 @@ namespace Fennovel.BP.Tests
         }
 
         /// <summary>
+        /// The 1-second tick writes the status panel on the window's thread: with the window
+        /// library's check for calls from other threads on (as under a debugger), the panel
+        /// follows the chip's SOC and no error box comes up.
+        /// </summary>
+        [Fact]
+        public void StatusPanelIsWrittenOnTheWindowThread()
+        {
+            Domain.Run(WindowThreadScenario);
+        }
+
+        private static void WindowThreadScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                Label soc = Ui.Field<Label>(main, "labelSOC");
+                Ui.Until(() => Ui.Get(main, () => soc.Text) == "SOC = 80%", "SOC = 80%");
+                Control.CheckForIllegalCrossThreadCalls = true;
+                chip.SetRegister(0x13, 0x00, 0x14);
+                Ui.Until(() => Ui.Get(main, () => soc.Text) == "SOC = 20%", "SOC = 20%");
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "MessageBoxForm");
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
         /// On a single wire the request comes back before the reply: SINGLE waits for both and
         /// reads right, DOUBLE takes the echo for the reply. Without the echo DOUBLE reads right.
         /// </summary>
