@@ -301,10 +301,13 @@ namespace Fennovel.BP
 
             Data.Create(Program.SelectedIC, 0);
 
-            // Due time 0 with period -1 fires once right away. Each callback re-arms itself, so
-            // two ticks never run at the same time.
-            timer_Background = new System.Threading.Timer(new TimerCallback(this.BackgroundTimer), null, 0, -1);
-            timer_BackgroundGC = new System.Threading.Timer(new TimerCallback(this.BackgroundGCTimer), null, 0, -1);
+            // Each timer is made stopped and started once its field is set, since its callback
+            // re-arms it through the field. Due time 0 with period -1 fires once right away, and
+            // each callback re-arms itself, so two ticks never run at the same time.
+            timer_Background = new System.Threading.Timer(new TimerCallback(this.BackgroundTimer), null, Timeout.Infinite, -1);
+            timer_BackgroundGC = new System.Threading.Timer(new TimerCallback(this.BackgroundGCTimer), null, Timeout.Infinite, -1);
+            timer_Background.Change(0, -1);
+            timer_BackgroundGC.Change(0, -1);
 
             // This channel-1 instance exists only to receive calibration progress. It is never
             // parented or shown, unlike formCalibrate below, which is channel 0.
