@@ -1091,15 +1091,15 @@ namespace Fennovel.BP
             }
         }
         /// <summary>
-        /// Scanning is paused while the port dialog is open. It is set on again afterwards even if
-        /// it was off before.
+        /// Scanning is paused while the port dialog is open. Afterwards it follows the Scan menu
+        /// again: on if On is checked, off if the user had turned it off.
         /// </summary>
         private void comConfigToolStripMenuItem_Click(object sender, EventArgs e)
         {
             GUI.subGUI.Form_ComSelect comSelect = new GUI.subGUI.Form_ComSelect(false);
             Form_SBS.GetSelectForm(_currentChanIndex).IsScaning = false;
             comSelect.ShowDialog();
-            Form_SBS.GetSelectForm(_currentChanIndex).IsScaning = true;
+            Form_SBS.GetSelectForm(_currentChanIndex).IsScaning = scanonToolStripMenuItem.CheckState == CheckState.Checked;
         }
 
         /// <summary>
