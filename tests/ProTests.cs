@@ -78,7 +78,7 @@ namespace Fennovel.BP.Tests
 
         /// <summary>
         /// A reply whose CRC is wrong and a chip that does not answer both end in Fail, with the
-        /// data box left as it was and nothing stored.
+        /// data box left as it was and nothing stored; the buttons are off while a transfer waits.
         /// </summary>
         [Fact]
         public void BadCrcAndSilenceEndInFail()
@@ -102,6 +102,11 @@ namespace Fennovel.BP.Tests
                 Assert.Equal("Read WORD Fail", Press(view, "button_WORD_Read", "textBox_ReadWORD_CMD", "01"));
                 Assert.Equal("Write WORD Fail", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
                 Assert.Empty(chip.Register(0x20));
+                // While a transfer waits, the groups are disabled, so a second click starts none.
+                GroupBox word = Ui.Field<GroupBox>(view, "groupBox_RWWORD");
+                Ui.Click(Ui.Field<Button>(view, "button_WORD_Read"));
+                Assert.False(Ui.Get(view, () => word.Enabled));
+                Ui.Until(() => Ui.Get(view, () => word.Enabled), "the WORD group back after the read");
                 Session.Exit(main);
             }
         }

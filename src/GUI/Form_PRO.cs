@@ -150,10 +150,10 @@ namespace Fennovel.BP.GUI
         {
             set
             {
-                groupBox_RWBYTE.Enabled = true;
-                groupBox_RWWORD.Enabled = true;
-                groupBox_RBUFFER.Enabled = true;
-                groupBox_WBUFFER.Enabled = true;
+                groupBox_RWBYTE.Enabled = value;
+                groupBox_RWWORD.Enabled = value;
+                groupBox_RBUFFER.Enabled = value;
+                groupBox_WBUFFER.Enabled = value;
             }
         }
 
