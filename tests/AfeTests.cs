@@ -54,5 +54,22 @@ namespace Fennovel.BP.Tests
                 Session.Exit(main);
             }
         }
+
+        /// <summary>
+        /// Each channel's view is kept under its own index.
+        /// </summary>
+        [Fact]
+        public void EachChannelsViewIsFoundByItsIndex()
+        {
+            Domain.Run(ChannelScenario);
+        }
+
+        private static void ChannelScenario()
+        {
+            Form_AFE first = new Form_AFE(0);
+            Form_AFE second = new Form_AFE(1);
+            Assert.Same(first, Form_AFE.GetSelectForm(0));
+            Assert.Same(second, Form_AFE.GetSelectForm(1));
+        }
     }
 }

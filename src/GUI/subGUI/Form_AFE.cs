@@ -101,7 +101,7 @@ namespace Fennovel.BP.GUI.subGUI {
             if (dict == null) {
                 dict = new Dictionary<int, Form_AFE>();
             }
-            dict.Add(0, this);
+            dict.Add(index, this);
 
             this.AfeData = new byte[25];
             // These tooltip ranges repeat the limits enforced in CheckVoltageData. Change both
