@@ -558,8 +558,9 @@ namespace Fennovel.BP.GUI
 
             bool result = false;
             // The old list is cleared and redrawn before reading so stale rows are not shown
-            // during the read. ListIndex starts at 0, so the kept items are filled first.
-            ClearBackUpList(ref BackUp);
+            // during the read. ListIndex starts at 0, so the kept items are filled first. The
+            // list is bound to the grid, so it is changed on the grid's thread only.
+            Invoke(new Action(() => ClearBackUpList(ref BackUp)));
             UpdateBackUpGUI();
             // Each read covers sectorLength * PageNum = 128 * 32 = 4096 bytes, so this counts
             // whole 4096-byte blocks, plus one for a remainder. 512 bytes gives 0 + 1 = 1 block,
@@ -603,7 +604,7 @@ namespace Fennovel.BP.GUI
                 {
                     readLenCom = readLenSum;
                 }
-                result = SetBackUpList(Buffer, readLenCom, ref ListIndex, ref BackUp);
+                result = (bool)Invoke(new Func<bool>(() => SetBackUpList(Buffer, readLenCom, ref ListIndex, ref BackUp)));
                 if (!result)
                 {
                     break;

@@ -100,7 +100,19 @@ namespace Fennovel.BP.Tests.Harness
         /// </summary>
         public void SetRegister(byte cmd, params byte[] bytes)
         {
-            string key = "reg " + cmd.ToString("X2") + ":";
+            SetLine("reg " + cmd.ToString("X2") + ":", bytes);
+        }
+
+        /// <summary>
+        /// Writes the bytes into the backup sector from offset on, as SetRegister does a register.
+        /// </summary>
+        public void SetSector(byte id, int offset, params byte[] bytes)
+        {
+            SetLine("sector " + id.ToString("X2") + " " + offset.ToString("X3") + ":", bytes);
+        }
+
+        private void SetLine(string key, byte[] bytes)
+        {
             string line = key + " " + string.Join(" ", bytes.Select(b => b.ToString("X2")));
             string[] lines = File.ReadAllLines(ImageFile).Where(l => !l.StartsWith(key)).Concat(new[] { line }).ToArray();
             string tmp = ImageFile + ".tmp";
