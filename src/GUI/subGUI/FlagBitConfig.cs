@@ -103,7 +103,8 @@ namespace Fennovel.BP.GUI.subGUI {
 			// With a null bitarray the form is never initialised, registered or shown.
 			if (bitarray == null) return;
 			InitializeComponent();
-			toolTip_FlagBitConfig = new ToolTip();
+			components = new Container();
+			toolTip_FlagBitConfig = new ToolTip(components);
 			toolTip_FlagBitConfig.ShowAlways = true;
 			toolTip_FlagBitConfig.SetToolTip(this, "Double Click to Config");
 			toolTip_FlagBitConfig.AutomaticDelay = 0;
