@@ -199,6 +199,8 @@ namespace Fennovel.BP.GUI.subGUI
             e.Graphics.DrawLine(pen, 1, 7, 1, groupBox_Com.Height - 2);
             e.Graphics.DrawLine(pen, 1, groupBox_Com.Height - 2, groupBox_Com.Width - 2, groupBox_Com.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_Com.Width - 2, 7, groupBox_Com.Width - 2, groupBox_Com.Height - 2);
+            pen.Dispose();
+            brush.Dispose();
         }
 
         private void groupBox_IC_Paint(object sender, PaintEventArgs e)
@@ -215,6 +217,8 @@ namespace Fennovel.BP.GUI.subGUI
             e.Graphics.DrawLine(pen, 1, 7, 1, groupBox_IC.Height - 2);
             e.Graphics.DrawLine(pen, 1, groupBox_IC.Height - 2, groupBox_IC.Width - 2, groupBox_IC.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_IC.Width - 2, 7, groupBox_IC.Width - 2, groupBox_IC.Height - 2);
+            pen.Dispose();
+            brush.Dispose();
         }
 
         public void hidef1()
@@ -456,8 +460,14 @@ namespace Fennovel.BP.GUI.subGUI
                 case "Odd":
                     myParity = Parity.Odd;
                     break;
-                // Any other text, including the listed Mark and Space, maps to Parity.None. The
-                // Chinese labels are accepted as well as the English ones in the list.
+                case "Mark":
+                    myParity = Parity.Mark;
+                    break;
+                case "Space":
+                    myParity = Parity.Space;
+                    break;
+                // Any other text, including "None", maps to Parity.None. The Chinese labels are
+                // accepted as well as the English ones in the list.
                 default:
                     myParity = Parity.None;
                     break;
