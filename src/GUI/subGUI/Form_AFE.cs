@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Fennovel.BP.DataStruct;
 using Fennovel.BP.Module;
@@ -430,6 +431,8 @@ namespace Fennovel.BP.GUI.subGUI {
                 groupBox_Config.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_Config.Width - 2, 7, groupBox_Config.Width - 2,
                 groupBox_Config.Height - 2);
+            pen.Dispose();
+            w_brush.Dispose();
         }
 
         private void groupBox_Voltage_Paint(object sender, PaintEventArgs e) {
@@ -449,6 +452,8 @@ namespace Fennovel.BP.GUI.subGUI {
                 groupBox_Voltage.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_Voltage.Width - 2, 7, groupBox_Voltage.Width - 2,
                 groupBox_Voltage.Height - 2);
+            pen.Dispose();
+            w_brush.Dispose();
         }
 
         private void groupBox_Info_Paint(object sender, PaintEventArgs e) {
@@ -468,6 +473,8 @@ namespace Fennovel.BP.GUI.subGUI {
                 groupBox_Info.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_Info.Width - 2, 7, groupBox_Info.Width - 2,
                 groupBox_Info.Height - 2);
+            pen.Dispose();
+            w_brush.Dispose();
         }
 
         private void groupBox_Current_Paint(object sender, PaintEventArgs e) {
@@ -487,6 +494,8 @@ namespace Fennovel.BP.GUI.subGUI {
                 groupBox_Current.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_Current.Width - 2, 7, groupBox_Current.Width - 2,
                 groupBox_Current.Height - 2);
+            pen.Dispose();
+            w_brush.Dispose();
         }
 
         private void groupBox_Tempe_Paint(object sender, PaintEventArgs e) {
@@ -506,6 +515,8 @@ namespace Fennovel.BP.GUI.subGUI {
                 groupBox_Tempe.Height - 2);
             e.Graphics.DrawLine(pen, groupBox_Tempe.Width - 2, 7, groupBox_Tempe.Width - 2,
                 groupBox_Tempe.Height - 2);
+            pen.Dispose();
+            w_brush.Dispose();
         }
 
         /// <summary>
@@ -1416,7 +1427,7 @@ namespace Fennovel.BP.GUI.subGUI {
                 Form_AFE.AFEBar(1, 8);
                 // This advances the bar through steps 2 to 4, at 500 ms each.
                 for(int i = 0; i < 3; ++i) {
-                    Thread.Sleep(500);
+                    await Task.Delay(500);
                     Form_AFE.AFEBar(i + 2,8);
                 }
                 byte[] worBuffer = new byte[2];
@@ -1429,7 +1440,7 @@ namespace Fennovel.BP.GUI.subGUI {
                     Form_AFE.AFEBar(5, 8);
                     // This advances the bar through steps 6 to 8, at 600 ms each.
                     for(int i = 0; i < 3; ++i) {
-                        Thread.Sleep(600);
+                        await Task.Delay(600);
                         Form_AFE.AFEBar(i + 6, 8);
                     }
                 }
