@@ -301,10 +301,13 @@ namespace Fennovel.BP
 
             Data.Create(Program.SelectedIC, 0);
 
-            // Due time 0 with period -1 fires once right away. Each callback re-arms itself, so
-            // two ticks never run at the same time.
-            timer_Background = new System.Threading.Timer(new TimerCallback(this.BackgroundTimer), null, 0, -1);
-            timer_BackgroundGC = new System.Threading.Timer(new TimerCallback(this.BackgroundGCTimer), null, 0, -1);
+            // Each timer is made stopped and started once its field is set, since its callback
+            // re-arms it through the field. Due time 0 with period -1 fires once right away, and
+            // each callback re-arms itself, so two ticks never run at the same time.
+            timer_Background = new System.Threading.Timer(new TimerCallback(this.BackgroundTimer), null, Timeout.Infinite, -1);
+            timer_BackgroundGC = new System.Threading.Timer(new TimerCallback(this.BackgroundGCTimer), null, Timeout.Infinite, -1);
+            timer_Background.Change(0, -1);
+            timer_BackgroundGC.Change(0, -1);
 
             // This channel-1 instance exists only to receive calibration progress. It is never
             // parented or shown, unlike formCalibrate below, which is channel 0.
@@ -542,11 +545,22 @@ namespace Fennovel.BP
 
         #region «·刷新背景数据事件»
         /// <summary>
-        /// Runs on a thread-pool thread about once per second. Label text and fonts go through
-        /// SetText, which marshals to the owning thread.
+        /// Fires on a thread-pool thread about once per second and runs its body on the window's
+        /// thread, which owns the labels it writes. A window closed meanwhile ends the ticks.
         /// </summary>
         private void BackgroundTimer(object obj)
         {
+            if (InvokeRequired)
+            {
+                try
+                {
+                    Invoke(new TimerCallback(BackgroundTimer), obj);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                return;
+            }
             try
             {
                 // Update current time
@@ -1077,15 +1091,15 @@ namespace Fennovel.BP
             }
         }
         /// <summary>
-        /// Scanning is paused while the port dialog is open. It is set on again afterwards even if
-        /// it was off before.
+        /// Scanning is paused while the port dialog is open. Afterwards it follows the Scan menu
+        /// again: on if On is checked, off if the user had turned it off.
         /// </summary>
         private void comConfigToolStripMenuItem_Click(object sender, EventArgs e)
         {
             GUI.subGUI.Form_ComSelect comSelect = new GUI.subGUI.Form_ComSelect(false);
             Form_SBS.GetSelectForm(_currentChanIndex).IsScaning = false;
             comSelect.ShowDialog();
-            Form_SBS.GetSelectForm(_currentChanIndex).IsScaning = true;
+            Form_SBS.GetSelectForm(_currentChanIndex).IsScaning = scanonToolStripMenuItem.CheckState == CheckState.Checked;
         }
 
         /// <summary>
