@@ -78,7 +78,8 @@ namespace Fennovel.BP.Tests
 
         /// <summary>
         /// A reply whose CRC is wrong and a chip that does not answer both end in Fail, with the
-        /// data box left as it was and nothing stored.
+        /// data box left as it was and nothing stored; so do the ISP's write-then-read and the
+        /// unchecked read of a silent chip.
         /// </summary>
         [Fact]
         public void BadCrcAndSilenceEndInFail()
@@ -100,6 +101,11 @@ namespace Fennovel.BP.Tests
                 chip.Corrupt = false;
                 chip.Silent = true;
                 Assert.Equal("Read WORD Fail", Press(view, "button_WORD_Read", "textBox_ReadWORD_CMD", "01"));
+                Assert.Equal("Read BYTE Fail", Press(view, "button_BYTE_Read", "textBox_ReadBYTE_CMD", "01", "textBox_ReadBYTE_Data", ""));
+                Assert.Equal("", Box(view, "textBox_ReadBYTE_Data"));
+                byte[] data = new byte[4];
+                Assert.False(USB.Create(USBR_367303.WriteMultiReadMulti).Read(0, new byte[] { 0xFF, 0xF9, 0x49, 0x53, 0x50, 0x00 }, ref data));
+                Assert.False(USB.GetUSB(0).ReadMultiByte_NoCRC(0x10, ref data));
                 Assert.Equal("Write WORD Fail", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
                 Assert.Empty(chip.Register(0x20));
                 Session.Exit(main);

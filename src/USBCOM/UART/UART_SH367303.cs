@@ -276,11 +276,16 @@ namespace Fennovel.BP.USBCOM.UART
                             checkSum = CRC8.Cal(checkSum, bytesCheckSum, 0, bytesCheckSum.Length);
 
                         }
+                        else
+                        {
+                            isSuccess = false;
+                        }
 
                     }
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+                        isSuccess = false;
                         break;
                     }
 
@@ -597,6 +602,7 @@ namespace Fennovel.BP.USBCOM.UART
 
             for (int i = 0; i < 5; i++)
             {
+                isSuccess = true;
                 byte SetSlaveADR6 = 0x00;
                 int iCheckSum = 0x00;
                 byte[] bytesSend = new byte[cmd.Length + 2];
@@ -673,11 +679,13 @@ namespace Fennovel.BP.USBCOM.UART
                     break;
                 }
 
-                // isSuccess is still true here only when nothing arrived, and then the attempt is
-                // retried after WAIT. Once a reply has been read, isSuccess was cleared above. The
-                // comparison then decides, and the loop ends either way.
+                // isSuccess is still true here only when nothing arrived; it is cleared, so five
+                // silent attempts end in failure, and the attempt is retried after WAIT. Once a
+                // reply has been read, isSuccess was cleared above. The comparison then decides, and
+                // the loop ends either way.
                 if (isSuccess)
                 {
+                    isSuccess = false;
                     Thread.Sleep(WAIT);
                     continue;
                 }
@@ -723,6 +731,7 @@ namespace Fennovel.BP.USBCOM.UART
             isSuccess = true;
             for (int i = 0; i < 5; i++)
             {
+                isSuccess = true;
                 byte SetSlaveADR7 = 0x00;
                 byte[] bytesSend = new byte[3];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -780,13 +789,15 @@ namespace Fennovel.BP.USBCOM.UART
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    isSuccess = false;
                     break;
                 }
 
-                // As in WriteMultiReadMulti, a true flag here means no byte came back, so the
-                // request is sent again after WAIT.
+                // As in WriteMultiReadMulti, a true flag here means no byte came back: it is
+                // cleared, and the request is sent again after WAIT.
                 if (isSuccess)
                 {
+                    isSuccess = false;
                     Thread.Sleep(WAIT);
                     continue;
                 }
