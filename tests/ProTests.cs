@@ -1,5 +1,8 @@
+using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 using Fennovel.BP.GUI;
+using Fennovel.BP.USBCOM;
 using Fennovel.BP.Tests.Harness;
 using Xunit;
 
@@ -12,8 +15,7 @@ namespace Fennovel.BP.Tests
     public class ProTests
     {
         /// <summary>
-        /// Scanning is turned off first: the byte read and the word write take no lock, so their
-        /// frames would meet the scan's on the wire.
+        /// Scanning is turned off first, so the view's frames are the only ones on the wire.
         /// </summary>
         private static Form_PRO OpenView(MainForm main)
         {
@@ -110,6 +112,48 @@ namespace Fennovel.BP.Tests
                 Assert.Empty(chip.Register(0x20));
                 Session.Exit(main);
             }
+        }
+
+        /// <summary>
+        /// While another thread holds the line, as a scan read does, a byte read, a word write and
+        /// a control write (the ManufactureAccess row's) wait for it, then go through.
+        /// </summary>
+        [Fact]
+        public void TransfersWaitWhileTheLineIsHeld()
+        {
+            Domain.Run(HeldScenario);
+        }
+
+        private static void HeldScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                Form_PRO view = OpenView(main);
+                Stopwatch held = Hold();
+                Assert.Equal("Read BYTE Success", Press(view, "button_BYTE_Read", "textBox_ReadBYTE_CMD", "01"));
+                Assert.True(held.ElapsedMilliseconds >= 900, "Read BYTE after " + held.ElapsedMilliseconds + " ms");
+                held = Hold();
+                Assert.Equal("Write WORD Success", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
+                Assert.True(held.ElapsedMilliseconds >= 900, "Write WORD after " + held.ElapsedMilliseconds + " ms");
+                held = Hold();
+                Assert.True(USB.Create(USBR_367303.ReadControl, USBW_367303.WriteControl).Write(0x18, new byte[] { 0x00, 0x20 }));
+                Assert.True(held.ElapsedMilliseconds >= 900, "control write after " + held.ElapsedMilliseconds + " ms");
+                Assert.Equal(new byte[] { 0x00, 0x20 }, chip.Register(0x18));
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
+        /// Takes the line's lock on another thread for a second; the watch starts once it is held.
+        /// </summary>
+        private static Stopwatch Hold()
+        {
+            USB_Base line = USB.GetUSB(0);
+            ManualResetEvent taken = new ManualResetEvent(false);
+            new Thread(() => { line.LockUSB(); taken.Set(); Thread.Sleep(1000); line.UnlockUSB(); }) { IsBackground = true }.Start();
+            taken.WaitOne();
+            return Stopwatch.StartNew();
         }
     }
 }

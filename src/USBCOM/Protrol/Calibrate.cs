@@ -13,7 +13,11 @@ namespace Fennovel.BP.USBCOM.Protrol
             USBStateCode RetState = USBStateCode.Undefined;
             try
             {
-                if (!LinkDrive.DoCommand(t))
+                if (!t.LockUSB())
+                {
+                    RetState = USBStateCode.EnterLockErr;
+                }
+                else if (!LinkDrive.DoCommand(t))
                 {
                     RetState = USBStateCode.LinkErr;
                 }

@@ -11,7 +11,11 @@ namespace Fennovel.BP.USBCOM.Protrol
             USBStateCode RetState = USBStateCode.Undefined;
             try
             {
-                if (!LinkDrive.DoCommand<T>(t))
+                if (!t.LockUSB())
+                {
+                    RetState = USBStateCode.EnterLockErr;
+                }
+                else if (!LinkDrive.DoCommand<T>(t))
                 {
                     RetState = USBStateCode.LinkErr;
                 }
@@ -364,7 +368,11 @@ namespace Fennovel.BP.USBCOM.Protrol
             USBStateCode RetState = USBStateCode.Undefined;
             try
             {
-                if (!LinkDrive.DoCommand(t))
+                if (!t.LockUSB())
+                {
+                    RetState = USBStateCode.EnterLockErr;
+                }
+                else if (!LinkDrive.DoCommand(t))
                 {
                     RetState = USBStateCode.LinkErr;
                 }
@@ -416,15 +424,15 @@ namespace Fennovel.BP.USBCOM.Protrol
     internal class Protrol367303_ReadControlStatus : Protrol367303_ReadControlCMD
     {
         /// <summary>
-        /// First writes a two-byte zero payload through the WriteControl writer. The ReadControl
-        /// read runs only if that write returned OK. Each step locks and unlocks on its own, so the
-        /// pair is not one locked section.
+        /// First writes a two-byte zero payload to command 0 through the WriteControl writer. The
+        /// ReadControl read runs only if that write returned OK. Each step locks and unlocks on its
+        /// own, so the pair is not one locked section.
         /// </summary>
         public override USBStateCode DoCommand1<T>(T t, ref byte[] data)
         {
             USBStateCode RetState;
             byte[] tempNullData = new byte[2];
-            RetState = USBWrite.Create(ProtW_367303.WriteControl).DoCommand1<T>(t, tempNullData);
+            RetState = USBWrite.Create(ProtW_367303.WriteControl).DoCommand1<T>(t, (ushort)0, tempNullData);
             if (RetState == USBStateCode.OK)
             {
                 RetState = USBRead.Create(ProtR_367303.ReadControl).DoCommand1<T>(t, ref data);
@@ -443,7 +451,7 @@ namespace Fennovel.BP.USBCOM.Protrol
         {
             USBStateCode RetState;
             byte[] tempNullData = new byte[2];
-            RetState = USBWrite.Create(ProtW_367309.WriteControl).DoCommand1<T>(t, tempNullData);
+            RetState = USBWrite.Create(ProtW_367309.WriteControl).DoCommand1<T>(t, (ushort)0, tempNullData);
             if (RetState == USBStateCode.OK)
             {
                 RetState = USBRead.Create(ProtR_367309.ReadControl).DoCommand1<T>(t, ref data);

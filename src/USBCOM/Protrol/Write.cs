@@ -61,7 +61,11 @@ namespace Fennovel.BP.USBCOM.Protrol
             USBStateCode RetState = USBStateCode.Undefined;
             try
             {
-                if (!LinkDrive.DoCommand<T>(t))
+                if (!t.LockUSB())
+                {
+                    RetState = USBStateCode.EnterLockErr;
+                }
+                else if (!LinkDrive.DoCommand<T>(t))
                 {
                     RetState = USBStateCode.LinkErr;
                 }
