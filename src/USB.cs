@@ -204,12 +204,6 @@ namespace Fennovel.BP
 
         public USB()
         {
-            // This resets the static channel that every caller shares. Constructing any USB,
-            // including through each Create overload, sends later default-channel reads and writes
-            // to channel 0.
-            USBChan = 0;
-
-
             usbr = null;
             usbw = null;
         }
@@ -221,9 +215,6 @@ namespace Fennovel.BP
 
         public USB(USBRead usbr, USBWrite usbw)
         {
-            // This does the same reset as the parameterless constructor, so a new protocol object
-            // always moves the current channel back to 0.
-            USBChan = 0;
             this.usbr = usbr;
             this.usbw = usbw;
         }

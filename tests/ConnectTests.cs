@@ -1,7 +1,9 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI.subGUI;
+using Fennovel.BP.USBCOM;
 using Fennovel.BP.Tests.Harness;
 using Xunit;
 
@@ -11,6 +13,7 @@ namespace Fennovel.BP.Tests
     /// J1, J3: the port dialog opens the stand-in's port and the main window starts on it;
     /// Option -> Comm Config closes and reopens the port, and the status panel follows.
     /// J5: the SingleLine/DoubleLine boxes set how the serial layer waits for a reply.
+    /// The channel configuration kept in the settings.
     /// </summary>
     public class ConnectTests
     {
@@ -84,6 +87,41 @@ namespace Fennovel.BP.Tests
                 }
                 Session.Exit(main);
             }
+        }
+
+        /// <summary>
+        /// The stored UART channel comes back at start; a second channel can be set up and
+        /// selected, and building a protocol object keeps the selection. Both are stored.
+        /// </summary>
+        [Fact]
+        public void ChannelSettingsAreKeptAndASecondChannelCanBeSelected()
+        {
+            string folder = Domain.NewFolder();
+            Domain.Run(ChannelScenario, folder);
+            string ini = File.ReadAllText(Path.Combine(folder, StartTests.IniFile));
+            Assert.Contains("USB_ChannelConfig0=0__UARTPorts__0000__2__UART__", ini);
+            Assert.Contains("USB_ChannelConfig1=1__UARTPorts__0000__1__UART__", ini);
+        }
+
+        /// <summary>
+        /// Checked once the program has ended, so that a failure leaves no program running.
+        /// </summary>
+        private static void ChannelScenario()
+        {
+            File.WriteAllText(StartTests.IniFile, "[Settings]\nLanguage=0\nSelectedIC=SH367303\nUSB_ChannelConfig0=0__UARTPorts__0000__2__UART__\n");
+            MainForm main = StartTests.OpenMainWindow();
+            int subChannel0 = USB.GetUSB(0).USBSubChannel;
+            System.Exception setUp = Record.Exception(() => USB_Configuration.SetChannelInfo(1, "UARTPorts", 1, 0, "UART"));
+            USB_Base channel1 = USB.GetUSB(1);
+            USB.USBChan = 1;
+            USB.Create(USBR_367303.ReadSM);
+            int selected = USB.USBChan;
+            USB.USBChan = 0;
+            Session.Exit(main);
+            Assert.Equal(1, subChannel0);
+            Assert.Null(setUp);
+            Assert.Equal(0, channel1.USBSubChannel);
+            Assert.Equal(1, selected);
         }
     }
 }

@@ -57,11 +57,12 @@ namespace Fennovel.BP.USBCOM
             switch (key)
             {
                 // Smart Tools entries always store sub-channel 1 whatever the caller passes.
-                // MassTools entries below keep the caller's value.
-                case enum_ST_TWI: return new USB_Configuration(Channel, strDriver_ST, strModbus_TWI, 0,1);
-                case enum_ST_HDQ: return new USB_Configuration(Channel, strDriver_ST, strModbus_SWI, 0,1);
-                case enum_MT_TWI: return new USB_Configuration(Channel, strDriver_MT, strModbus_TWI, 0, SubChannel);
-                case enum_MT_HDQ: return new USB_Configuration(Channel, strDriver_MT, strModbus_SWI, 0, SubChannel);
+                // MassTools and UART entries below keep the caller's value.
+                case enum_ST_TWI: return new USB_Configuration(Channel, strDriver_ST, strModbus_TWI, PID,1);
+                case enum_ST_HDQ: return new USB_Configuration(Channel, strDriver_ST, strModbus_SWI, PID,1);
+                case enum_MT_TWI: return new USB_Configuration(Channel, strDriver_MT, strModbus_TWI, PID, SubChannel);
+                case enum_MT_HDQ: return new USB_Configuration(Channel, strDriver_MT, strModbus_SWI, PID, SubChannel);
+                case enum_UART: return new USB_Configuration(Channel, strDriver_UART, strModbus_UART, PID, SubChannel);
                 // Any pair without a case yields null, and callers treat null as a rejected
                 // setting.
                 default: return null;
@@ -125,7 +126,7 @@ namespace Fennovel.BP.USBCOM
             int SubChannel = 0;
 
             ok = int.TryParse(appConfig[AppConfigOffset_Channel], out Channel);
-            ok &= UInt16.TryParse(appConfig[AppConfigOffset_Channel], System.Globalization.NumberStyles.HexNumber,null,out PID_hex);
+            ok &= UInt16.TryParse(PID, System.Globalization.NumberStyles.HexNumber,null,out PID_hex);
             ok &= int.TryParse(subchannel, out SubChannel);
 
             HUBType hub = HUBType.NULL;
@@ -221,8 +222,10 @@ namespace Fennovel.BP.USBCOM
             // The stored sub-channel is one-based and the hardware layer is given it minus one.
             // For example, Smart Tools' stored 1 becomes 0.
             USB.SetUSB(Channel, modbus, hub,SubChannel-1);
-            // The list must already hold an entry at Channel, because the indexer throws
-            // otherwise. Initial only adds entry 0.
+            // Channels below this one that were never set stay null, which GetChannelInfo returns
+            // for them.
+            while (listChannel.Count <= Channel)
+                listChannel.Add(null);
             listChannel[Channel] = usbc;
             SetConfigValue(Channel, usbc);
         }
@@ -269,6 +272,8 @@ namespace Fennovel.BP.USBCOM
             }
             // Order matters: hardware first, then the in-memory list, then the stored settings.
             USB.SetUSB(usbc.Channel, modbus, hub, usbc.SubChannel-1);
+            while (listChannel.Count <= usbc.Channel)
+                listChannel.Add(null);
             listChannel[usbc.Channel] = usbc;
             SetConfigValue(usbc.Channel, usbc);
         }
