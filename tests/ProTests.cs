@@ -1,6 +1,9 @@
+using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 using Fennovel.BP.DataStruct;
 using Fennovel.BP.GUI;
+using Fennovel.BP.USBCOM;
 using Fennovel.BP.Tests.Harness;
 using Xunit;
 
@@ -13,8 +16,7 @@ namespace Fennovel.BP.Tests
     public class ProTests
     {
         /// <summary>
-        /// Scanning is turned off first: the byte read and the word write take no lock, so their
-        /// frames would meet the scan's on the wire.
+        /// Scanning is turned off first, so the view's frames are the only ones on the wire.
         /// </summary>
         private static Form_PRO OpenView(MainForm main)
         {
@@ -103,7 +105,8 @@ namespace Fennovel.BP.Tests
 
         /// <summary>
         /// A reply whose CRC is wrong and a chip that does not answer both end in Fail, with the
-        /// data box left as it was and nothing stored; the buttons are off while a transfer waits.
+        /// data box left as it was and nothing stored; so do the ISP's write-then-read and the
+        /// unchecked read of a silent chip. The buttons are off while a transfer waits.
         /// </summary>
         [Fact]
         public void BadCrcAndSilenceEndInFail()
@@ -125,6 +128,11 @@ namespace Fennovel.BP.Tests
                 chip.Corrupt = false;
                 chip.Silent = true;
                 Assert.Equal("Read WORD Fail", Press(view, "button_WORD_Read", "textBox_ReadWORD_CMD", "01"));
+                Assert.Equal("Read BYTE Fail", Press(view, "button_BYTE_Read", "textBox_ReadBYTE_CMD", "01", "textBox_ReadBYTE_Data", ""));
+                Assert.Equal("", Box(view, "textBox_ReadBYTE_Data"));
+                byte[] data = new byte[4];
+                Assert.False(USB.Create(USBR_367303.WriteMultiReadMulti).Read(0, new byte[] { 0xFF, 0xF9, 0x49, 0x53, 0x50, 0x00 }, ref data));
+                Assert.False(USB.GetUSB(0).ReadMultiByte_NoCRC(0x10, ref data));
                 Assert.Equal("Write WORD Fail", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
                 Assert.Empty(chip.Register(0x20));
                 // While a transfer waits, the groups are disabled, so a second click starts none.
@@ -134,6 +142,48 @@ namespace Fennovel.BP.Tests
                 Ui.Until(() => Ui.Get(view, () => word.Enabled), "the WORD group back after the read");
                 Session.Exit(main);
             }
+        }
+
+        /// <summary>
+        /// While another thread holds the line, as a scan read does, a byte read, a word write and
+        /// a control write (the ManufactureAccess row's) wait for it, then go through.
+        /// </summary>
+        [Fact]
+        public void TransfersWaitWhileTheLineIsHeld()
+        {
+            Domain.Run(HeldScenario);
+        }
+
+        private static void HeldScenario()
+        {
+            using (Chip chip = Chip.Start("303"))
+            {
+                MainForm main = Session.OpenMainWindow("SH367303");
+                Form_PRO view = OpenView(main);
+                Stopwatch held = Hold();
+                Assert.Equal("Read BYTE Success", Press(view, "button_BYTE_Read", "textBox_ReadBYTE_CMD", "01"));
+                Assert.True(held.ElapsedMilliseconds >= 900, "Read BYTE after " + held.ElapsedMilliseconds + " ms");
+                held = Hold();
+                Assert.Equal("Write WORD Success", Press(view, "button_WORD_Write", "textBox_ReadWORD_CMD", "20", "textBox_ReadWORD_Data", "1234"));
+                Assert.True(held.ElapsedMilliseconds >= 900, "Write WORD after " + held.ElapsedMilliseconds + " ms");
+                held = Hold();
+                Assert.True(USB.Create(USBR_367303.ReadControl, USBW_367303.WriteControl).Write(0x18, new byte[] { 0x00, 0x20 }));
+                Assert.True(held.ElapsedMilliseconds >= 900, "control write after " + held.ElapsedMilliseconds + " ms");
+                Assert.Equal(new byte[] { 0x00, 0x20 }, chip.Register(0x18));
+                Session.Exit(main);
+            }
+        }
+
+        /// <summary>
+        /// Takes the line's lock on another thread for a second; the watch starts once it is held.
+        /// </summary>
+        private static Stopwatch Hold()
+        {
+            USB_Base line = USB.GetUSB(0);
+            ManualResetEvent taken = new ManualResetEvent(false);
+            new Thread(() => { line.LockUSB(); taken.Set(); Thread.Sleep(1000); line.UnlockUSB(); }) { IsBackground = true }.Start();
+            taken.WaitOne();
+            return Stopwatch.StartNew();
         }
     }
 }
