@@ -24,16 +24,16 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
         /// </summary>
         public object Clone()
         {
-            IAP_DataBase iAP_DataBase = new IAP_DataBase();
-            iAP_DataBase.Address = this.Address;
-            iAP_DataBase.Length = this.Length;
-            iAP_DataBase.Checksum = this.Checksum;
-            iAP_DataBase.State = this.State;
-            iAP_DataBase.FlashCon = this.FlashCon;
-            iAP_DataBase.IsContinuous = this.IsContinuous;
-            iAP_DataBase.Data = new byte[this.Data.Length];
-            Buffer.BlockCopy(this.Data, 0, iAP_DataBase.Data, 0, iAP_DataBase.Data.Length);
-            return iAP_DataBase;
+            IAP_DataBase copy = new IAP_DataBase();
+            copy.Address = this.Address;
+            copy.Length = this.Length;
+            copy.Checksum = this.Checksum;
+            copy.State = this.State;
+            copy.FlashCon = this.FlashCon;
+            copy.IsContinuous = this.IsContinuous;
+            copy.Data = new byte[this.Data.Length];
+            Buffer.BlockCopy(this.Data, 0, copy.Data, 0, copy.Data.Length);
+            return copy;
         }
     }
 
