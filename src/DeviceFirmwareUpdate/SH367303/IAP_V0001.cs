@@ -175,7 +175,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 		/// </summary>
 		private bool InApplicationProgram(IAP_Config Config, IAP_DataBase Firmware)
 		{
-			bool flag = false;
+			bool success = false;
 			Exception ex = null;
 			IAP_DataBase dataBuffer = new IAP_DataBase
 			{
@@ -197,10 +197,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			IAP367303_V0001 checksumCmd = IAP367303_V0001.Create(IAPCMD367303.Checksum, ChannelIndex);
 			IAP367303_V0001 read4ByteCmd = IAP367303_V0001.Create(IAPCMD367303.Read4Byte, ChannelIndex);
 			IAP367303_V0001 readFlashCmd = IAP367303_V0001.Create(IAPCMD367303.ReadFlash, ChannelIndex);
-			flag = read4ByteCmd.DoCommand(dataBuffer);
+			success = read4ByteCmd.DoCommand(dataBuffer);
 			Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.CheckSum);
 			// All four returned bytes must be nonzero before anything is erased.
-			if (!flag || dataBuffer.Data[0] == 0 || dataBuffer.Data[1] == 0 || dataBuffer.Data[2] == 0 || dataBuffer.Data[3] == 0)
+			if (!success || dataBuffer.Data[0] == 0 || dataBuffer.Data[1] == 0 || dataBuffer.Data[2] == 0 || dataBuffer.Data[3] == 0)
 			{
 				ex = new Exception("Read4Byte Error at 0x" + dataBuffer.Address.ToString("X4"));
 			}
@@ -221,25 +221,25 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				long total = Config.EndAddr;
 				if (Config.FlashCon == FlashConEnum.E2Rom)
 				{
-					ex = ProgramE2RomSectors(Config, Firmware, dataBuffer, sectorBuffer, eraseCmd, programCmd, firstSectorLength, total, ref flag);
+					ex = ProgramE2RomSectors(Config, Firmware, dataBuffer, sectorBuffer, eraseCmd, programCmd, firstSectorLength, total, ref success);
 				}
 				else
 				{
-					ex = ProgramFlashSectors(Config, Firmware, dataBuffer, sectorBuffer, eraseCmd, programCmd, readFlashCmd, firstSectorLength, total, ref flag);
+					ex = ProgramFlashSectors(Config, Firmware, dataBuffer, sectorBuffer, eraseCmd, programCmd, readFlashCmd, firstSectorLength, total, ref success);
 				}
 				if (ex == null)
 				{
-					ex = ProgramFirstSectorAndVerify(Config, Firmware, dataBuffer, sectorBuffer, checksumBuffer, eraseCmd, programCmd, checksumCmd, firstSectorLength, total, ref flag);
+					ex = ProgramFirstSectorAndVerify(Config, Firmware, dataBuffer, sectorBuffer, checksumBuffer, eraseCmd, programCmd, checksumCmd, firstSectorLength, total, ref success);
 				}
 			}
 			if (ex != null)
 			{
 				throw ex;
 			}
-			return flag;
+			return success;
 		}
 
-		private Exception ProgramE2RomSectors(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, int firstSectorLength, long total, ref bool flag)
+		private Exception ProgramE2RomSectors(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, int firstSectorLength, long total, ref bool success)
 		{
 			int address = 0;
 			address += firstSectorLength;
@@ -248,10 +248,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				// Erase takes a sector index, not a byte address, e.g. 1024 / 512 = sector 2.
 				// Error messages multiply it back.
 				sectorBuffer.Address = address / firstSectorLength;
-				// flag is and-ed, so once any step fails it stays false.
-				flag &= eraseCmd.DoCommand(sectorBuffer);
+				// success is and-ed, so once any step fails it stays false.
+				success &= eraseCmd.DoCommand(sectorBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Erase);
-				if (!flag)
+				if (!success)
 				{
 					return new Exception("E2prom Erase Sector Error at 0x" + (sectorBuffer.Address * firstSectorLength).ToString("X4"));
 				}
@@ -274,14 +274,14 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				dataBuffer.Data = new byte[64];
 				Array.Clear(dataBuffer.Data, 0, dataBuffer.Data.Length);
 				Array.Copy(Firmware.Data, offset, dataBuffer.Data, 0, length);
-				flag &= programCmd.DoCommand(dataBuffer);
+				success &= programCmd.DoCommand(dataBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Program);
 				// Progress counts from 0 while the later sectors are written. The first sector
 				// then reports from EndAddr - firstSectorLength upward. The checksum step reports
 				// EndAddr, i.e. done. For Code: 0..61952, then 61952..62400, then 62464.
 				long progress = offset - firstSectorLength;
 				SetStatusNofify(progress, total);
-				if (!flag)
+				if (!success)
 				{
 					return new Exception("Program0 Error at 0x" + dataBuffer.Address.ToString("X4"));
 				}
@@ -289,12 +289,12 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			return null;
 		}
 
-		private Exception ProgramFlashSectors(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, IAP367303_V0001 readFlashCmd, int firstSectorLength, long total, ref bool flag)
+		private Exception ProgramFlashSectors(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, IAP367303_V0001 readFlashCmd, int firstSectorLength, long total, ref bool success)
 		{
 			dataBuffer.Address = firstSectorLength;
-			flag = readFlashCmd.DoCommand(dataBuffer);
+			success = readFlashCmd.DoCommand(dataBuffer);
 			Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.CheckSum);
-			if (!flag)
+			if (!success)
 			{
 				return new Exception("Flash ReadSector1 Error at 0x" + dataBuffer.Address.ToString("X4"));
 			}
@@ -303,9 +303,9 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			if (dataBuffer.Data[0] != 2 || dataBuffer.Data[1] != 244 || dataBuffer.Data[2] != 0)
 			{
 				dataBuffer.Address = 0;
-				flag = readFlashCmd.DoCommand(dataBuffer);
+				success = readFlashCmd.DoCommand(dataBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.CheckSum);
-				if (!flag)
+				if (!success)
 				{
 					return new Exception("Flash ReadSector0 Error at 0x" + dataBuffer.Address.ToString("X4"));
 				}
@@ -317,14 +317,14 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			sectorBuffer.Address = 0;
 			for (int attempt = 0; attempt < 3; attempt++)
 			{
-				flag = eraseCmd.DoCommand(sectorBuffer);
+				success = eraseCmd.DoCommand(sectorBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Erase);
-				if (flag)
+				if (success)
 				{
 					break;
 				}
 			}
-			if (!flag)
+			if (!success)
 			{
 				return new Exception("Flash EraseSector0 Error at 0x" + (sectorBuffer.Address * firstSectorLength).ToString("X4"));
 			}
@@ -337,14 +337,14 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			dataBuffer.Data[2] = 0;
 			for (int attempt = 0; attempt < 3; attempt++)
 			{
-				flag = programCmd.DoCommand(dataBuffer);
+				success = programCmd.DoCommand(dataBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Program);
-				if (flag)
+				if (success)
 				{
 					break;
 				}
 			}
-			if (!flag)
+			if (!success)
 			{
 				return new Exception("Flash Program Error at 0x" + dataBuffer.Address.ToString("X4"));
 			}
@@ -356,14 +356,14 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				// Code-flash erase and program get up to three tries each. E2ROM erase gets one.
 				for (int attempt = 0; attempt < 3; attempt++)
 				{
-					flag = eraseCmd.DoCommand(sectorBuffer);
+					success = eraseCmd.DoCommand(sectorBuffer);
 					Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Erase);
-					if (flag)
+					if (success)
 					{
 						break;
 					}
 				}
-				if (!flag)
+				if (!success)
 				{
 					return new Exception("Flash Erase Error at 0x" + (sectorBuffer.Address * firstSectorLength).ToString("X4"));
 				}
@@ -386,11 +386,11 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				dataBuffer.Data = new byte[64];
 				Array.Clear(dataBuffer.Data, 0, dataBuffer.Data.Length);
 				Array.Copy(Firmware.Data, offset, dataBuffer.Data, 0, length);
-				flag &= programCmd.DoCommand(dataBuffer);
+				success &= programCmd.DoCommand(dataBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Program);
 				long progress = offset - firstSectorLength;
 				SetStatusNofify(progress, total);
-				if (!flag)
+				if (!success)
 				{
 					return new Exception("Flash Program Error at 0x" + dataBuffer.Address.ToString("X4"));
 				}
@@ -398,16 +398,16 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			return null;
 		}
 
-		private Exception ProgramFirstSectorAndVerify(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP_DataBase checksumBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, IAP367303_V0001 checksumCmd, int firstSectorLength, long total, ref bool flag)
+		private Exception ProgramFirstSectorAndVerify(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP_DataBase checksumBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, IAP367303_V0001 checksumCmd, int firstSectorLength, long total, ref bool success)
 		{
 			string text = "";
 			text = ((Config.FlashCon != FlashConEnum.E2Rom) ? "Flash" : "E2prom");
 			sectorBuffer.Address = 0;
 			// Sector 0 is erased only after all other sectors were written, so it is rewritten
 			// last.
-			flag &= eraseCmd.DoCommand(sectorBuffer);
+			success &= eraseCmd.DoCommand(sectorBuffer);
 			Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Erase);
-			if (!flag)
+			if (!success)
 			{
 				return new Exception(text + " EraseSector0 Error at 0x" + (sectorBuffer.Address * firstSectorLength).ToString("X4"));
 			}
@@ -426,7 +426,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				dataBuffer.Data = new byte[64];
 				Array.Clear(dataBuffer.Data, 0, dataBuffer.Data.Length);
 				Array.Copy(Firmware.Data, offset, dataBuffer.Data, 0, length);
-				flag &= programCmd.DoCommand(dataBuffer);
+				success &= programCmd.DoCommand(dataBuffer);
 				Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Program);
 				// Fallback base used only if the first sector is longer than the region.
 				int progressBase = Config.EndAddr - firstSectorLength;
@@ -436,7 +436,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				}
 				long progress = progressBase + offset;
 				SetStatusNofify(progress, total);
-				if (!flag)
+				if (!success)
 				{
 					return new Exception(text + " Program0 Error at 0x" + dataBuffer.Address.ToString("X4"));
 				}
@@ -454,9 +454,9 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				checksum = (ushort)(checksum + Firmware.Data[index]);
 			}
 			checksumBuffer.Checksum = checksum;
-			flag &= checksumCmd.DoCommand(checksumBuffer);
+			success &= checksumCmd.DoCommand(checksumBuffer);
 			Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.CheckSum);
-			if (!flag)
+			if (!success)
 			{
 				return new Exception(text + "Checksum Error at 0x" + checksumBuffer.Address.ToString("X4"));
 			}
@@ -471,16 +471,16 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 		/// </summary>
 		public override bool CheckIAPVersion()
 		{
-			bool flag = Communicator.RW_ControlCMD(ChannelIndex, 67);
-			if (flag)
+			bool versionOk = Communicator.RW_ControlCMD(ChannelIndex, 67);
+			if (versionOk)
 			{
-				flag = (Communicator.GetDualByte() == GetDFUVersion());
+				versionOk = (Communicator.GetDualByte() == GetDFUVersion());
 			}
-			if (!flag)
+			if (!versionOk)
 			{
 				throw new Exception("IAP Version Wrong!");
 			}
-			return flag;
+			return versionOk;
 		}
 
 		public override bool DeviceReset()
@@ -503,7 +503,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 		/// </summary>
 		public override bool StartDeviceFirmwareUpdate(IAP_DataBase Firmware_Code, IAP_DataBase Firmware_E2ROM)
 		{
-			bool flag = false;
+			bool success = false;
 			Exception ex = null;
 			IAP_DataBase request = new IAP_DataBase();
 			IAP367303_V0001 enterCmd = IAP367303_V0001.Create(IAPCMD367303.EnterIAP, ChannelIndex);
@@ -511,29 +511,29 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			{
 				if (enterCmd.DoCommand(request))
 				{
-					flag = true;
+					success = true;
 					break;
 				}
 				Fennovel.BP.Utility.Util.Delay(TimeSpan.FromMilliseconds(2000.0));
 			}
-			if (!flag)
+			if (!success)
 			{
 				ex = new Exception("ISP Handshake Error!");
 			}
 			else
 			{
 				Fennovel.BP.Utility.Util.Delay(TimeSpan.FromMilliseconds(100.0));
-				flag = false;
+				success = false;
 				for (int j = 0; j < 3; j++)
 				{
 					if (enterCmd.DoCommand(request))
 					{
-						flag = true;
+						success = true;
 						break;
 					}
 					Fennovel.BP.Utility.Util.Delay(TimeSpan.FromMilliseconds(2000.0));
 				}
-				if (!flag)
+				if (!success)
 				{
 					ex = new Exception("ISP Handshake Error!");
 				}
@@ -550,8 +550,8 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 						{
 							messageHeader = "Code Region Updating: ";
 						}
-						flag = InApplicationProgram(IAP_Config_Code, Firmware_Code);
-						if (!flag)
+						success = InApplicationProgram(IAP_Config_Code, Firmware_Code);
+						if (!success)
 						{
 							ex = new Exception("ISP Code Region Wrong!");
 						}
@@ -567,8 +567,8 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 						{
 							messageHeader = "E2ROM Region Updating: ";
 						}
-						flag = InApplicationProgram(IAP_Config_E2ROM, Firmware_E2ROM);
-						if (!flag)
+						success = InApplicationProgram(IAP_Config_E2ROM, Firmware_E2ROM);
+						if (!success)
 						{
 							ex = new Exception("ISP E2ROM Region Wrong!");
 						}
@@ -579,7 +579,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			{
 				throw ex;
 			}
-			return flag;
+			return success;
 		}
 	}
 }
