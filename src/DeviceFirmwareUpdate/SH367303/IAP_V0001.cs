@@ -241,8 +241,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 
 		private Exception ProgramE2RomSectors(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, int firstSectorLength, long total, ref bool success)
 		{
-			int address = 0;
-			address += firstSectorLength;
+			int address = firstSectorLength;
 			while (address < Config.EndAddr)
 			{
 				// Erase takes a sector index, not a byte address, e.g. 1024 / 512 = sector 2.
@@ -348,8 +347,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			{
 				return new Exception("Flash Program Error at 0x" + dataBuffer.Address.ToString("X4"));
 			}
-			int address = 0;
-			address += firstSectorLength;
+			int address = firstSectorLength;
 			while (address < Config.EndAddr)
 			{
 				sectorBuffer.Address = address / firstSectorLength;
@@ -400,8 +398,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 
 		private Exception ProgramFirstSectorAndVerify(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP_DataBase checksumBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, IAP367303_V0001 checksumCmd, int firstSectorLength, long total, ref bool success)
 		{
-			string text = "";
-			text = ((Config.FlashCon != FlashConEnum.E2Rom) ? "Flash" : "E2prom");
+			string text = ((Config.FlashCon != FlashConEnum.E2Rom) ? "Flash" : "E2prom");
 			sectorBuffer.Address = 0;
 			// Sector 0 is erased only after all other sectors were written, so it is rewritten
 			// last.
@@ -444,10 +441,9 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			checksumBuffer.Address = 0;
 			checksumBuffer.Length = Config.EndAddr;
 			ushort checksum = 0;
-			int checksumEnd = 0;
 			int checksumStart = checksumBuffer.Address - Config.StartAddr;
 			// Code sums the whole region. E2ROM sums only the image's own length.
-			checksumEnd = ((Config.FlashCon != FlashConEnum.E2Rom) ? Config.EndAddr : Firmware.Data.Length);
+			int checksumEnd = ((Config.FlashCon != FlashConEnum.E2Rom) ? Config.EndAddr : Firmware.Data.Length);
 			for (int index = checksumStart; index < checksumEnd; index++)
 			{
 				// 16-bit sum of bytes that wraps past 65535, e.g. 0xFF + 0x02 = 0x0101.
@@ -460,8 +456,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			{
 				return new Exception(text + "Checksum Error at 0x" + checksumBuffer.Address.ToString("X4"));
 			}
-			long finished = Config.EndAddr;
-			SetStatusNofify(finished, total);
+			SetStatusNofify(Config.EndAddr, total);
 			return null;
 		}
 
