@@ -398,7 +398,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 
 		private Exception ProgramFirstSectorAndVerify(IAP_Config Config, IAP_DataBase Firmware, IAP_DataBase dataBuffer, IAP_DataBase sectorBuffer, IAP_DataBase checksumBuffer, IAP367303_V0001 eraseCmd, IAP367303_V0001 programCmd, IAP367303_V0001 checksumCmd, int firstSectorLength, long total, ref bool success)
 		{
-			string text = ((Config.FlashCon != FlashConEnum.E2Rom) ? "Flash" : "E2prom");
+			string regionName = ((Config.FlashCon != FlashConEnum.E2Rom) ? "Flash" : "E2prom");
 			sectorBuffer.Address = 0;
 			// Sector 0 is erased only after all other sectors were written, so it is rewritten
 			// last.
@@ -406,7 +406,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.Erase);
 			if (!success)
 			{
-				return new Exception(text + " EraseSector0 Error at 0x" + (sectorBuffer.Address * firstSectorLength).ToString("X4"));
+				return new Exception(regionName + " EraseSector0 Error at 0x" + (sectorBuffer.Address * firstSectorLength).ToString("X4"));
 			}
 			for (int offset = 0; offset < firstSectorLength; offset += 64)
 			{
@@ -435,7 +435,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 				SetStatusNofify(progress, total);
 				if (!success)
 				{
-					return new Exception(text + " Program0 Error at 0x" + dataBuffer.Address.ToString("X4"));
+					return new Exception(regionName + " Program0 Error at 0x" + dataBuffer.Address.ToString("X4"));
 				}
 			}
 			checksumBuffer.Address = 0;
@@ -454,7 +454,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
 			Fennovel.BP.Utility.Util.Delay(IAP_TimeSpan.CheckSum);
 			if (!success)
 			{
-				return new Exception(text + "Checksum Error at 0x" + checksumBuffer.Address.ToString("X4"));
+				return new Exception(regionName + "Checksum Error at 0x" + checksumBuffer.Address.ToString("X4"));
 			}
 			SetStatusNofify(Config.EndAddr, total);
 			return null;
