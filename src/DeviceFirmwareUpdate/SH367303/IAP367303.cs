@@ -153,7 +153,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
             // Only the low 8 bits of Address are sent. For example, 0x0312 goes out as 0x12.
             _cmdBuffer[6] = (byte)IAPData.Address;
 
-            return Communicator.WriteMultiByteNoCheckSum(ChannelIndex, 0xff, _cmdBuffer);
+            return Communicator.WriteMultiByteNoCheckSum(ChannelIndex, IAP_BasicCMD, _cmdBuffer);
         }
     }
 
@@ -195,7 +195,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
             // sums to 0x110 and sends 0x10.
             _cmdBuffer[8 + IAPData.Data.Length] = (byte)sum;
 
-            return Communicator.WriteMultiByteNoCheckSum(ChannelIndex, 0xff, _cmdBuffer);
+            return Communicator.WriteMultiByteNoCheckSum(ChannelIndex, IAP_BasicCMD, _cmdBuffer);
         }
     }
 
@@ -252,7 +252,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
             _cmdBuffer[10] = (byte)((ushort)IAPData.Checksum >> 8);
             _cmdBuffer[11] = (byte)((ushort)IAPData.Checksum & 0xff);
 
-            return Communicator.WriteMultiByteNoCheckSum(ChannelIndex, 0xff, _cmdBuffer);
+            return Communicator.WriteMultiByteNoCheckSum(ChannelIndex, IAP_BasicCMD, _cmdBuffer);
         }
     }
 
@@ -330,7 +330,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate.SH367303
             _cmdBuffer[4] = 0x50;
             _cmdBuffer[5] = 0x7f;
 
-            return Communicator.WriteMultiByteNoInc(ChannelIndex, 0xff, _cmdBuffer);
+            return Communicator.WriteMultiByteNoInc(ChannelIndex, IAP_BasicCMD, _cmdBuffer);
         }
     }
 }
