@@ -221,7 +221,6 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
         /// </summary>
         public static bool Decode_C51(FileStream file, ref IAP_DataBase iap)
         {
-            bool flag = false;
             // Start begins at the uint maximum and end at 0, so the first data record sets both.
             _startAddr = 0xffffffff;
             _endAddr = 0;
@@ -320,9 +319,8 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         // and leaves iap unassigned, but the bounds already changed.
                         if (((checkSum + chEnd) & 0xff) != 0)
                         {
-                            flag = false;
                             reader.Close();
-                            return flag;
+                            return false;
                         }
                     }
                 }
@@ -338,10 +336,8 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
             iap.Data = new byte[len];
             Buffer.BlockCopy(firmwareBuffer, (int)(_startAddr % (uint)firmwareBuffer.Length), iap.Data, 0, len);
 
-            flag = true;
-
             reader.Close();
-            return flag;
+            return true;
         }
 
         /// <summary>
@@ -350,7 +346,6 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
         /// </summary>
         public static bool Decode_STM32(FileStream file)
         {
-            bool flag = false;
             _startAddr = 0xffffffff;
             _endAddr = 0;
             StreamReader reader = new StreamReader(file);
@@ -435,14 +430,12 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         checkSum &= 0xff;
                         if (((checkSum + chEnd) & 0xff) != 0)
                         {
-                            flag = false;
-                            return flag;
+                            return false;
                         }
                     }
                 }
             }
-            flag = true;
-            return flag;
+            return true;
 
         }
     }
