@@ -297,7 +297,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                             uint m = highaddr + (memOffset);
                             // The index is the absolute address, so every data byte must lie below
                             // 524288 (0x80000), or the write throws IndexOutOfRangeException.
-                            firmwareBuffer[m] = (byte)(tchk & 0xff);
+                            firmwareBuffer[m] = tchk;
                             memOffset++;
                             m++;
                             k++;
@@ -413,7 +413,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                             // in 0x08000000-0x0807FFFF. Lower addresses wrap to a huge index and
                             // throw. The bounds keep the full addresses.
                             uint m = highaddr + memOffset - 0x08000000;
-                            firmwareBuffer[m] = (byte)(tchk & 0xff);
+                            firmwareBuffer[m] = tchk;
                             memOffset++;
                             k++;
                         }
