@@ -292,12 +292,12 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                             ch[0] = cArr[j++];
                             ch[1] = cArr[j++];
                             temp = new string(ch);
-                            byte tchk = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
-                            checkSum += tchk;
+                            byte dataByte = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
+                            checkSum += dataByte;
                             uint m = highaddr + (memOffset);
                             // The index is the absolute address, so every data byte must lie below
                             // 524288 (0x80000), or the write throws IndexOutOfRangeException.
-                            firmwareBuffer[m] = tchk;
+                            firmwareBuffer[m] = dataByte;
                             memOffset++;
                             m++;
                             k++;
@@ -305,7 +305,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         ch[0] = cArr[j++];
                         ch[1] = cArr[j++];
                         temp = new string(ch);
-                        byte chEnd = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
+                        byte recordChecksum = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
                         // End is one past the last byte written. For example, 16 bytes at 0x0100
                         // give an end of 0x0110, so length = end - start.
                         temphigh = highaddr + (memOffset);
@@ -317,7 +317,7 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         // Valid records sum to 0 modulo 256. For example, a running sum of 0x2C
                         // needs a checksum byte of 0xD4. On a mismatch the method returns false
                         // and leaves iap unassigned, but the bounds already changed.
-                        if (((checkSum + chEnd) & 0xff) != 0)
+                        if (((checkSum + recordChecksum) & 0xff) != 0)
                         {
                             reader.Close();
                             return false;
@@ -407,13 +407,13 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                             ch[0] = cArr[j++];
                             ch[1] = cArr[j++];
                             temp = new string(ch);
-                            byte tchk = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
-                            checkSum += tchk;
+                            byte dataByte = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
+                            checkSum += dataByte;
                             // The buffer index is the address minus 0x08000000, so data must lie
                             // in 0x08000000-0x0807FFFF. Lower addresses wrap to a huge index and
                             // throw. The bounds keep the full addresses.
                             uint m = highaddr + memOffset - 0x08000000;
-                            firmwareBuffer[m] = tchk;
+                            firmwareBuffer[m] = dataByte;
                             memOffset++;
                             k++;
                         }
@@ -421,14 +421,14 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         ch[0] = cArr[j++];
                         ch[1] = cArr[j++];
                         temp = new string(ch);
-                        byte chEnd = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
+                        byte recordChecksum = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
                         temphigh = highaddr + memOffset;
                         if (_endAddr < temphigh)
                         {
                             _endAddr = temphigh;
                         }
                         checkSum &= 0xff;
-                        if (((checkSum + chEnd) & 0xff) != 0)
+                        if (((checkSum + recordChecksum) & 0xff) != 0)
                         {
                             return false;
                         }
