@@ -228,12 +228,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
             Array.Clear(firmwareBuffer, 0, firmwareBuffer.Length);
             string line;
             uint highaddr = 0;
-            int i = 0;
 
             while ((line = reader.ReadLine()) != null)
             {
                 uint checkSum = 0;
-                ++i;
                 // Only lines beginning with ':' are parsed. Any other line is skipped without
                 // error.
                 if (line.IndexOf(':') == 0)
@@ -299,7 +297,6 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                             // 524288 (0x80000), or the write throws IndexOutOfRangeException.
                             firmwareBuffer[m] = dataByte;
                             memOffset++;
-                            m++;
                             k++;
                         }
                         ch[0] = cArr[j++];
@@ -352,12 +349,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
             Array.Clear(firmwareBuffer, 0, firmwareBuffer.Length);
             string line;
             uint highaddr = 0;
-            int i = 0;
 
             while ((line = reader.ReadLine()) != null)
             {
                 uint checkSum = 0;
-                ++i;
                 if (line.IndexOf(':') == 0)
                 {
                     line = line.Remove(0, 1);
