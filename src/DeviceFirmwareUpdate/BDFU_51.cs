@@ -161,22 +161,22 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
             uint startAddress = 0;
             uint endAddress = 0;
             GetFirmware(ref startAddress, ref endAddress, ref buffer);
-            byte[] bufferT = new byte[buffer.Length + 8];
-            Array.Copy(BitConverter.GetBytes(startAddress), bufferT, 4);
-            Array.Copy(BitConverter.GetBytes(endAddress), 0, bufferT, 4, 4);
+            byte[] image = new byte[buffer.Length + 8];
+            Array.Copy(BitConverter.GetBytes(startAddress), image, 4);
+            Array.Copy(BitConverter.GetBytes(endAddress), 0, image, 4, 4);
             // Both decoders keep an address at its offset modulo the buffer's length (C51 from 0,
             // STM32 from 0x08000000).
             int offset = (int)(startAddress % (uint)buffer.Length);
-            Array.Copy(buffer, offset, bufferT, 8, buffer.Length - offset);
-            int start = BitConverter.ToInt32(bufferT, 0);
-            int end = BitConverter.ToInt32(bufferT, 4);
+            Array.Copy(buffer, offset, image, 8, buffer.Length - offset);
+            int start = BitConverter.ToInt32(image, 0);
+            int end = BitConverter.ToInt32(image, 4);
             int length = end - start;
             iap = new IAP_DataBase();
             iap.Address = start;
             iap.Length = length;
             // Length is end minus start. With no decode yet, both are 0, so Data comes out empty.
             iap.Data = new byte[length];
-            Buffer.BlockCopy(bufferT, 8, iap.Data, 0, length);
+            Buffer.BlockCopy(image, 8, iap.Data, 0, length);
         }
 
         /// <summary>
