@@ -277,10 +277,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                     }
                     else if (cArr[6] == '0' && cArr[7] == '0')
                     {
-                        uint temphigh = highaddr + memOffset;
-                        if (_startAddr > temphigh)
+                        uint address = highaddr + memOffset;
+                        if (_startAddr > address)
                         {
-                            _startAddr = temphigh;
+                            _startAddr = address;
                         }
                         Array.Clear(ch, 0, ch.Length);
                         uint k = 0;
@@ -305,10 +305,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         byte recordChecksum = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
                         // End is one past the last byte written. For example, 16 bytes at 0x0100
                         // give an end of 0x0110, so length = end - start.
-                        temphigh = highaddr + (memOffset);
-                        if (_endAddr < temphigh)
+                        address = highaddr + (memOffset);
+                        if (_endAddr < address)
                         {
-                            _endAddr = temphigh;
+                            _endAddr = address;
                         }
                         checkSum &= 0xff;
                         // Valid records sum to 0 modulo 256. For example, a running sum of 0x2C
@@ -389,10 +389,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                     }
                     else if (cArr[6] == '0' && cArr[7] == '0')
                     {
-                        uint temphigh = highaddr + memOffset;
-                        if (_startAddr > temphigh)
+                        uint address = highaddr + memOffset;
+                        if (_startAddr > address)
                         {
-                            _startAddr = temphigh;
+                            _startAddr = address;
                         }
                         Array.Clear(ch, 0, ch.Length);
                         uint k = 0;
@@ -417,10 +417,10 @@ namespace Fennovel.BP.DeviceFirmwareUpdate
                         ch[1] = cArr[j++];
                         temp = new string(ch);
                         byte recordChecksum = (byte)(uint.Parse(temp, System.Globalization.NumberStyles.HexNumber));
-                        temphigh = highaddr + memOffset;
-                        if (_endAddr < temphigh)
+                        address = highaddr + memOffset;
+                        if (_endAddr < address)
                         {
-                            _endAddr = temphigh;
+                            _endAddr = address;
                         }
                         checkSum &= 0xff;
                         if (((checkSum + recordChecksum) & 0xff) != 0)
