@@ -55,16 +55,14 @@ namespace Fennovel.BP
 
             // With no saved key the link defaults to DOUBLE. Any stored text other than "1" gives
             // SINGLE.
-            value = "1";
-            GetPrivateProfileString("Settings", "ComLine", value, buffer, 4, iniPath);
+            GetPrivateProfileString("Settings", "ComLine", "1", buffer, 4, iniPath);
             value = buffer.ToString();
             if (value.Equals("1"))
                 ComLine = COMMLINE.DOUBLE;
             else
                 ComLine = COMMLINE.SINGLE;
 
-            value = "SH367306";
-            GetPrivateProfileString("Settings", "SelectedIC", value, buffer, 9, iniPath);
+            GetPrivateProfileString("Settings", "SelectedIC", "SH367306", buffer, 9, iniPath);
             value = buffer.ToString();
             // Unknown or cut-off names fall through to SH39F005, not to the "SH367306" default.
             if (value.Equals("SH367303"))
