@@ -38,50 +38,50 @@ namespace Fennovel.BP.USBCOM.Protrol
                         // at command 121, offset 8, and 38 bytes span two packets. Packet 1 is 32
                         // bytes and gives 24 of them. Packet 2 at command 122 is 6 bytes and gives
                         // the remaining 6.
-                        byte op = (byte)(startIndex / 32);
-                        byte op2 = (byte)(startIndex % 32);
-                        byte op3 = (byte)data.Length;
+                        byte firstPacket = (byte)(startIndex / 32);
+                        byte packetOffset = (byte)(startIndex % 32);
+                        byte remaining = (byte)data.Length;
 
                         // Packet count is ceil((offset + count) / 32). With an empty data and a
                         // startIndex that is not a multiple of 32, one packet is still read and
                         // nothing is copied.
-                        int op4 = (op2 + op3) / 32;
-                        if (((op2 + op3) % 32) > 0)
+                        int packetCount = (packetOffset + remaining) / 32;
+                        if (((packetOffset + remaining) % 32) > 0)
                         {
-                            op4++;
+                            packetCount++;
                         }
-                        byte op5 = (byte)(120 + op);
+                        byte packetCommand = (byte)(120 + firstPacket);
 
                         // classLen now counts the bytes from the first packet read to the end of
                         // the class, so Math.Min(classLen, 32) gives each packet's real length.
-                        classLen -= (byte)(op * 32);
+                        classLen -= (byte)(firstPacket * 32);
                         byte curPos = 0;
-                        while (op4 > 0)
+                        while (packetCount > 0)
                         {
-                            byte coptPackLen = (byte)Math.Min(classLen, (byte)32);
-                            byte[] data1 = new byte[coptPackLen];
-                            Array.Clear(data1, 0, data1.Length);
+                            byte packetLen = (byte)Math.Min(classLen, (byte)32);
+                            byte[] packet = new byte[packetLen];
+                            Array.Clear(packet, 0, packet.Length);
 
                             // Waits 15 ms before every packet read.
                             System.Threading.Thread.Sleep(15);
-                            RetState = protR_ReadMultiByte.DoCommand1<T>(t, (ushort)op5, ref data1);
+                            RetState = protR_ReadMultiByte.DoCommand1<T>(t, (ushort)packetCommand, ref packet);
                             if (RetState != USBStateCode.OK)
                             {
                                 break;
                             }
 
-                            // Only the first packet is copied from offset op2. op2 is reset to 0
-                            // below, so later packets are copied from their start.
-                            byte curOptLen = (byte)Math.Min(coptPackLen - op2, op3);
+                            // Only the first packet is copied from offset packetOffset. packetOffset
+                            // is reset to 0 below, so later packets are copied from their start.
+                            byte copyLen = (byte)Math.Min(packetLen - packetOffset, remaining);
 
-                            Array.Copy(data1, op2, data, curPos, curOptLen);
+                            Array.Copy(packet, packetOffset, data, curPos, copyLen);
 
-                            op4--;
-                            op5++;
-                            op2 = 0;
-                            classLen -= coptPackLen;
-                            op3 -= curOptLen;
-                            curPos += curOptLen;
+                            packetCount--;
+                            packetCommand++;
+                            packetOffset = 0;
+                            classLen -= packetLen;
+                            remaining -= copyLen;
+                            curPos += copyLen;
                         }
                     }
                 }
@@ -121,42 +121,42 @@ namespace Fennovel.BP.USBCOM.Protrol
                     RetState = protW_WriteCMD.DoCommand1(t, (ushort)119, classNo);
                     if (RetState == USBStateCode.OK)
                     {
-                        byte op = (byte)(startIndex / 32);
-                        byte op2 = (byte)(startIndex % 32);
-                        byte op3 = (byte)data.Length;
+                        byte firstPacket = (byte)(startIndex / 32);
+                        byte packetOffset = (byte)(startIndex % 32);
+                        byte remaining = (byte)data.Length;
 
-                        int op4 = (op2 + op3) / 32;
-                        if (((op2 + op3) % 32) > 0)
+                        int packetCount = (packetOffset + remaining) / 32;
+                        if (((packetOffset + remaining) % 32) > 0)
                         {
-                            op4++;
+                            packetCount++;
                         }
-                        byte op5 = (byte)(120 + op);
+                        byte packetCommand = (byte)(120 + firstPacket);
 
-                        classLen -= (byte)(op * 32);
+                        classLen -= (byte)(firstPacket * 32);
                         byte curPos = 0;
-                        while (op4 > 0)
+                        while (packetCount > 0)
                         {
-                            byte coptPackLen = (byte)Math.Min(classLen, (byte)32);
-                            byte[] data1 = new byte[coptPackLen];
-                            Array.Clear(data1, 0, data1.Length);
+                            byte packetLen = (byte)Math.Min(classLen, (byte)32);
+                            byte[] packet = new byte[packetLen];
+                            Array.Clear(packet, 0, packet.Length);
 
                             System.Threading.Thread.Sleep(15);
-                            RetState = protR_ReadMultiByte.DoCommand1<T>(t, (ushort)op5, ref data1);
+                            RetState = protR_ReadMultiByte.DoCommand1<T>(t, (ushort)packetCommand, ref packet);
                             if (RetState != USBStateCode.OK)
                             {
                                 break;
                             }
 
-                            byte curOptLen = (byte)Math.Min(coptPackLen - op2, op3);
+                            byte copyLen = (byte)Math.Min(packetLen - packetOffset, remaining);
 
-                            Array.Copy(data1, op2, data, curPos, curOptLen);
+                            Array.Copy(packet, packetOffset, data, curPos, copyLen);
 
-                            op4--;
-                            op5++;
-                            op2 = 0;
-                            classLen -= coptPackLen;
-                            op3 -= curOptLen;
-                            curPos += curOptLen;
+                            packetCount--;
+                            packetCommand++;
+                            packetOffset = 0;
+                            classLen -= packetLen;
+                            remaining -= copyLen;
+                            curPos += copyLen;
                         }
                     }
                 }
@@ -197,55 +197,55 @@ namespace Fennovel.BP.USBCOM.Protrol
                     RetState = protW_WriteCMD.DoCommand1(t, (ushort)119, classNo);
                     if (RetState == USBStateCode.OK)
                     {
-                        byte op = (byte)(startIndex / 32);
-                        byte op2 = (byte)(startIndex % 32);
-                        byte op3 = (byte)data.Length;
+                        byte firstPacket = (byte)(startIndex / 32);
+                        byte packetOffset = (byte)(startIndex % 32);
+                        byte remaining = (byte)data.Length;
 
-                        int op4 = (op2 + op3) / 32;
-                        if (((op2 + op3) % 32) > 0)
+                        int packetCount = (packetOffset + remaining) / 32;
+                        if (((packetOffset + remaining) % 32) > 0)
                         {
-                            op4++;
+                            packetCount++;
                         }
-                        byte op5 = (byte)(120 + op);
-                        classLen -= (byte)(op * 32);
+                        byte packetCommand = (byte)(120 + firstPacket);
+                        classLen -= (byte)(firstPacket * 32);
                         byte curPos = 0;
 
-                        while (op4 > 0)
+                        while (packetCount > 0)
                         {
-                            byte coptPackLen = (byte)Math.Min(classLen, (byte)32);
-                            byte[] data1 = new byte[coptPackLen];
-                            Array.Clear(data1, 0, data1.Length);
+                            byte packetLen = (byte)Math.Min(classLen, (byte)32);
+                            byte[] packet = new byte[packetLen];
+                            Array.Clear(packet, 0, packet.Length);
 
                             System.Threading.Thread.Sleep(15);
-                            RetState = protR_ReadMultiByte.DoCommand1<T>(t, (ushort)op5, ref data1);
+                            RetState = protR_ReadMultiByte.DoCommand1<T>(t, (ushort)packetCommand, ref packet);
                             if (RetState != USBStateCode.OK)
                             {
                                 break;
                             }
 
-                            byte curOptLen = (byte)Math.Min(coptPackLen - op2, op3);
+                            byte copyLen = (byte)Math.Min(packetLen - packetOffset, remaining);
 
                             // Patches into the packet just read, so bytes of that packet outside
                             // the requested range are written back with the values read from
                             // flash.
-                            Array.Copy(data, curPos, data1, op2, curOptLen);
+                            Array.Copy(data, curPos, packet, packetOffset, copyLen);
                             // Waits 2 ms between reading a packet and writing it back.
                             System.Threading.Thread.Sleep(2);
-                            // op5 is a byte, so this goes through the byte overload. The loop
-                            // stops at the first failure. Packets already written keep the new
+                            // packetCommand is a byte, so this goes through the byte overload. The
+                            // loop stops at the first failure. Packets already written keep the new
                             // bytes, and later packets are left as they were.
-                            RetState = protW_WriteMultiByte.DoCommand1(t, op5, data1);
+                            RetState = protW_WriteMultiByte.DoCommand1(t, packetCommand, packet);
                             if (RetState != USBStateCode.OK)
                             {
                                 break;
                             }
 
-                            op4--;
-                            op5++;
-                            op2 = 0;
-                            classLen -= coptPackLen;
-                            op3 -= curOptLen;
-                            curPos += curOptLen;
+                            packetCount--;
+                            packetCommand++;
+                            packetOffset = 0;
+                            classLen -= packetLen;
+                            remaining -= copyLen;
+                            curPos += copyLen;
                         }
                     }
                 }
@@ -284,48 +284,48 @@ namespace Fennovel.BP.USBCOM.Protrol
                     RetState = protW_WriteCMD.DoCommand1(t, (ushort)119, classNo);
                     if (RetState == USBStateCode.OK)
                     {
-                        byte op = (byte)(startIndex / 32);
-                        byte op2 = (byte)(startIndex % 32);
-                        byte op3 = (byte)data.Length;
+                        byte firstPacket = (byte)(startIndex / 32);
+                        byte packetOffset = (byte)(startIndex % 32);
+                        byte remaining = (byte)data.Length;
 
-                        int op4 = (op2 + op3) / 32;
-                        if (((op2 + op3) % 32) > 0)
+                        int packetCount = (packetOffset + remaining) / 32;
+                        if (((packetOffset + remaining) % 32) > 0)
                         {
-                            op4++;
+                            packetCount++;
                         }
-                        byte op5 = (byte)(120 + op);
-                        classLen -= (byte)(op * 32);
+                        byte packetCommand = (byte)(120 + firstPacket);
+                        classLen -= (byte)(firstPacket * 32);
                         byte curPos = 0;
 
-                        while (op4 > 0)
+                        while (packetCount > 0)
                         {
-                            byte coptPackLen = (byte)Math.Min(classLen, (byte)32);
-                            byte[] data1 = new byte[coptPackLen];
-                            Array.Clear(data1, 0, data1.Length);
+                            byte packetLen = (byte)Math.Min(classLen, (byte)32);
+                            byte[] packet = new byte[packetLen];
+                            Array.Clear(packet, 0, packet.Length);
 
                             System.Threading.Thread.Sleep(15);
-                            RetState = protR_ReadMultiByte.DoCommand1(t, (ushort)op5, ref data1);
+                            RetState = protR_ReadMultiByte.DoCommand1(t, (ushort)packetCommand, ref packet);
                             if (RetState != USBStateCode.OK)
                             {
                                 break;
                             }
 
-                            byte curOptLen = (byte)Math.Min(coptPackLen - op2, op3);
+                            byte copyLen = (byte)Math.Min(packetLen - packetOffset, remaining);
 
-                            Array.Copy(data, curPos, data1, op2, curOptLen);
+                            Array.Copy(data, curPos, packet, packetOffset, copyLen);
                             System.Threading.Thread.Sleep(2);
-                            RetState = protW_WriteMultiByte.DoCommand1<T>(t, op5, data1);
+                            RetState = protW_WriteMultiByte.DoCommand1<T>(t, packetCommand, packet);
                             if (RetState != USBStateCode.OK)
                             {
                                 break;
                             }
 
-                            op4--;
-                            op5++;
-                            op2 = 0;
-                            classLen -= coptPackLen;
-                            op3 -= curOptLen;
-                            curPos += curOptLen;
+                            packetCount--;
+                            packetCommand++;
+                            packetOffset = 0;
+                            classLen -= packetLen;
+                            remaining -= copyLen;
+                            curPos += copyLen;
                         }
                     }
                 }
