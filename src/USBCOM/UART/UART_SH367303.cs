@@ -40,8 +40,7 @@ namespace Fennovel.BP.USBCOM.UART
         protected const byte SSP_COMMAND = 0x0C;
 
         /// <summary>
-        /// Used as the polling step in milliseconds and inside each wait budget, as 2 × 5 = 10. The
-        /// retry loops use a literal 5, the same value as MaxRetryTime.
+        /// Used as the polling step in milliseconds and inside each wait budget, as 2 × 5 = 10.
         /// </summary>
         protected const byte LIMIT_TIMES = 5;
 
@@ -208,7 +207,7 @@ namespace Fennovel.BP.USBCOM.UART
             {
                 isSuccess = false;
                 byte checkSum = 0x00;
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MaxRetryTime; i++)
                 {
                     isSuccess = true;
                     byte SetSlaveADR3 = 0x00;
@@ -343,7 +342,7 @@ namespace Fennovel.BP.USBCOM.UART
                     byte checkSum = 0x00;
                     // Up to five attempts, WAIT ms apart. A checksum mismatch or silence retries,
                     // while an exception shows its message and ends the loop.
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < MaxRetryTime; i++)
                     {
                         byte SetSlaveADR4 = 0x00;
                         if (cmd == 0x07)
@@ -473,7 +472,7 @@ namespace Fennovel.BP.USBCOM.UART
                 Array.Clear(data, 0, data.Length);
                 {
                     byte checkSum = 0x00;
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < MaxRetryTime; i++)
                     {
                         byte SetSlaveADR5 = 0x00;
                         byte[] bytesSend = new byte[3];
@@ -600,7 +599,7 @@ namespace Fennovel.BP.USBCOM.UART
 
             isSuccess = true;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 isSuccess = true;
                 byte SetSlaveADR6 = 0x00;
@@ -729,7 +728,7 @@ namespace Fennovel.BP.USBCOM.UART
             Array.Clear(data, 0, data.Length);
 
             isSuccess = true;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 isSuccess = true;
                 byte SetSlaveADR7 = 0x00;
@@ -844,7 +843,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte checkSum = 0x00;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 // The frame is 0x0B, cmd, a count of 1, data, then the CRC8 of the first four
                 // bytes. The board answers with one byte, and only 0x5A counts as accepted. Any
@@ -953,7 +952,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte checkSum = 0x00;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[6];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -1058,7 +1057,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte SetSlaveADRA = 0x00;
             isSuccess = true;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 2];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -1099,7 +1098,7 @@ namespace Fennovel.BP.USBCOM.UART
         public override bool WriteMultiByte_NoCRC(byte cmd, byte[] data)
         {
             bool isSuccess = false;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte SetSlaveADRB = 0x00;
                 byte[] bytesSend = new byte[data.Length + 4];
@@ -1163,7 +1162,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 // bytesReceive stays zero when nothing arrived, so silence fails this test and
                 // leads to a retry.
-                if (bytesReceive[0] == 0x5A)
+                if (bytesReceive[0] == ack)
                 {
                     isSuccess = true;
                     break;
@@ -1193,7 +1192,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte checkSum = 0x00;
             byte SetSlaveADRA = 0x00;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 4];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -1299,7 +1298,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte checkSum = 0x00;
             byte SetSlaveADR8 = 0x00;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 4];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -1362,7 +1361,7 @@ namespace Fennovel.BP.USBCOM.UART
                     MessageBox.Show(ex.Message);
                     break;
                 }
-                if (bytesReceive[0] == 0x5A)
+                if (bytesReceive[0] == ack)
                 {
                     isSuccess = true;
                     break;
@@ -1383,7 +1382,7 @@ namespace Fennovel.BP.USBCOM.UART
         {
             bool isSuccess = false;
             byte SetSlaveADRC = 0x00;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
 
                 byte[] bytesSend = new byte[data.Length + 2];
@@ -1435,7 +1434,7 @@ namespace Fennovel.BP.USBCOM.UART
                     if (_serialPort.BytesToRead > 0)
                     {
                         SerialPoartReadAmendment(ref bytesReceive, 1);
-                        if (bytesReceive[0] == 0x5A)
+                        if (bytesReceive[0] == ack)
                         {
                             isSuccess = true;
                             break;
