@@ -210,7 +210,7 @@ namespace Fennovel.BP.USBCOM.UART
                 for (int i = 0; i < MaxRetryTime; i++)
                 {
                     isSuccess = true;
-                    byte SetSlaveADR3 = 0x00;
+                    byte offset = 0x00;
                     byte[] bytesSend = new byte[3];
                     Array.Clear(bytesSend, 0, bytesSend.Length);
                     byte[] bytesReceive = new byte[2];
@@ -239,7 +239,7 @@ namespace Fennovel.BP.USBCOM.UART
                     _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
                     // The offset into bytesSend is zero, so the whole frame is written.
-                    _serialPort.Write(bytesSend, SetSlaveADR3, bytesSend.Length);
+                    _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                     try
                     {
@@ -344,9 +344,9 @@ namespace Fennovel.BP.USBCOM.UART
                     // while an exception shows its message and ends the loop.
                     for (int i = 0; i < MaxRetryTime; i++)
                     {
-                        byte SetSlaveADR4 = 0x00;
+                        byte offset = 0x00;
                         if (cmd == 0x07)
-                            SetSlaveADR4 = 0x00;
+                            offset = 0x00;
                         byte[] bytesSend = new byte[3];
                         Array.Clear(bytesSend, 0, bytesSend.Length);
                         byte[] bytesReceive = new byte[3];
@@ -370,7 +370,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                         _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                        _serialPort.Write(bytesSend, SetSlaveADR4, iLenSend);
+                        _serialPort.Write(bytesSend, offset, iLenSend);
 
                         try
                         {
@@ -474,7 +474,7 @@ namespace Fennovel.BP.USBCOM.UART
                     byte checkSum = 0x00;
                     for (int i = 0; i < MaxRetryTime; i++)
                     {
-                        byte SetSlaveADR5 = 0x00;
+                        byte offset = 0x00;
                         byte[] bytesSend = new byte[3];
                         Array.Clear(bytesSend, 0, bytesSend.Length);
                         byte[] bytesReceive = new byte[data.Length + 1];
@@ -501,7 +501,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                         _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                        _serialPort.Write(bytesSend, SetSlaveADR5, iLenSend);
+                        _serialPort.Write(bytesSend, offset, iLenSend);
 
                         try
                         {
@@ -602,7 +602,7 @@ namespace Fennovel.BP.USBCOM.UART
             for (int i = 0; i < MaxRetryTime; i++)
             {
                 isSuccess = true;
-                byte SetSlaveADR6 = 0x00;
+                byte offset = 0x00;
                 int iCheckSum = 0x00;
                 byte[] bytesSend = new byte[cmd.Length + 2];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -629,7 +629,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR6, iLenSend);
+                _serialPort.Write(bytesSend, offset, iLenSend);
 
                 try
                 {
@@ -731,7 +731,7 @@ namespace Fennovel.BP.USBCOM.UART
             for (int i = 0; i < MaxRetryTime; i++)
             {
                 isSuccess = true;
-                byte SetSlaveADR7 = 0x00;
+                byte offset = 0x00;
                 byte[] bytesSend = new byte[3];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
                 byte[] bytesReceive = new byte[data.Length + 1];
@@ -755,7 +755,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR7, iLenSend);
+                _serialPort.Write(bytesSend, offset, iLenSend);
 
                 try
                 {
@@ -862,7 +862,7 @@ namespace Fennovel.BP.USBCOM.UART
                 {
                     bytesWaitToRead = 1;
                 }
-                byte SetSlaveADR8 = 0x00;
+                byte offset = 0x00;
 
                 byte bytesFlag = 0x01;
                 bytesSend[0] = twiadw;
@@ -880,7 +880,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR8, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -972,7 +972,7 @@ namespace Fennovel.BP.USBCOM.UART
                 {
                     bytesWaitToRead = 1;
                 }
-                byte SetSlaveADR9 = 0x00;
+                byte offset = 0x00;
 
 
                 bytesSend[0] = twiadw;
@@ -989,7 +989,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR9, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1055,7 +1055,7 @@ namespace Fennovel.BP.USBCOM.UART
             // This never reads a reply. The result is true whenever Write returns, and cmd is not
             // part of the frame.
             bool isSuccess = false;
-            byte SetSlaveADRA = 0x00;
+            byte offset = 0x00;
             isSuccess = true;
             for (int i = 0; i < MaxRetryTime; i++)
             {
@@ -1070,7 +1070,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRA, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 // No reply is read here. The fixed pause only gives the board time to take the
                 // frame. With 4 data bytes at 9600 baud it is 5 + 65 + 6 × 1.2 = 77.2 ms.
@@ -1100,7 +1100,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             for (int i = 0; i < MaxRetryTime; i++)
             {
-                byte SetSlaveADRB = 0x00;
+                byte offset = 0x00;
                 byte[] bytesSend = new byte[data.Length + 4];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
                 int iLenSend = bytesSend.Length;
@@ -1129,7 +1129,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRB, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1191,7 +1191,7 @@ namespace Fennovel.BP.USBCOM.UART
         {
             bool isSuccess = false;
             byte checkSum = 0x00;
-            byte SetSlaveADRA = 0x00;
+            byte offset = 0x00;
             for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 4];
@@ -1225,7 +1225,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRA, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1297,7 +1297,7 @@ namespace Fennovel.BP.USBCOM.UART
         {
             bool isSuccess = false;
             byte checkSum = 0x00;
-            byte SetSlaveADR8 = 0x00;
+            byte offset = 0x00;
             for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 4];
@@ -1331,7 +1331,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR8, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1381,7 +1381,7 @@ namespace Fennovel.BP.USBCOM.UART
         public override bool WriteMultiByte_NoCheckSum(byte cmd, byte[] data)
         {
             bool isSuccess = false;
-            byte SetSlaveADRC = 0x00;
+            byte offset = 0x00;
             for (int i = 0; i < MaxRetryTime; i++)
             {
 
@@ -1411,7 +1411,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRC, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
