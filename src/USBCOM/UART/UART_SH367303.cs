@@ -1063,9 +1063,9 @@ namespace Fennovel.BP.USBCOM.UART
                 Array.Clear(bytesSend, 0, bytesSend.Length);
                 int iLenSend = bytesSend.Length;
 
-                byte length1 = (byte)(bytesSend.Length);
+                byte length = (byte)(bytesSend.Length);
                 bytesSend[0] = twiadr;
-                bytesSend[1] = length1;
+                bytesSend[1] = length;
                 Array.Copy(data, 0, bytesSend, 2, data.Length);
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
@@ -1117,15 +1117,15 @@ namespace Fennovel.BP.USBCOM.UART
                     bytesWaitToRead = 1;
                 }
 
-                // length1 sets the count byte and also limits the copy, so data must be at most
+                // length sets the count byte and also limits the copy, so data must be at most
                 // 255 bytes. This frame is 0x0A, cmd, 0x00, count, then the data, with no
                 // checksum.
-                byte length1 = (byte)(data.Length);
+                byte length = (byte)(data.Length);
                 bytesSend[0] = twiadr;
                 bytesSend[1] = cmd;
                 bytesSend[2] = 0x00;
-                bytesSend[3] = length1;
-                Array.Copy(data, 0, bytesSend, 4, length1);
+                bytesSend[3] = length;
+                Array.Copy(data, 0, bytesSend, 4, length);
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
@@ -1212,11 +1212,11 @@ namespace Fennovel.BP.USBCOM.UART
 
                 // The frame is 0x0B, cmd, count, the data, then the CRC8 of everything before it.
                 // Two data bytes give a 6-byte frame with the CRC over the first 5.
-                byte length1 = (byte)data.Length;
+                byte length = (byte)data.Length;
                 bytesSend[0] = twiadw;
                 bytesSend[1] = cmd;
-                bytesSend[2] = length1;
-                Array.Copy(data, 0, bytesSend, 3, length1);
+                bytesSend[2] = length;
+                Array.Copy(data, 0, bytesSend, 3, length);
                 byte[] bytesCheckSum = new byte[iLenSend - 1];
                 Array.Copy(bytesSend, 0, bytesCheckSum, 0, iLenSend - 1);
                 checkSum = 0x00;
@@ -1318,11 +1318,11 @@ namespace Fennovel.BP.USBCOM.UART
 
                 // This builds the same frame as WriteMultiByte_CmdInc, but the ack is tested
                 // outside the try. Unlike CmdInc, it does not update g_TargetState.
-                byte length1 = (byte)(data.Length);
+                byte length = (byte)(data.Length);
                 bytesSend[0] = twiadw;
                 bytesSend[1] = cmd;
-                bytesSend[2] = length1;
-                Array.Copy(data, 0, bytesSend, 3, length1);
+                bytesSend[2] = length;
+                Array.Copy(data, 0, bytesSend, 3, length);
                 byte[] bytesCheckSum = new byte[iLenSend];
                 Array.Copy(bytesSend, 0, bytesCheckSum, 0, iLenSend - 1);
                 checkSum = 0x00;
@@ -1404,9 +1404,9 @@ namespace Fennovel.BP.USBCOM.UART
                 // The length byte counts the whole frame, as in WriteMultiReadMulti, and no
                 // checksum is added. Only the 0x5A reply is checked, and the USB status is left
                 // untouched.
-                byte length1 = (byte)(bytesSend.Length);
+                byte length = (byte)(bytesSend.Length);
                 bytesSend[0] = twiadr;
-                bytesSend[1] = length1;
+                bytesSend[1] = length;
                 Array.Copy(data, 0, bytesSend, 2, data.Length);
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
