@@ -656,14 +656,14 @@ namespace Fennovel.BP
         {
             // GetUSB returns null for an unknown channel, and null is not IHUB, so that case also
             // returns false.
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
             // Hub commands address the USB_Base's own subchannel. The channel argument only
             // selects the map entry.
-            return usbhub.GetHUB_Status(a.USBSubChannel);
+            return usbhub.GetHUB_Status(usb.USBSubChannel);
         }
         /// <summary>
         /// Gets the hub selection CRC.
@@ -676,12 +676,12 @@ namespace Fennovel.BP
             // This preset keeps the out value defined when the channel is not a hub and false is
             // returned.
             CRC1 = 0xFFFFFFFF;
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.GetHUB_SelectionCRC(a.USBSubChannel,out CRC1);
+            return usbhub.GetHUB_SelectionCRC(usb.USBSubChannel,out CRC1);
         }
         /// <summary>
         /// Sets the hub selection list.
@@ -693,12 +693,12 @@ namespace Fennovel.BP
         /// <returns></returns>
         public static bool HUB_SetSelectionList( int channel, uint cmd, bool isChosen, ushort bufferOffset)
         {
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.SetHUB_SelectionList(a.USBSubChannel, cmd, isChosen, bufferOffset);
+            return usbhub.SetHUB_SelectionList(usb.USBSubChannel, cmd, isChosen, bufferOffset);
         }
         /// <summary>
         /// Sets the hub channel onoff.
@@ -708,12 +708,12 @@ namespace Fennovel.BP
         /// <returns></returns>
         public static bool HUB_SetChannelOnoff( int channel, bool isOpen)
         {
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.SetHUB_ChannelOnoff(a.USBSubChannel, isOpen);
+            return usbhub.SetHUB_ChannelOnoff(usb.USBSubChannel, isOpen);
         }
         /// <summary>
         /// Sets the hub address.
@@ -723,12 +723,12 @@ namespace Fennovel.BP
         /// <returns></returns>
         public static bool HUB_SetTWIADR( int channel,  byte twiadr)
         {
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.SetHUB_TWIADR(a.USBSubChannel, twiadr);
+            return usbhub.SetHUB_TWIADR(usb.USBSubChannel, twiadr);
         }
         /// <summary>
         /// Sets the hub COM mode.
@@ -738,12 +738,12 @@ namespace Fennovel.BP
         /// <returns></returns>
         public static bool HUB_SetCOMMode( int channel, MODBUS mod1)
         {
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.SetHUB_COMMode(a.USBSubChannel, mod1);
+            return usbhub.SetHUB_COMMode(usb.USBSubChannel, mod1);
 
         }
         /// <summary>
@@ -757,12 +757,12 @@ namespace Fennovel.BP
         /// <returns></returns>
         public static bool HUB_GetSelectionBuffer( int channel, int addr, ref bool[] buf, int offset, int len)
         {
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.GetHUB_SelectionBuffer(a.USBSubChannel, addr, ref buf, offset, len);
+            return usbhub.GetHUB_SelectionBuffer(usb.USBSubChannel, addr, ref buf, offset, len);
         }
         /// <summary>
         /// Gets the hub channel buffer.
@@ -775,12 +775,12 @@ namespace Fennovel.BP
         /// <returns></returns>
         public static bool HUB_GetChanBuffer( int channel, int addr, ref byte[] buf, int offset, int len)
         {
-            USB_Base a = GetUSB(channel);
-            if (a is IHUB)
-                usbhub = a as IHUB;
+            USB_Base usb = GetUSB(channel);
+            if (usb is IHUB)
+                usbhub = usb as IHUB;
             else
                 return false;
-            return usbhub.GetHUB_ChanBuffer( a.USBSubChannel, addr, ref buf, offset, len);
+            return usbhub.GetHUB_ChanBuffer(usb.USBSubChannel, addr, ref buf, offset, len);
 
         }
     }
