@@ -24,15 +24,15 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)data[0];	//MasterChannel, Param1
-            m_cmdBuffer[3] = (Byte)data[1];	//SlaveChannel, Param2
-            m_cmdBuffer[4] = (Byte)data[2];	//Auto_EN, Param3
-            m_cmdBuffer[5] = (Byte)data[3];	//BaudRate, Param4
-            m_cmdBuffer[6] = (Byte)data[4];	//BaudRate, Param5
+            m_cmdBuffer[2] = data[0];	//MasterChannel, Param1
+            m_cmdBuffer[3] = data[1];	//SlaveChannel, Param2
+            m_cmdBuffer[4] = data[2];	//Auto_EN, Param3
+            m_cmdBuffer[5] = data[3];	//BaudRate, Param4
+            m_cmdBuffer[6] = data[4];	//BaudRate, Param5
             // The mapping is contiguous: data[i] goes to command byte i + 2.
             Array.Copy(data, 5, m_cmdBuffer, 7, 4);	//BaudRate, Param6, Param7, Param8
-            m_cmdBuffer[11] = (Byte)data[9];	//Parity, Param9
-            m_cmdBuffer[12] = (Byte)data[10];	//StopBits, Param10
+            m_cmdBuffer[11] = data[9];	//Parity, Param9
+            m_cmdBuffer[12] = data[10];	//StopBits, Param10
 
             bool ret;
             ret = true;
@@ -148,7 +148,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)0;	//SlaveChannel, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
 
@@ -157,7 +157,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
             if (this.GetErrorCode() == 0x00)
             {
                 // The value comes from data byte 2, after the error and status bytes.
-                data = (byte)m_dataBuffer[2];
+                data = m_dataBuffer[2];
             }
             else
             {
@@ -185,7 +185,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)1;	//SlaveChannel, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
 
@@ -226,7 +226,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)0;	//ReadWrite Flag, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
             m_cmdBuffer[5] = (Byte)data.Length;	//BufLength, Param4
@@ -265,7 +265,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)1;	//ReadWrite Flag, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
             m_cmdBuffer[5] = (Byte)data.Length;	//BufLength, Param4
@@ -304,7 +304,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)2;	//ReadWrite Flag, Param2
             m_cmdBuffer[4] = (Byte)0;	//Address, Param3
             m_cmdBuffer[5] = (Byte)data.Length;	//BufLength, Param4
@@ -343,7 +343,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)3;	//ReadWrite Flag, Param2
             m_cmdBuffer[4] = (Byte)0;	//Address, Param3
             m_cmdBuffer[5] = (Byte)data.Length;	//BufLength, Param4
@@ -402,10 +402,10 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)0;	//SlaveChannel, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
-            m_cmdBuffer[5] = (Byte)data;	//WriteData, Param4
+            m_cmdBuffer[5] = data;	//WriteData, Param4
 
             bool ret;
             ret = true;
@@ -443,7 +443,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)1;	//SlaveChannel, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
             m_cmdBuffer[5] = (Byte)(data >> 8);	//WriteData, Param4
@@ -485,7 +485,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)0;	//ReadWrite Flag, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
             m_cmdBuffer[5] = (Byte)data.Length;	//BufLength, Param4
@@ -529,7 +529,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.Bulk_Command
         {
             this.PrepareCmd();
 
-            m_cmdBuffer[2] = (Byte)this.SubChannel;	//MasterChannel, Param1
+            m_cmdBuffer[2] = this.SubChannel;	//MasterChannel, Param1
             m_cmdBuffer[3] = (Byte)1;	//ReadWrite Flag, Param2
             m_cmdBuffer[4] = (Byte)cmd;	//Address, Param3
             m_cmdBuffer[5] = (Byte)data.Length;	//BufLength, Param4
