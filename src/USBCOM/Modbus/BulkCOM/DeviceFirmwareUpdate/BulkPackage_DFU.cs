@@ -141,8 +141,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.DeviceFirmwareUpdate
             m_cmdBuffer[4] = (Byte)(address >> 8);
             m_cmdBuffer[5] = (Byte)(address >> 0);
 
-            bool ret = true;
-            return ret;
+            return true;
         }
     }
 
@@ -175,8 +174,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.DeviceFirmwareUpdate
             Array.Copy(DataIn, Index, m_dataBuffer, 0, 64);
             Array.Copy(DataIn, Index, DataOut, 0, 64);
 
-            bool ret = true;
-            return ret;
+            return true;
         }
     }
 
@@ -231,8 +229,7 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.DeviceFirmwareUpdate
         {
             this.PrepareCmd();
 
-            bool ret = true;
-            return ret;
+            return true;
         }
     }
 
