@@ -171,8 +171,8 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.DeviceFirmwareUpdate
 
             // Clearing first leaves bytes 64-255 of the data buffer zero.
             Array.Clear(m_dataBuffer, 0, m_dataBuffer.Length);
-            Array.Copy(DataIn, Index, m_dataBuffer, 0, 64);
-            Array.Copy(DataIn, Index, DataOut, 0, 64);
+            Array.Copy(DataIn, Index, m_dataBuffer, 0, Bulk_Driver.Data64Len);
+            Array.Copy(DataIn, Index, DataOut, 0, Bulk_Driver.Data64Len);
 
             return true;
         }
@@ -209,8 +209,8 @@ namespace Fennovel.BP.USBCOM.Modbus.BulkCOM.DeviceFirmwareUpdate
             bool ret = true;
             if (ret)
             {
-                Array.Copy(m_dataBuffer, 0, DataIn, 0, 64);
-                Array.Copy(m_dataBuffer, 0, DataOut, 0, 64);
+                Array.Copy(m_dataBuffer, 0, DataIn, 0, Bulk_Driver.Data64Len);
+                Array.Copy(m_dataBuffer, 0, DataOut, 0, Bulk_Driver.Data64Len);
             }
             return ret;
         }
