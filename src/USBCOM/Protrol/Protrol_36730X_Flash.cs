@@ -24,7 +24,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                 else
                 {
                     USBWrite cmdClassNo = USBWrite.Create(ProtW_367303.WriteCMD);
-                    USBRead command = USBRead.Create(ProtR_367303.ReadMultiByte);
+                    USBRead readMultiByte = USBRead.Create(ProtR_367303.ReadMultiByte);
                     USBRead rspCommand = USBRead.Create(ProtR_367303.ReadCMD);
                     USBWrite writeCommand = USBWrite.Create(ProtW_367303.WriteMultiByte);
                     int index = 0;
@@ -48,7 +48,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                             // The pause comes before every chunk, including the first, so a
                             // 255-byte read sleeps at least 8 × 15 = 120 ms.
                             Thread.Sleep(15);
-                            result = command.DoCommand1(t, commandCode, ref buff);
+                            result = readMultiByte.DoCommand1(t, commandCode, ref buff);
                             if (result != USBStateCode.OK)
                             {
                                 return result;
@@ -96,7 +96,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                 else
                 {
                     USBWrite cmdClassNo = USBWrite.Create(ProtW_367309.WriteCMD);
-                    USBRead command = USBRead.Create(ProtR_367309.ReadMultiByte);
+                    USBRead readMultiByte = USBRead.Create(ProtR_367309.ReadMultiByte);
                     USBRead rspCommand = USBRead.Create(ProtR_367309.ReadCMD);
                     USBWrite writeCommand = USBWrite.Create(ProtW_367309.WriteMultiByte);
                     int index = 0;
@@ -115,7 +115,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                             byte[] buff = new byte[subReadLen];
                             Array.Clear(buff, 0, buff.Length);
                             Thread.Sleep(15);
-                            result = command.DoCommand1(t, commandCode, ref buff);
+                            result = readMultiByte.DoCommand1(t, commandCode, ref buff);
                             if (result != USBStateCode.OK)
                             {
                                 return result;
@@ -161,7 +161,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                 else
                 {
                     USBWrite cmdClassNo = USBWrite.Create(ProtW_367303.WriteCMD);
-                    USBWrite command = USBWrite.Create(ProtW_367303.WriteMultiByte);
+                    USBWrite writeMultiByte = USBWrite.Create(ProtW_367303.WriteMultiByte);
                     USBRead rspCmdClassNo = USBRead.Create(ProtR_367303.ReadCMD);
                     USBRead rspCommand = USBRead.Create(ProtR_367303.ReadMultiByte);
                     int index = 0;
@@ -180,7 +180,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                             byte[] buff = new byte[subWriteLen];
                             Array.Copy(data, index, buff, 0, subWriteLen);
                             Thread.Sleep(2);
-                            result = command.DoCommand1(t, commandCode, buff);
+                            result = writeMultiByte.DoCommand1(t, commandCode, buff);
                             // This wait runs before the result check, so a failed chunk still
                             // costs it. A 255-byte write spends 8 × (2 + 15) = 136 ms sleeping.
                             Thread.Sleep(15);
@@ -227,7 +227,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                 else
                 {
                     USBWrite cmdClassNo = USBWrite.Create(ProtW_367309.WriteCMD);
-                    USBWrite command = USBWrite.Create(ProtW_367309.WriteMultiByte);
+                    USBWrite writeMultiByte = USBWrite.Create(ProtW_367309.WriteMultiByte);
                     USBRead rspCmdClassNo = USBRead.Create(ProtR_367309.ReadCMD);
                     USBRead rspCommand = USBRead.Create(ProtR_367309.ReadMultiByte);
                     int index = 0;
@@ -246,7 +246,7 @@ namespace Fennovel.BP.USBCOM.Protrol
                             byte[] buff = new byte[subWriteLen];
                             Array.Copy(data, index, buff, 0, subWriteLen);
                             Thread.Sleep(2);
-                            result = command.DoCommand1(t, commandCode, buff);
+                            result = writeMultiByte.DoCommand1(t, commandCode, buff);
                             Thread.Sleep(15);
                             if (result != USBStateCode.OK)
                             {
@@ -320,8 +320,8 @@ namespace Fennovel.BP.USBCOM.Protrol
                         // left there.
                         for (byte commandID = 0x78; commandID <= 0x97 && commandCount > 0; commandCount--)
                         {
-                            int subWriteLen = Math.Min(totalCount, 128);
-                            byte[] buff = new byte[subWriteLen];
+                            int subReadLen = Math.Min(totalCount, 128);
+                            byte[] buff = new byte[subReadLen];
                             Array.Clear(buff, 0, buff.Length);
                             Thread.Sleep(15);
                             result = cmdMB.DoCommand1(t, commandID, ref buff);
@@ -330,16 +330,16 @@ namespace Fennovel.BP.USBCOM.Protrol
                                 return result;
                             }
                             //处理读到的数据，将该部分数据拷贝到指定位置
-                            Array.Copy(buff, 0, data, startIndex, subWriteLen);
+                            Array.Copy(buff, 0, data, startIndex, subReadLen);
                             commandID++;
-                            startIndex += subWriteLen;
+                            startIndex += subReadLen;
                             // The chunk was already copied into data before this scan, so bytes
                             // past a missing marker are still handed back to the caller.
                             int i = 31;
                             // Checks the last byte of each 32-byte record in the chunk, at offsets
                             // 31, 63, 95 and 127. A chunk shorter than 32 bytes is never checked
                             // and is counted in full.
-                            while (i < subWriteLen)
+                            while (i < subReadLen)
                             {
                                 if (buff[i] != 0x5A)
                                 {
@@ -361,11 +361,11 @@ namespace Fennovel.BP.USBCOM.Protrol
                             }
                             // The count is rewritten after every chunk. If a later read fails, the
                             // first 4 bytes still hold the count of the chunks finished before it.
-                            noUseCount += subWriteLen;
+                            noUseCount += subReadLen;
                             byte[] bk = BitConverter.GetBytes(noUseCount);
                             //将计数的字节拷贝到data的开头位置，提供给调用者，比对用
                             Array.Copy(bk, 0, data, 0, bk.Length);
-                            totalCount -= subWriteLen;
+                            totalCount -= subReadLen;
                         }
                         result = USBStateCode.OK;
                     }
@@ -427,10 +427,10 @@ namespace Fennovel.BP.USBCOM.Protrol
                     if (LinkDrive.DoCommand(t))
                     {
                         Protrol367303_WriteCalibrate WriteC = new Protrol367303_WriteCalibrate();
-                        int counter1 = 5;
+                        int attempts = 5;
                         // Up to 5 attempts. The 20 ms pause follows every failure, including the
                         // fifth, so the worst case sleeps 100 ms.
-                        while (counter1-- > 0)
+                        while (attempts-- > 0)
                         {
                             result = WriteC.DoCommand1(t, caliCMD, data);
                             if (result == USBStateCode.OK)
@@ -487,8 +487,8 @@ namespace Fennovel.BP.USBCOM.Protrol
                         Protrol367303_ReadControlStatus READC = new Protrol367303_ReadControlStatus();
                         Protrol367303_WriteCalibrate WriteC = new Protrol367303_WriteCalibrate();
 
-                        int counter1 = 5;
-                        while (counter1-- > 0)
+                        int attempts = 5;
+                        while (attempts-- > 0)
                         {
                             result = WriteC.DoCommand1(t, CMD_ZeroCur1Calibrate, data);
                             if (result == USBStateCode.OK) break;
@@ -698,8 +698,8 @@ namespace Fennovel.BP.USBCOM.Protrol
                     if (LinkDrive.DoCommand(t))
                     {
                         Protrol367309_WriteCalibrate WriteC = new Protrol367309_WriteCalibrate();
-                        int counter1 = 5;
-                        while (counter1-- > 0)
+                        int attempts = 5;
+                        while (attempts-- > 0)
                         {
                             result = WriteC.DoCommand1(t, caliCMD, data);
                             if (result == USBStateCode.OK)
@@ -754,8 +754,8 @@ namespace Fennovel.BP.USBCOM.Protrol
                         Protrol367309_ReadControlStatus READC = new Protrol367309_ReadControlStatus();
                         Protrol367309_WriteCalibrate WriteC = new Protrol367309_WriteCalibrate();
 
-                        int counter1 = 5;
-                        while (counter1-- > 0)
+                        int attempts = 5;
+                        while (attempts-- > 0)
                         {
                             result = WriteC.DoCommand1(t, CMD_ExtCurZeroCalibrate, data);
                             if (result == USBStateCode.OK) break;
