@@ -67,10 +67,10 @@ namespace Fennovel.BP
         /// 初始化USB接口
         /// </summary>
         /// <param name="index"></param>
-        /// <param name="modbus1"></param>
-        /// <param name="hubtype1"></param>
+        /// <param name="modbus"></param>
+        /// <param name="hubType"></param>
         /// <param name="subindex"></param>
-        public static void SetUSB( int index, MODBUS modbus1, HUBType hubtype1, int subindex)
+        public static void SetUSB( int index, MODBUS modbus, HUBType hubType, int subindex)
         {
             // Creating the dictionary and the add-or-replace run under one lock. Two concurrent
             // setups therefore cannot both create the map or both Add the same key.
@@ -84,14 +84,14 @@ namespace Fennovel.BP
 
                 if (!m_usb.Keys.Contains(index))
                 {
-                    m_usb.Add(index, USB_Base.Create(hubtype1, modbus1, index, subindex));
+                    m_usb.Add(index, USB_Base.Create(hubType, modbus, index, subindex));
 
                 }
                 else
                 {
                     // An existing channel gets a freshly created USB_Base. The previous object is
                     // dropped from the map, not reconfigured.
-                    m_usb[index] = USB_Base.Create(hubtype1, modbus1, index, subindex);
+                    m_usb[index] = USB_Base.Create(hubType, modbus, index, subindex);
 
                 }
 
