@@ -139,15 +139,15 @@ namespace Fennovel.BP.USBCOM
                 case strDriver_UART: hub = HUBType.UARTPorts; break;
                 default: hub = HUBType.NULL; break;
             }
-            MODBUS mood = MODBUS.NULL;
+            MODBUS modbusMode = MODBUS.NULL;
             switch (modbus)
             {
-                case strModbus_TWI:mood = MODBUS.TWIMODE; break;
-                case strModbus_SWI: mood = MODBUS.HDQMODE; break;
-                case strModbus_UART: mood = MODBUS.UARTMODE;break;
-                default: mood = MODBUS.NULL; break;
+                case strModbus_TWI:modbusMode = MODBUS.TWIMODE; break;
+                case strModbus_SWI: modbusMode = MODBUS.HDQMODE; break;
+                case strModbus_UART: modbusMode = MODBUS.UARTMODE;break;
+                default: modbusMode = MODBUS.NULL; break;
             }
-            return USB_Configuration.Create(Channel, hub, SubChannel, PID_hex, mood);
+            return USB_Configuration.Create(Channel, hub, SubChannel, PID_hex, modbusMode);
         }
 
         /// <summary>
