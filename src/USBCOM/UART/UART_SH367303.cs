@@ -40,8 +40,7 @@ namespace Fennovel.BP.USBCOM.UART
         protected const byte SSP_COMMAND = 0x0C;
 
         /// <summary>
-        /// Used as the polling step in milliseconds and inside each wait budget, as 2 × 5 = 10. The
-        /// retry loops use a literal 5, the same value as MaxRetryTime.
+        /// Used as the polling step in milliseconds and inside each wait budget, as 2 × 5 = 10.
         /// </summary>
         protected const byte LIMIT_TIMES = 5;
 
@@ -208,10 +207,10 @@ namespace Fennovel.BP.USBCOM.UART
             {
                 isSuccess = false;
                 byte checkSum = 0x00;
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MaxRetryTime; i++)
                 {
                     isSuccess = true;
-                    byte SetSlaveADR3 = 0x00;
+                    byte offset = 0x00;
                     byte[] bytesSend = new byte[3];
                     Array.Clear(bytesSend, 0, bytesSend.Length);
                     byte[] bytesReceive = new byte[2];
@@ -240,7 +239,7 @@ namespace Fennovel.BP.USBCOM.UART
                     _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
                     // The offset into bytesSend is zero, so the whole frame is written.
-                    _serialPort.Write(bytesSend, SetSlaveADR3, bytesSend.Length);
+                    _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                     try
                     {
@@ -343,11 +342,11 @@ namespace Fennovel.BP.USBCOM.UART
                     byte checkSum = 0x00;
                     // Up to five attempts, WAIT ms apart. A checksum mismatch or silence retries,
                     // while an exception shows its message and ends the loop.
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < MaxRetryTime; i++)
                     {
-                        byte SetSlaveADR4 = 0x00;
+                        byte offset = 0x00;
                         if (cmd == 0x07)
-                            SetSlaveADR4 = 0x00;
+                            offset = 0x00;
                         byte[] bytesSend = new byte[3];
                         Array.Clear(bytesSend, 0, bytesSend.Length);
                         byte[] bytesReceive = new byte[3];
@@ -371,7 +370,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                         _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                        _serialPort.Write(bytesSend, SetSlaveADR4, iLenSend);
+                        _serialPort.Write(bytesSend, offset, iLenSend);
 
                         try
                         {
@@ -473,9 +472,9 @@ namespace Fennovel.BP.USBCOM.UART
                 Array.Clear(data, 0, data.Length);
                 {
                     byte checkSum = 0x00;
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < MaxRetryTime; i++)
                     {
-                        byte SetSlaveADR5 = 0x00;
+                        byte offset = 0x00;
                         byte[] bytesSend = new byte[3];
                         Array.Clear(bytesSend, 0, bytesSend.Length);
                         byte[] bytesReceive = new byte[data.Length + 1];
@@ -502,7 +501,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                         _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                        _serialPort.Write(bytesSend, SetSlaveADR5, iLenSend);
+                        _serialPort.Write(bytesSend, offset, iLenSend);
 
                         try
                         {
@@ -600,10 +599,10 @@ namespace Fennovel.BP.USBCOM.UART
 
             isSuccess = true;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 isSuccess = true;
-                byte SetSlaveADR6 = 0x00;
+                byte offset = 0x00;
                 int iCheckSum = 0x00;
                 byte[] bytesSend = new byte[cmd.Length + 2];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -630,7 +629,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR6, iLenSend);
+                _serialPort.Write(bytesSend, offset, iLenSend);
 
                 try
                 {
@@ -729,10 +728,10 @@ namespace Fennovel.BP.USBCOM.UART
             Array.Clear(data, 0, data.Length);
 
             isSuccess = true;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 isSuccess = true;
-                byte SetSlaveADR7 = 0x00;
+                byte offset = 0x00;
                 byte[] bytesSend = new byte[3];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
                 byte[] bytesReceive = new byte[data.Length + 1];
@@ -756,7 +755,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR7, iLenSend);
+                _serialPort.Write(bytesSend, offset, iLenSend);
 
                 try
                 {
@@ -844,7 +843,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte checkSum = 0x00;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 // The frame is 0x0B, cmd, a count of 1, data, then the CRC8 of the first four
                 // bytes. The board answers with one byte, and only 0x5A counts as accepted. Any
@@ -863,7 +862,7 @@ namespace Fennovel.BP.USBCOM.UART
                 {
                     bytesWaitToRead = 1;
                 }
-                byte SetSlaveADR8 = 0x00;
+                byte offset = 0x00;
 
                 byte bytesFlag = 0x01;
                 bytesSend[0] = twiadw;
@@ -881,7 +880,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR8, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -953,7 +952,7 @@ namespace Fennovel.BP.USBCOM.UART
             bool isSuccess = false;
             byte checkSum = 0x00;
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[6];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -973,7 +972,7 @@ namespace Fennovel.BP.USBCOM.UART
                 {
                     bytesWaitToRead = 1;
                 }
-                byte SetSlaveADR9 = 0x00;
+                byte offset = 0x00;
 
 
                 bytesSend[0] = twiadw;
@@ -990,7 +989,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR9, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1056,22 +1055,22 @@ namespace Fennovel.BP.USBCOM.UART
             // This never reads a reply. The result is true whenever Write returns, and cmd is not
             // part of the frame.
             bool isSuccess = false;
-            byte SetSlaveADRA = 0x00;
+            byte offset = 0x00;
             isSuccess = true;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 2];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
                 int iLenSend = bytesSend.Length;
 
-                byte length1 = (byte)(bytesSend.Length);
+                byte length = (byte)(bytesSend.Length);
                 bytesSend[0] = twiadr;
-                bytesSend[1] = length1;
+                bytesSend[1] = length;
                 Array.Copy(data, 0, bytesSend, 2, data.Length);
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRA, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 // No reply is read here. The fixed pause only gives the board time to take the
                 // frame. With 4 data bytes at 9600 baud it is 5 + 65 + 6 × 1.2 = 77.2 ms.
@@ -1099,9 +1098,9 @@ namespace Fennovel.BP.USBCOM.UART
         public override bool WriteMultiByte_NoCRC(byte cmd, byte[] data)
         {
             bool isSuccess = false;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxRetryTime; i++)
             {
-                byte SetSlaveADRB = 0x00;
+                byte offset = 0x00;
                 byte[] bytesSend = new byte[data.Length + 4];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
                 int iLenSend = bytesSend.Length;
@@ -1118,19 +1117,19 @@ namespace Fennovel.BP.USBCOM.UART
                     bytesWaitToRead = 1;
                 }
 
-                // length1 sets the count byte and also limits the copy, so data must be at most
+                // length sets the count byte and also limits the copy, so data must be at most
                 // 255 bytes. This frame is 0x0A, cmd, 0x00, count, then the data, with no
                 // checksum.
-                byte length1 = (byte)(data.Length);
+                byte length = (byte)(data.Length);
                 bytesSend[0] = twiadr;
                 bytesSend[1] = cmd;
                 bytesSend[2] = 0x00;
-                bytesSend[3] = length1;
-                Array.Copy(data, 0, bytesSend, 4, length1);
+                bytesSend[3] = length;
+                Array.Copy(data, 0, bytesSend, 4, length);
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRB, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1163,7 +1162,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 // bytesReceive stays zero when nothing arrived, so silence fails this test and
                 // leads to a retry.
-                if (bytesReceive[0] == 0x5A)
+                if (bytesReceive[0] == ack)
                 {
                     isSuccess = true;
                     break;
@@ -1192,8 +1191,8 @@ namespace Fennovel.BP.USBCOM.UART
         {
             bool isSuccess = false;
             byte checkSum = 0x00;
-            byte SetSlaveADRA = 0x00;
-            for (int i = 0; i < 5; i++)
+            byte offset = 0x00;
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 4];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -1213,11 +1212,11 @@ namespace Fennovel.BP.USBCOM.UART
 
                 // The frame is 0x0B, cmd, count, the data, then the CRC8 of everything before it.
                 // Two data bytes give a 6-byte frame with the CRC over the first 5.
-                byte length1 = (byte)data.Length;
+                byte length = (byte)data.Length;
                 bytesSend[0] = twiadw;
                 bytesSend[1] = cmd;
-                bytesSend[2] = length1;
-                Array.Copy(data, 0, bytesSend, 3, length1);
+                bytesSend[2] = length;
+                Array.Copy(data, 0, bytesSend, 3, length);
                 byte[] bytesCheckSum = new byte[iLenSend - 1];
                 Array.Copy(bytesSend, 0, bytesCheckSum, 0, iLenSend - 1);
                 checkSum = 0x00;
@@ -1226,7 +1225,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRA, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1298,8 +1297,8 @@ namespace Fennovel.BP.USBCOM.UART
         {
             bool isSuccess = false;
             byte checkSum = 0x00;
-            byte SetSlaveADR8 = 0x00;
-            for (int i = 0; i < 5; i++)
+            byte offset = 0x00;
+            for (int i = 0; i < MaxRetryTime; i++)
             {
                 byte[] bytesSend = new byte[data.Length + 4];
                 Array.Clear(bytesSend, 0, bytesSend.Length);
@@ -1319,11 +1318,11 @@ namespace Fennovel.BP.USBCOM.UART
 
                 // This builds the same frame as WriteMultiByte_CmdInc, but the ack is tested
                 // outside the try. Unlike CmdInc, it does not update g_TargetState.
-                byte length1 = (byte)(data.Length);
+                byte length = (byte)(data.Length);
                 bytesSend[0] = twiadw;
                 bytesSend[1] = cmd;
-                bytesSend[2] = length1;
-                Array.Copy(data, 0, bytesSend, 3, length1);
+                bytesSend[2] = length;
+                Array.Copy(data, 0, bytesSend, 3, length);
                 byte[] bytesCheckSum = new byte[iLenSend];
                 Array.Copy(bytesSend, 0, bytesCheckSum, 0, iLenSend - 1);
                 checkSum = 0x00;
@@ -1332,7 +1331,7 @@ namespace Fennovel.BP.USBCOM.UART
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADR8, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1362,7 +1361,7 @@ namespace Fennovel.BP.USBCOM.UART
                     MessageBox.Show(ex.Message);
                     break;
                 }
-                if (bytesReceive[0] == 0x5A)
+                if (bytesReceive[0] == ack)
                 {
                     isSuccess = true;
                     break;
@@ -1382,8 +1381,8 @@ namespace Fennovel.BP.USBCOM.UART
         public override bool WriteMultiByte_NoCheckSum(byte cmd, byte[] data)
         {
             bool isSuccess = false;
-            byte SetSlaveADRC = 0x00;
-            for (int i = 0; i < 5; i++)
+            byte offset = 0x00;
+            for (int i = 0; i < MaxRetryTime; i++)
             {
 
                 byte[] bytesSend = new byte[data.Length + 2];
@@ -1405,14 +1404,14 @@ namespace Fennovel.BP.USBCOM.UART
                 // The length byte counts the whole frame, as in WriteMultiReadMulti, and no
                 // checksum is added. Only the 0x5A reply is checked, and the USB status is left
                 // untouched.
-                byte length1 = (byte)(bytesSend.Length);
+                byte length = (byte)(bytesSend.Length);
                 bytesSend[0] = twiadr;
-                bytesSend[1] = length1;
+                bytesSend[1] = length;
                 Array.Copy(data, 0, bytesSend, 2, data.Length);
 
                 _serialPort.DiscardInBuffer(); //清空串口输入缓冲区 
 
-                _serialPort.Write(bytesSend, SetSlaveADRC, bytesSend.Length);
+                _serialPort.Write(bytesSend, offset, bytesSend.Length);
 
                 try
                 {
@@ -1435,7 +1434,7 @@ namespace Fennovel.BP.USBCOM.UART
                     if (_serialPort.BytesToRead > 0)
                     {
                         SerialPoartReadAmendment(ref bytesReceive, 1);
-                        if (bytesReceive[0] == 0x5A)
+                        if (bytesReceive[0] == ack)
                         {
                             isSuccess = true;
                             break;
