@@ -875,22 +875,22 @@ namespace Fennovel.BP.GUI.subGUI {
 
             // Bytes 17 to 24 hold temperatures in °C as signed bytes. For example, 0xF6 is shown
             // as -10.
-            sbyte value = (sbyte)buffer[17];
+            sbyte value = (sbyte)buffer[OTC];
 
             SetText(this.textBox_OTC, value.ToString("D"));
-            value = (sbyte)buffer[18];
+            value = (sbyte)buffer[OTCR];
             SetText(this.textBox_OTCR, value.ToString("D"));
-            value = (sbyte)buffer[19];
+            value = (sbyte)buffer[UTC];
             SetText(this.textBox_UTC, value.ToString("D"));
-            value = (sbyte)buffer[20];
+            value = (sbyte)buffer[UTCR];
             SetText(this.textBox_UTCR, value.ToString("D"));
-            value = (sbyte)buffer[21];
+            value = (sbyte)buffer[OTD];
             SetText(this.textBox_OTD, value.ToString("D"));
-            value = (sbyte)buffer[22];
+            value = (sbyte)buffer[OTDR];
             SetText(this.textBox_OTDR, value.ToString("D"));
-            value = (sbyte)buffer[23];
+            value = (sbyte)buffer[UTD];
             SetText(this.textBox_UTD, value.ToString("D"));
-            value = (sbyte)buffer[24];
+            value = (sbyte)buffer[UTDR];
             SetText(this.textBox_UTDR, value.ToString("D"));
             return true;
         }
@@ -908,21 +908,21 @@ namespace Fennovel.BP.GUI.subGUI {
             bool result = true;
             sbyte value;
             result &= sbyte.TryParse(this.textBox_OTC.Text, out value);
-            buffer[17] = (byte)value;
+            buffer[OTC] = (byte)value;
             result &= sbyte.TryParse(this.textBox_OTCR.Text, out value);
-            buffer[18] = (byte)value;
+            buffer[OTCR] = (byte)value;
             result &= sbyte.TryParse(this.textBox_UTC.Text, out value);
-            buffer[19] = (byte)value;
+            buffer[UTC] = (byte)value;
             result &= sbyte.TryParse(this.textBox_UTCR.Text, out value);
-            buffer[20] = (byte)value;
+            buffer[UTCR] = (byte)value;
             result &= sbyte.TryParse(this.textBox_OTD.Text, out value);
-            buffer[21] = (byte)value;
+            buffer[OTD] = (byte)value;
             result &= sbyte.TryParse(this.textBox_OTDR.Text, out value);
-            buffer[22] = (byte)value;
+            buffer[OTDR] = (byte)value;
             result &= sbyte.TryParse(this.textBox_UTD.Text, out value);
-            buffer[23] = (byte)value;
+            buffer[UTD] = (byte)value;
             result &= sbyte.TryParse(this.textBox_UTDR.Text, out value);
-            buffer[24] = (byte)value;
+            buffer[UTDR] = (byte)value;
             return result;
         }
 
