@@ -165,15 +165,15 @@ namespace Fennovel.BP.GUI.subGUI {
 		}
 
 		private void ConvertGridviewToBitarray() {
-			int maxCountPerLine = FlagStruct.Count / 8;
-			if (FlagStruct.Count % 8 != 0) {
+			int maxCountPerLine = FlagStruct.Count / bitCountPerLine;
+			if (FlagStruct.Count % bitCountPerLine != 0) {
 				maxCountPerLine += 1;
 			}
 			int positionOfFlagStruct = 0;
 			// This walks the same path as the fill, so bitArray[0] comes from the bottom-right
 			// cell. It stops after Count cells and never reads the empty cells in the top row.
 			for (int i = maxCountPerLine - 1; i >= 0; i--) {
-				for (int j = 8; j > 0; j--) {
+				for (int j = bitCountPerLine; j > 0; j--) {
 					this.bitname = gridView.Rows[i].Cells[j].Value.ToString();
 					// Only the cell colour decides the bit, so cells in any colour other than
 					// selectedColor write false.
