@@ -571,11 +571,11 @@ namespace Fennovel.BP.GUI
             // Blocks are addressed by class numbers starting at 128. The loop runs from 128 up to,
             // but not including, this bound, which is capped at 256. For 512 bytes the bound is
             // 129 and only class 128 is read. For 512K it is 256 and classes 128 to 255 are read.
-            int numSectors = Math.Min(256, classNoStart + sectorAmount);
+            int classNoEnd = Math.Min(256, classNoStart + sectorAmount);
             int readLenRest = EEpromLength;
             int ListIndex = 0;
             ushort classNo;
-            for (classNo = classNoStart; classNo < numSectors; classNo++)
+            for (classNo = classNoStart; classNo < classNoEnd; classNo++)
             {
                 // Four bytes are requested on top of the data because the reply begins with a
                 // 4-byte length. A 512-byte memory asks for 516.
@@ -583,7 +583,7 @@ namespace Fennovel.BP.GUI
                 // Progress runs from 1 to one more than the number of reads, so it only reaches
                 // the total in the call after the loop, which comes on success or failure. lr is
                 // invoked directly, so a handler must be subscribed to BKBar before a read starts.
-                lr((classNo - classNoStart + 1), (numSectors - classNoStart + 1));
+                lr((classNo - classNoStart + 1), (classNoEnd - classNoStart + 1));
                 result = Communicator.ReadBackUp(ChannelIndex, classNo, readLenTry);
                 if (!result)
                 {
@@ -596,7 +596,7 @@ namespace Fennovel.BP.GUI
                 int readLenCom;
                 // On the last block at most 4096 - 32 = 4064 bytes are turned into items, even
                 // when more were returned.
-                if (classNo == numSectors - 1)
+                if (classNo == classNoEnd - 1)
                 {
                     readLenCom = Math.Min(readLenSum, 4096 - 32);
                 }
@@ -669,7 +669,7 @@ namespace Fennovel.BP.GUI
 
             MainForm.IsScaning[ChannelIndex] = true;
             Commresult = result;
-            lr(numSectors - classNoStart + 1, numSectors - classNoStart + 1);
+            lr(classNoEnd - classNoStart + 1, classNoEnd - classNoStart + 1);
         }
 
         private Task ReadFromEEpromAsync()
