@@ -108,61 +108,61 @@ namespace Fennovel.BP.GUI
             grid1.ColumnHeadersDefaultCellStyle.BackColor = SystemColors.Control;
             grid1.DefaultCellStyle.SelectionBackColor = System.Drawing.Color.LightSkyBlue;
 
-            // Columns are addressed by position 0 to 9, in the order of the columnOffset_
-            // constants and of the saved file's columns.
-            grid1.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[2].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[3].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[4].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[4].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[5].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[5].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[6].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[6].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[7].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[7].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[8].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[8].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[9].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[9].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            // Columns are addressed by the columnOffset_ constants, positions 0 to 9 in the order
+            // of the saved file's columns.
+            grid1.Columns[columnOffset_Time].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Time].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_PackStatus].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_PackStatus].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BatteryStatus].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BatteryStatus].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_FCC].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_FCC].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_RC].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_RC].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Voltage].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Voltage].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Current].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Current].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Tempe1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Tempe1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_CycleCount].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_CycleCount].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BackupType].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BackupType].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-            grid1.Columns[0].Width = 132;
-            grid1.Columns[1].Width = 132;
-            grid1.Columns[2].Width = 132;
-            grid1.Columns[3].Width = 132;
-            grid1.Columns[4].Width = 130;
-            grid1.Columns[5].Width = 130;
-            grid1.Columns[6].Width = 130;
-            grid1.Columns[7].Width = 130;
-            grid1.Columns[8].Width = 130;
-            grid1.Columns[9].Width = 130;
+            grid1.Columns[columnOffset_Time].Width = 132;
+            grid1.Columns[columnOffset_PackStatus].Width = 132;
+            grid1.Columns[columnOffset_BatteryStatus].Width = 132;
+            grid1.Columns[columnOffset_FCC].Width = 132;
+            grid1.Columns[columnOffset_RC].Width = 130;
+            grid1.Columns[columnOffset_Voltage].Width = 130;
+            grid1.Columns[columnOffset_Current].Width = 130;
+            grid1.Columns[columnOffset_Tempe1].Width = 130;
+            grid1.Columns[columnOffset_CycleCount].Width = 130;
+            grid1.Columns[columnOffset_BackupType].Width = 130;
 
-            grid1.Columns[0].HeaderText = "Time";
-            grid1.Columns[1].HeaderText = "PackStatus";
-            grid1.Columns[2].HeaderText = "BatteryStatus";
-            grid1.Columns[3].HeaderText = "FCC(mAh)";
-            grid1.Columns[4].HeaderText = "RC(mAh)";
-            grid1.Columns[5].HeaderText = "Voltage(mV)";
-            grid1.Columns[6].HeaderText = "Current(mA)";
-            grid1.Columns[7].HeaderText = "Temperature1(℃)";
-            grid1.Columns[8].HeaderText = "CycleCount";
-            grid1.Columns[9].HeaderText = "BackupType";
+            grid1.Columns[columnOffset_Time].HeaderText = "Time";
+            grid1.Columns[columnOffset_PackStatus].HeaderText = "PackStatus";
+            grid1.Columns[columnOffset_BatteryStatus].HeaderText = "BatteryStatus";
+            grid1.Columns[columnOffset_FCC].HeaderText = "FCC(mAh)";
+            grid1.Columns[columnOffset_RC].HeaderText = "RC(mAh)";
+            grid1.Columns[columnOffset_Voltage].HeaderText = "Voltage(mV)";
+            grid1.Columns[columnOffset_Current].HeaderText = "Current(mA)";
+            grid1.Columns[columnOffset_Tempe1].HeaderText = "Temperature1(℃)";
+            grid1.Columns[columnOffset_CycleCount].HeaderText = "CycleCount";
+            grid1.Columns[columnOffset_BackupType].HeaderText = "BackupType";
 
-            grid1.Columns[0].ReadOnly = true;
-            grid1.Columns[1].ReadOnly = true;
-            grid1.Columns[2].ReadOnly = true;
-            grid1.Columns[3].ReadOnly = true;
-            grid1.Columns[4].ReadOnly = true;
-            grid1.Columns[5].ReadOnly = true;
-            grid1.Columns[6].ReadOnly = true;
-            grid1.Columns[7].ReadOnly = true;
-            grid1.Columns[8].ReadOnly = true;
-            grid1.Columns[9].ReadOnly = true;
+            grid1.Columns[columnOffset_Time].ReadOnly = true;
+            grid1.Columns[columnOffset_PackStatus].ReadOnly = true;
+            grid1.Columns[columnOffset_BatteryStatus].ReadOnly = true;
+            grid1.Columns[columnOffset_FCC].ReadOnly = true;
+            grid1.Columns[columnOffset_RC].ReadOnly = true;
+            grid1.Columns[columnOffset_Voltage].ReadOnly = true;
+            grid1.Columns[columnOffset_Current].ReadOnly = true;
+            grid1.Columns[columnOffset_Tempe1].ReadOnly = true;
+            grid1.Columns[columnOffset_CycleCount].ReadOnly = true;
+            grid1.Columns[columnOffset_BackupType].ReadOnly = true;
 
             grid1.AllowUserToAddRows = false;
         }
