@@ -16,34 +16,34 @@ namespace Fennovel.BP.GUI
     {
         private static readonly Color listBackgroundColor = Color.FromKnownColor(KnownColor.Window);
         private static readonly Color listBackgroundColor_Scan = Color.LightGray;
-        private static ProgressBarNotify<long> lr = null;
+        private static ProgressBarNotify<long> bkBarHandlers = null;
         public static event ProgressBarNotify<long> BKBar
         {
             // Handlers are combined with a compare-exchange retry loop so concurrent subscribers
-            // do not lose each other's changes. The loop repeats until lr was not replaced between
-            // reading and writing it.
+            // do not lose each other's changes. The loop repeats until bkBarHandlers was not
+            // replaced between reading and writing it.
             add
             {
-                ProgressBarNotify<long> lrOld;
-                ProgressBarNotify<long> lrOld2;
-                lrOld = lr;
+                ProgressBarNotify<long> actual;
+                ProgressBarNotify<long> expected;
+                actual = bkBarHandlers;
                 do
                 {
-                    lrOld2 = lrOld;
-                    lrOld = Interlocked.CompareExchange(ref lr, (ProgressBarNotify<long>)Delegate.Combine(lrOld2, value), lrOld2);
-                } while (lrOld != lrOld2);
+                    expected = actual;
+                    actual = Interlocked.CompareExchange(ref bkBarHandlers, (ProgressBarNotify<long>)Delegate.Combine(expected, value), expected);
+                } while (actual != expected);
             }
             // Same retry loop as add, using Delegate.Remove.
             remove
             {
-                ProgressBarNotify<long> lrOld;
-                ProgressBarNotify<long> lrOld2;
-                lrOld = lr;
+                ProgressBarNotify<long> actual;
+                ProgressBarNotify<long> expected;
+                actual = bkBarHandlers;
                 do
                 {
-                    lrOld2 = lrOld;
-                    lrOld = Interlocked.CompareExchange(ref lr, (ProgressBarNotify<long>)Delegate.Remove(lrOld2, value), lrOld2);
-                } while (lrOld != lrOld2);
+                    expected = actual;
+                    actual = Interlocked.CompareExchange(ref bkBarHandlers, (ProgressBarNotify<long>)Delegate.Remove(expected, value), expected);
+                } while (actual != expected);
             }
         }
 
@@ -581,9 +581,10 @@ namespace Fennovel.BP.GUI
                 // 4-byte length. A 512-byte memory asks for 516.
                 int readLenTry = Math.Min(4096, readLenRest) + 4;
                 // Progress runs from 1 to one more than the number of reads, so it only reaches
-                // the total in the call after the loop, which comes on success or failure. lr is
-                // invoked directly, so a handler must be subscribed to BKBar before a read starts.
-                lr((classNo - classNoStart + 1), (classNoEnd - classNoStart + 1));
+                // the total in the call after the loop, which comes on success or failure.
+                // bkBarHandlers is invoked directly, so a handler must be subscribed to BKBar
+                // before a read starts.
+                bkBarHandlers((classNo - classNoStart + 1), (classNoEnd - classNoStart + 1));
                 result = Communicator.ReadBackUp(ChannelIndex, classNo, readLenTry);
                 if (!result)
                 {
@@ -669,7 +670,7 @@ namespace Fennovel.BP.GUI
 
             MainForm.IsScaning[ChannelIndex] = true;
             Commresult = result;
-            lr(classNoEnd - classNoStart + 1, classNoEnd - classNoStart + 1);
+            bkBarHandlers(classNoEnd - classNoStart + 1, classNoEnd - classNoStart + 1);
         }
 
         private Task ReadFromEEpromAsync()
