@@ -626,8 +626,7 @@ namespace Fennovel.BP.GUI
                 // The memory is treated as a ring. Scanning from the start, the first record whose
                 // time is below that of record 0 is taken as the oldest entry. If none is smaller,
                 // the start index stays 0.
-                UInt32 minTime = 0;
-                minTime = BackUp[0].GetItemTime();
+                UInt32 minTime = BackUp[0].GetItemTime();
                 int minItemIndex = 0;
                 for (int i = 0; i < BackUp.Count; i++)
                 {
@@ -635,7 +634,7 @@ namespace Fennovel.BP.GUI
                     {
                         minItemIndex = i;
                         break;
-                    };
+                    }
                 }
                 // Records from the start index to the end come first, then those before it, then
                 // all empty items. Times 50, 60, 70, 10, 20 give start index 3 and the order 10,
