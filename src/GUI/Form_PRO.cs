@@ -189,8 +189,7 @@ namespace Fennovel.BP.GUI
             bool res = await Communicator.ReadByteAsync(u8_cmd);
             string StrStatus = "Read BYTE ";
 
-            bool IsSucc = res;
-            if (IsSucc == false)
+            if (res == false)
             {
                 StrStatus += "Fail";
             }
@@ -243,8 +242,7 @@ namespace Fennovel.BP.GUI
             textBox_ReadBYTE_Data.BackColor = color_Normal;
 
             bool res = await Communicator.WriteByteAsync(u8_cmd, u8_data);
-            bool IsSucc = res;
-            if (IsSucc == false)
+            if (res == false)
             {
                 labelResult.SetText("Write BYTE Fail");
             }
@@ -278,8 +276,7 @@ namespace Fennovel.BP.GUI
             bool res = await Communicator.ReadWordAsync(u8_cmd);
             string StrStatus = "Read WORD ";
 
-            bool IsSucc = res;
-            if (IsSucc == false)
+            if (res == false)
             {
                 StrStatus += "Fail";
             }
@@ -331,8 +328,7 @@ namespace Fennovel.BP.GUI
             textBox_ReadWORD_Data.BackColor = color_Normal;
 
             bool res = await Communicator.WriteWordAsync(u8_cmd, u16_data);
-            bool IsSucc = res;
-            if (IsSucc == false)
+            if (res == false)
             {
                 labelResult.SetText("Write WORD Fail");
             }
@@ -378,8 +374,7 @@ namespace Fennovel.BP.GUI
             bool res = await Communicator.ReadBufferAsync(u8_cmd, u8_len);
             string StrStatus = "Read Buffer ";
 
-            bool IsSucc = res;
-            if (IsSucc == false)
+            if (res == false)
             {
                 StrStatus += "Fail";
             }
@@ -460,8 +455,7 @@ namespace Fennovel.BP.GUI
             }
 
             bool res = await Communicator.WriteBufferAsync(u8_cmd, u8_bufData);
-            bool IsSucc = res;
-            if (IsSucc == false)
+            if (res == false)
             {
                 labelResult.SetText("Write Buffer Fail");
             }
