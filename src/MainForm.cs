@@ -254,8 +254,7 @@ namespace Fennovel.BP
 
             // Sets the initial port display from the passed port. BackgroundTimer later re-checks
             // it through UART_SH367303 every second.
-            SerialPort targetSp = serialPort;
-            if (!targetSp.IsOpen)
+            if (!serialPort.IsOpen)
             {
                 label_Port.BackColor = Color.OrangeRed;
                 portStatus_CN = "端口异常";
@@ -592,7 +591,7 @@ namespace Fennovel.BP
                 int.TryParse(Data.GetCurrent(_currentChanIndex), out current);
                 // Current above 100 counts as charging. An unparsable current reads as 0, so not
                 // charging.
-                bool CHG = current > 100 ? true : false;
+                bool CHG = current > 100;
 
                 // This reads the USB text from the previous tick, because it is refreshed from
                 // g_TargetState only further down.
@@ -1408,7 +1407,7 @@ namespace Fennovel.BP
                     // picList_BATCHG.
                     for (int i = 0; i < picList_BAT.Count; i++)
                     {
-                        picList_BATCHG[i].SetPicVisible(SOC1 == i ? true : false);
+                        picList_BATCHG[i].SetPicVisible(SOC1 == i);
                     }
                 }
                 else
@@ -1419,7 +1418,7 @@ namespace Fennovel.BP
                     });
                     for (int i = 0; i < picList_BAT.Count; i++)
                     {
-                        picList_BAT[i].SetPicVisible(SOC1 == i ? true : false);
+                        picList_BAT[i].SetPicVisible(SOC1 == i);
                     }
                 }
             }
@@ -1521,14 +1520,14 @@ namespace Fennovel.BP
             }
             else
             {
-                control.Font = new Font(strFont, control.Font.Size); ;
+                control.Font = new Font(strFont, control.Font.Size);
                 control.Text = value;
             }
         }
 
         private static void SetText1(Control control, string value, string strFont)
         {
-            control.Font = new Font(strFont, control.Font.Size); ;
+            control.Font = new Font(strFont, control.Font.Size);
             control.Text = value;
         }
         #endregion
