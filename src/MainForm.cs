@@ -622,19 +622,19 @@ namespace Fennovel.BP
 
 
                 // 电池状态机更新
-                string flashdata;
+                string batteryStatus;
                 // The first four characters are read as two hex bytes, high byte first. Example:
-                // "1A03" gives num 0x1A03. A shorter or non-hex string throws and lands in the
-                // catch below, so the labels keep their last state.
-                flashdata = Data.GetBatteryStatus(_currentChanIndex);
-                if (label_USBStatus.Text == "USB Connected" && flashdata != "")
+                // "1A03" gives statusFlags 0x1A03. A shorter or non-hex string throws and lands in
+                // the catch below, so the labels keep their last state.
+                batteryStatus = Data.GetBatteryStatus(_currentChanIndex);
+                if (label_USBStatus.Text == "USB Connected" && batteryStatus != "")
                 {
                     // 电池状态更新
-                    string str1 = flashdata.Substring(0, 2);
-                    string str2 = flashdata.Substring(2, 2);
+                    string str1 = batteryStatus.Substring(0, 2);
+                    string str2 = batteryStatus.Substring(2, 2);
 
                     string[] Strings = new string[] { str1, str2 };
-                    byte[] v = Array.ConvertAll<string, byte>(Strings, s => Convert.ToByte(s, 16));
+                    byte[] statusBytes = Array.ConvertAll<string, byte>(Strings, s => Convert.ToByte(s, 16));
 
                     ushort VoltMask;
                     ushort CurMask;
@@ -643,8 +643,8 @@ namespace Fennovel.BP
 
                     // The flag layout differs by IC. SH367309/SH39F005: volt bits 0,1,6,7; current
                     // bits 2-5; temperature bits 8-11. Others: volt bits 0,1,12; current bits
-                    // 2-6,13; temperature bits 8-11; power bit 14. Example: num 0x0004 on SH367309
-                    // gives Volt OK, Curr Fail.
+                    // 2-6,13; temperature bits 8-11; power bit 14. Example: statusFlags 0x0004 on
+                    // SH367309 gives Volt OK, Curr Fail.
                     if (Program.SelectedIC == SelectIC.SH367309 || Program.SelectedIC == SelectIC.SH39F005)
                     {
                         VoltMask = 0xC3;
@@ -659,8 +659,8 @@ namespace Fennovel.BP
                         TempMask = 0xF00;
                         PowerMask = 0x4000;
                     }
-                    ushort num = (ushort)((v[0] << 8) | v[1]);
-                    if ((num & VoltMask) == 0)
+                    ushort statusFlags = (ushort)((statusBytes[0] << 8) | statusBytes[1]);
+                    if ((statusFlags & VoltMask) == 0)
                     {
                         label_Volt.BackColor = Color.SpringGreen;
                         VoltStatus_EN = "Volt OK";
@@ -672,7 +672,7 @@ namespace Fennovel.BP
                         VoltStatus_EN = "Volt Fail";
                         VoltStatus_CN = "电压保护";
                     }
-                    if ((num & CurMask) == 0)
+                    if ((statusFlags & CurMask) == 0)
                     {
                         label_Cur.BackColor = Color.SpringGreen;
                         CurrStatus_EN = "Curr OK";
@@ -684,7 +684,7 @@ namespace Fennovel.BP
                         CurrStatus_EN = "Curr Fail";
                         CurrStatus_CN = "电流保护";
                     }
-                    if ((num & TempMask) == 0)
+                    if ((statusFlags & TempMask) == 0)
                     {
                         label_Temp.BackColor = Color.SpringGreen;
                         TempStatus_EN = "Temp OK";
@@ -706,7 +706,7 @@ namespace Fennovel.BP
                     }
                     else
                     {
-                        if ((num & PowerMask) == 0)
+                        if ((statusFlags & PowerMask) == 0)
                         {
                             label_Power.BackColor = Color.SpringGreen;
                             PowStatus_EN = "Power OK";
