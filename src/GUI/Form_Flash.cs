@@ -463,7 +463,7 @@ namespace Fennovel.BP.GUI
             }
             catch (Exception ex)
             {
-                // The 303 AFI check throws (PROTOCOL.md 5, item 12): its message is shown.
+                // The 303 AFI check throws: its message is shown.
                 result = ex.Message;
             }
             Enabled = true;
