@@ -579,13 +579,13 @@ namespace Fennovel.BP
 
                 // Rounds SOC up to a quarter bucket and clamps it to the last picture. Examples: 0
                 // gives 0, 25 gives 1, 30 gives 2, 100 gives 4, 120 clamps to 4.
-                int SOC1 = SOC / 25;
+                int socBucket = SOC / 25;
                 if (SOC % 25 != 0)//大于25%的区间.
-                    SOC1++;
+                    socBucket++;
 
-                if (SOC1 > picList_BAT.Count - 1)
+                if (socBucket > picList_BAT.Count - 1)
                 {
-                    SOC1 = picList_BAT.Count - 1;
+                    socBucket = picList_BAT.Count - 1;
                 }
                 int current = 0;
                 int.TryParse(Data.GetCurrent(_currentChanIndex), out current);
@@ -606,11 +606,11 @@ namespace Fennovel.BP
 
 
                 // Redraw only on change, to avoid toggling every picture each second.
-                if (pic_PrevStatus != label_USBStatus.Text || SOC1 != pic_PrevSOC || CHG != pic_PrevCHG)
+                if (pic_PrevStatus != label_USBStatus.Text || socBucket != pic_PrevSOC || CHG != pic_PrevCHG)
                 {
-                    PictureBoxConfig(label_USBStatus.Text, SOC1, CHG);
+                    PictureBoxConfig(label_USBStatus.Text, socBucket, CHG);
                     pic_PrevStatus = label_USBStatus.Text;
-                    pic_PrevSOC = SOC1;
+                    pic_PrevSOC = socBucket;
                     pic_PrevCHG = CHG;
                 }
 
@@ -1325,7 +1325,7 @@ namespace Fennovel.BP
         /// Applies one of three known USB states to the status pictures. Any other text changes
         /// nothing. Returns true only for "USB Connected".
         /// </summary>
-        private bool PictureBoxConfig(string info, int SOC1, bool CHG)
+        private bool PictureBoxConfig(string info, int socBucket, bool CHG)
         {
             bool r = false;
             // USB断开
@@ -1391,9 +1391,9 @@ namespace Fennovel.BP
                 //电池通信异常图片不可见
                 this.pictureBox_BATFail.SetPicVisible(false);
                 // Clamped again because callers may pass any bucket.
-                if (SOC1 > picList_BAT.Count - 1)
+                if (socBucket > picList_BAT.Count - 1)
                 {
-                    SOC1 = picList_BAT.Count - 1;
+                    socBucket = picList_BAT.Count - 1;
                 }
 
                 if (CHG == true)
@@ -1407,7 +1407,7 @@ namespace Fennovel.BP
                     // picList_BATCHG.
                     for (int i = 0; i < picList_BAT.Count; i++)
                     {
-                        picList_BATCHG[i].SetPicVisible(SOC1 == i);
+                        picList_BATCHG[i].SetPicVisible(socBucket == i);
                     }
                 }
                 else
@@ -1418,7 +1418,7 @@ namespace Fennovel.BP
                     });
                     for (int i = 0; i < picList_BAT.Count; i++)
                     {
-                        picList_BAT[i].SetPicVisible(SOC1 == i);
+                        picList_BAT[i].SetPicVisible(socBucket == i);
                     }
                 }
             }
