@@ -254,8 +254,7 @@ namespace Fennovel.BP
 
             // Sets the initial port display from the passed port. BackgroundTimer later re-checks
             // it through UART_SH367303 every second.
-            SerialPort targetSp = serialPort;
-            if (!targetSp.IsOpen)
+            if (!serialPort.IsOpen)
             {
                 label_Port.BackColor = Color.OrangeRed;
                 portStatus_CN = "端口异常";
@@ -580,19 +579,19 @@ namespace Fennovel.BP
 
                 // Rounds SOC up to a quarter bucket and clamps it to the last picture. Examples: 0
                 // gives 0, 25 gives 1, 30 gives 2, 100 gives 4, 120 clamps to 4.
-                int SOC1 = SOC / 25;
+                int socBucket = SOC / 25;
                 if (SOC % 25 != 0)//大于25%的区间.
-                    SOC1++;
+                    socBucket++;
 
-                if (SOC1 > picList_BAT.Count - 1)
+                if (socBucket > picList_BAT.Count - 1)
                 {
-                    SOC1 = picList_BAT.Count - 1;
+                    socBucket = picList_BAT.Count - 1;
                 }
                 int current = 0;
                 int.TryParse(Data.GetCurrent(_currentChanIndex), out current);
                 // Current above 100 counts as charging. An unparsable current reads as 0, so not
                 // charging.
-                bool CHG = current > 100 ? true : false;
+                bool CHG = current > 100;
 
                 // This reads the USB text from the previous tick, because it is refreshed from
                 // g_TargetState only further down.
@@ -607,11 +606,11 @@ namespace Fennovel.BP
 
 
                 // Redraw only on change, to avoid toggling every picture each second.
-                if (pic_PrevStatus != label_USBStatus.Text || SOC1 != pic_PrevSOC || CHG != pic_PrevCHG)
+                if (pic_PrevStatus != label_USBStatus.Text || socBucket != pic_PrevSOC || CHG != pic_PrevCHG)
                 {
-                    PictureBoxConfig(label_USBStatus.Text, SOC1, CHG);
+                    PictureBoxConfig(label_USBStatus.Text, socBucket, CHG);
                     pic_PrevStatus = label_USBStatus.Text;
-                    pic_PrevSOC = SOC1;
+                    pic_PrevSOC = socBucket;
                     pic_PrevCHG = CHG;
                 }
 
@@ -623,19 +622,19 @@ namespace Fennovel.BP
 
 
                 // 电池状态机更新
-                string flashdata;
+                string batteryStatus;
                 // The first four characters are read as two hex bytes, high byte first. Example:
-                // "1A03" gives num 0x1A03. A shorter or non-hex string throws and lands in the
-                // catch below, so the labels keep their last state.
-                flashdata = Data.GetBatteryStatus(_currentChanIndex);
-                if (label_USBStatus.Text == "USB Connected" && flashdata != "")
+                // "1A03" gives statusFlags 0x1A03. A shorter or non-hex string throws and lands in
+                // the catch below, so the labels keep their last state.
+                batteryStatus = Data.GetBatteryStatus(_currentChanIndex);
+                if (label_USBStatus.Text == "USB Connected" && batteryStatus != "")
                 {
                     // 电池状态更新
-                    string str1 = flashdata.Substring(0, 2);
-                    string str2 = flashdata.Substring(2, 2);
+                    string str1 = batteryStatus.Substring(0, 2);
+                    string str2 = batteryStatus.Substring(2, 2);
 
                     string[] Strings = new string[] { str1, str2 };
-                    byte[] v = Array.ConvertAll<string, byte>(Strings, s => Convert.ToByte(s, 16));
+                    byte[] statusBytes = Array.ConvertAll<string, byte>(Strings, s => Convert.ToByte(s, 16));
 
                     ushort VoltMask;
                     ushort CurMask;
@@ -644,8 +643,8 @@ namespace Fennovel.BP
 
                     // The flag layout differs by IC. SH367309/SH39F005: volt bits 0,1,6,7; current
                     // bits 2-5; temperature bits 8-11. Others: volt bits 0,1,12; current bits
-                    // 2-6,13; temperature bits 8-11; power bit 14. Example: num 0x0004 on SH367309
-                    // gives Volt OK, Curr Fail.
+                    // 2-6,13; temperature bits 8-11; power bit 14. Example: statusFlags 0x0004 on
+                    // SH367309 gives Volt OK, Curr Fail.
                     if (Program.SelectedIC == SelectIC.SH367309 || Program.SelectedIC == SelectIC.SH39F005)
                     {
                         VoltMask = 0xC3;
@@ -660,8 +659,8 @@ namespace Fennovel.BP
                         TempMask = 0xF00;
                         PowerMask = 0x4000;
                     }
-                    ushort num = (ushort)((v[0] << 8) | v[1]);
-                    if ((num & VoltMask) == 0)
+                    ushort statusFlags = (ushort)((statusBytes[0] << 8) | statusBytes[1]);
+                    if ((statusFlags & VoltMask) == 0)
                     {
                         label_Volt.BackColor = Color.SpringGreen;
                         VoltStatus_EN = "Volt OK";
@@ -673,7 +672,7 @@ namespace Fennovel.BP
                         VoltStatus_EN = "Volt Fail";
                         VoltStatus_CN = "电压保护";
                     }
-                    if ((num & CurMask) == 0)
+                    if ((statusFlags & CurMask) == 0)
                     {
                         label_Cur.BackColor = Color.SpringGreen;
                         CurrStatus_EN = "Curr OK";
@@ -685,7 +684,7 @@ namespace Fennovel.BP
                         CurrStatus_EN = "Curr Fail";
                         CurrStatus_CN = "电流保护";
                     }
-                    if ((num & TempMask) == 0)
+                    if ((statusFlags & TempMask) == 0)
                     {
                         label_Temp.BackColor = Color.SpringGreen;
                         TempStatus_EN = "Temp OK";
@@ -707,7 +706,7 @@ namespace Fennovel.BP
                     }
                     else
                     {
-                        if ((num & PowerMask) == 0)
+                        if ((statusFlags & PowerMask) == 0)
                         {
                             label_Power.BackColor = Color.SpringGreen;
                             PowStatus_EN = "Power OK";
@@ -1326,7 +1325,7 @@ namespace Fennovel.BP
         /// Applies one of three known USB states to the status pictures. Any other text changes
         /// nothing. Returns true only for "USB Connected".
         /// </summary>
-        private bool PictureBoxConfig(string info, int SOC1, bool CHG)
+        private bool PictureBoxConfig(string info, int socBucket, bool CHG)
         {
             bool r = false;
             // USB断开
@@ -1392,9 +1391,9 @@ namespace Fennovel.BP
                 //电池通信异常图片不可见
                 this.pictureBox_BATFail.SetPicVisible(false);
                 // Clamped again because callers may pass any bucket.
-                if (SOC1 > picList_BAT.Count - 1)
+                if (socBucket > picList_BAT.Count - 1)
                 {
-                    SOC1 = picList_BAT.Count - 1;
+                    socBucket = picList_BAT.Count - 1;
                 }
 
                 if (CHG == true)
@@ -1408,7 +1407,7 @@ namespace Fennovel.BP
                     // picList_BATCHG.
                     for (int i = 0; i < picList_BAT.Count; i++)
                     {
-                        picList_BATCHG[i].SetPicVisible(SOC1 == i ? true : false);
+                        picList_BATCHG[i].SetPicVisible(socBucket == i);
                     }
                 }
                 else
@@ -1419,7 +1418,7 @@ namespace Fennovel.BP
                     });
                     for (int i = 0; i < picList_BAT.Count; i++)
                     {
-                        picList_BAT[i].SetPicVisible(SOC1 == i ? true : false);
+                        picList_BAT[i].SetPicVisible(socBucket == i);
                     }
                 }
             }
@@ -1521,14 +1520,14 @@ namespace Fennovel.BP
             }
             else
             {
-                control.Font = new Font(strFont, control.Font.Size); ;
+                control.Font = new Font(strFont, control.Font.Size);
                 control.Text = value;
             }
         }
 
         private static void SetText1(Control control, string value, string strFont)
         {
-            control.Font = new Font(strFont, control.Font.Size); ;
+            control.Font = new Font(strFont, control.Font.Size);
             control.Text = value;
         }
         #endregion

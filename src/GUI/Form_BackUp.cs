@@ -16,34 +16,34 @@ namespace Fennovel.BP.GUI
     {
         private static readonly Color listBackgroundColor = Color.FromKnownColor(KnownColor.Window);
         private static readonly Color listBackgroundColor_Scan = Color.LightGray;
-        private static ProgressBarNotify<long> lr = null;
+        private static ProgressBarNotify<long> bkBarHandlers = null;
         public static event ProgressBarNotify<long> BKBar
         {
             // Handlers are combined with a compare-exchange retry loop so concurrent subscribers
-            // do not lose each other's changes. The loop repeats until lr was not replaced between
-            // reading and writing it.
+            // do not lose each other's changes. The loop repeats until bkBarHandlers was not
+            // replaced between reading and writing it.
             add
             {
-                ProgressBarNotify<long> lrOld;
-                ProgressBarNotify<long> lrOld2;
-                lrOld = lr;
+                ProgressBarNotify<long> actual;
+                ProgressBarNotify<long> expected;
+                actual = bkBarHandlers;
                 do
                 {
-                    lrOld2 = lrOld;
-                    lrOld = Interlocked.CompareExchange(ref lr, (ProgressBarNotify<long>)Delegate.Combine(lrOld2, value), lrOld2);
-                } while (lrOld != lrOld2);
+                    expected = actual;
+                    actual = Interlocked.CompareExchange(ref bkBarHandlers, (ProgressBarNotify<long>)Delegate.Combine(expected, value), expected);
+                } while (actual != expected);
             }
             // Same retry loop as add, using Delegate.Remove.
             remove
             {
-                ProgressBarNotify<long> lrOld;
-                ProgressBarNotify<long> lrOld2;
-                lrOld = lr;
+                ProgressBarNotify<long> actual;
+                ProgressBarNotify<long> expected;
+                actual = bkBarHandlers;
                 do
                 {
-                    lrOld2 = lrOld;
-                    lrOld = Interlocked.CompareExchange(ref lr, (ProgressBarNotify<long>)Delegate.Remove(lrOld2, value), lrOld2);
-                } while (lrOld != lrOld2);
+                    expected = actual;
+                    actual = Interlocked.CompareExchange(ref bkBarHandlers, (ProgressBarNotify<long>)Delegate.Remove(expected, value), expected);
+                } while (actual != expected);
             }
         }
 
@@ -108,61 +108,61 @@ namespace Fennovel.BP.GUI
             grid1.ColumnHeadersDefaultCellStyle.BackColor = SystemColors.Control;
             grid1.DefaultCellStyle.SelectionBackColor = System.Drawing.Color.LightSkyBlue;
 
-            // Columns are addressed by position 0 to 9, in the order of the columnOffset_
-            // constants and of the saved file's columns.
-            grid1.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[2].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[2].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[3].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[4].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[4].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[5].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[5].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[6].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[6].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[7].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[7].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[8].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[8].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[9].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            grid1.Columns[9].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            // Columns are addressed by the columnOffset_ constants, positions 0 to 9 in the order
+            // of the saved file's columns.
+            grid1.Columns[columnOffset_Time].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Time].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_PackStatus].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_PackStatus].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BatteryStatus].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BatteryStatus].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_FCC].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_FCC].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_RC].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_RC].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Voltage].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Voltage].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Current].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Current].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Tempe1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_Tempe1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_CycleCount].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_CycleCount].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BackupType].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            grid1.Columns[columnOffset_BackupType].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-            grid1.Columns[0].Width = 132;
-            grid1.Columns[1].Width = 132;
-            grid1.Columns[2].Width = 132;
-            grid1.Columns[3].Width = 132;
-            grid1.Columns[4].Width = 130;
-            grid1.Columns[5].Width = 130;
-            grid1.Columns[6].Width = 130;
-            grid1.Columns[7].Width = 130;
-            grid1.Columns[8].Width = 130;
-            grid1.Columns[9].Width = 130;
+            grid1.Columns[columnOffset_Time].Width = 132;
+            grid1.Columns[columnOffset_PackStatus].Width = 132;
+            grid1.Columns[columnOffset_BatteryStatus].Width = 132;
+            grid1.Columns[columnOffset_FCC].Width = 132;
+            grid1.Columns[columnOffset_RC].Width = 130;
+            grid1.Columns[columnOffset_Voltage].Width = 130;
+            grid1.Columns[columnOffset_Current].Width = 130;
+            grid1.Columns[columnOffset_Tempe1].Width = 130;
+            grid1.Columns[columnOffset_CycleCount].Width = 130;
+            grid1.Columns[columnOffset_BackupType].Width = 130;
 
-            grid1.Columns[0].HeaderText = "Time";
-            grid1.Columns[1].HeaderText = "PackStatus";
-            grid1.Columns[2].HeaderText = "BatteryStatus";
-            grid1.Columns[3].HeaderText = "FCC(mAh)";
-            grid1.Columns[4].HeaderText = "RC(mAh)";
-            grid1.Columns[5].HeaderText = "Voltage(mV)";
-            grid1.Columns[6].HeaderText = "Current(mA)";
-            grid1.Columns[7].HeaderText = "Temperature1(℃)";
-            grid1.Columns[8].HeaderText = "CycleCount";
-            grid1.Columns[9].HeaderText = "BackupType";
+            grid1.Columns[columnOffset_Time].HeaderText = "Time";
+            grid1.Columns[columnOffset_PackStatus].HeaderText = "PackStatus";
+            grid1.Columns[columnOffset_BatteryStatus].HeaderText = "BatteryStatus";
+            grid1.Columns[columnOffset_FCC].HeaderText = "FCC(mAh)";
+            grid1.Columns[columnOffset_RC].HeaderText = "RC(mAh)";
+            grid1.Columns[columnOffset_Voltage].HeaderText = "Voltage(mV)";
+            grid1.Columns[columnOffset_Current].HeaderText = "Current(mA)";
+            grid1.Columns[columnOffset_Tempe1].HeaderText = "Temperature1(℃)";
+            grid1.Columns[columnOffset_CycleCount].HeaderText = "CycleCount";
+            grid1.Columns[columnOffset_BackupType].HeaderText = "BackupType";
 
-            grid1.Columns[0].ReadOnly = true;
-            grid1.Columns[1].ReadOnly = true;
-            grid1.Columns[2].ReadOnly = true;
-            grid1.Columns[3].ReadOnly = true;
-            grid1.Columns[4].ReadOnly = true;
-            grid1.Columns[5].ReadOnly = true;
-            grid1.Columns[6].ReadOnly = true;
-            grid1.Columns[7].ReadOnly = true;
-            grid1.Columns[8].ReadOnly = true;
-            grid1.Columns[9].ReadOnly = true;
+            grid1.Columns[columnOffset_Time].ReadOnly = true;
+            grid1.Columns[columnOffset_PackStatus].ReadOnly = true;
+            grid1.Columns[columnOffset_BatteryStatus].ReadOnly = true;
+            grid1.Columns[columnOffset_FCC].ReadOnly = true;
+            grid1.Columns[columnOffset_RC].ReadOnly = true;
+            grid1.Columns[columnOffset_Voltage].ReadOnly = true;
+            grid1.Columns[columnOffset_Current].ReadOnly = true;
+            grid1.Columns[columnOffset_Tempe1].ReadOnly = true;
+            grid1.Columns[columnOffset_CycleCount].ReadOnly = true;
+            grid1.Columns[columnOffset_BackupType].ReadOnly = true;
 
             grid1.AllowUserToAddRows = false;
         }
@@ -571,19 +571,20 @@ namespace Fennovel.BP.GUI
             // Blocks are addressed by class numbers starting at 128. The loop runs from 128 up to,
             // but not including, this bound, which is capped at 256. For 512 bytes the bound is
             // 129 and only class 128 is read. For 512K it is 256 and classes 128 to 255 are read.
-            int numSectors = Math.Min(256, sectorLength + sectorAmount);
+            int classNoEnd = Math.Min(256, classNoStart + sectorAmount);
             int readLenRest = EEpromLength;
             int ListIndex = 0;
             ushort classNo;
-            for (classNo = sectorLength; classNo < numSectors; classNo++)
+            for (classNo = classNoStart; classNo < classNoEnd; classNo++)
             {
                 // Four bytes are requested on top of the data because the reply begins with a
                 // 4-byte length. A 512-byte memory asks for 516.
                 int readLenTry = Math.Min(4096, readLenRest) + 4;
                 // Progress runs from 1 to one more than the number of reads, so it only reaches
-                // the total in the call after the loop, which comes on success or failure. lr is
-                // invoked directly, so a handler must be subscribed to BKBar before a read starts.
-                lr((classNo - sectorLength + 1), (numSectors - sectorLength + 1));
+                // the total in the call after the loop, which comes on success or failure.
+                // bkBarHandlers is invoked directly, so a handler must be subscribed to BKBar
+                // before a read starts.
+                bkBarHandlers((classNo - classNoStart + 1), (classNoEnd - classNoStart + 1));
                 result = Communicator.ReadBackUp(ChannelIndex, classNo, readLenTry);
                 if (!result)
                 {
@@ -596,7 +597,7 @@ namespace Fennovel.BP.GUI
                 int readLenCom;
                 // On the last block at most 4096 - 32 = 4064 bytes are turned into items, even
                 // when more were returned.
-                if (classNo == numSectors - 1)
+                if (classNo == classNoEnd - 1)
                 {
                     readLenCom = Math.Min(readLenSum, 4096 - 32);
                 }
@@ -625,8 +626,7 @@ namespace Fennovel.BP.GUI
                 // The memory is treated as a ring. Scanning from the start, the first record whose
                 // time is below that of record 0 is taken as the oldest entry. If none is smaller,
                 // the start index stays 0.
-                UInt32 minTime = 0;
-                minTime = BackUp[0].GetItemTime();
+                UInt32 minTime = BackUp[0].GetItemTime();
                 int minItemIndex = 0;
                 for (int i = 0; i < BackUp.Count; i++)
                 {
@@ -634,7 +634,7 @@ namespace Fennovel.BP.GUI
                     {
                         minItemIndex = i;
                         break;
-                    };
+                    }
                 }
                 // Records from the start index to the end come first, then those before it, then
                 // all empty items. Times 50, 60, 70, 10, 20 give start index 3 and the order 10,
@@ -669,7 +669,7 @@ namespace Fennovel.BP.GUI
 
             MainForm.IsScaning[ChannelIndex] = true;
             Commresult = result;
-            lr(numSectors - sectorLength + 1, numSectors - sectorLength + 1);
+            bkBarHandlers(classNoEnd - classNoStart + 1, classNoEnd - classNoStart + 1);
         }
 
         private Task ReadFromEEpromAsync()
