@@ -93,7 +93,7 @@ namespace Fennovel.BP
         {
             get
             {
-                return 4;
+                return Configure.MaxChannel;
             }
         }
         private static Dictionary<Button, FormType> _SwitchPanel;
