@@ -80,7 +80,7 @@ namespace Fennovel.BP.DataStruct
         {
             // BitConverter is little-endian on Windows, so Reverse sends the most significant byte
             // first. For example, uint 0x00010002 goes out as 00 01 00 02 in a four-byte buffer.
-            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray(); ;
+            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray();
             bool res = usb_ControlCMD.Read(ChannelIndex, ref _buffer);
             // This takes the last two bytes of the reply as a big-endian word. A B C D gives 0xCD.
             // A reply shorter than two bytes makes ToUInt16 throw.
@@ -99,7 +99,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool RW_ControlCMD(uint cmd)
         {
-            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray(); ;
+            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray();
             bool res = usb_ControlCMD.Read(ref _buffer);
             _dualByte = BitConverter.ToUInt16(_buffer.Reverse().ToArray(), 0);
             return res;
@@ -114,7 +114,7 @@ namespace Fennovel.BP.DataStruct
         public static bool RW_ControlCMD(int ChannelIndex, ushort cmd)
         {
             // A ushort command gives a two-byte buffer, so the whole reply becomes the word.
-            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray(); ;
+            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray();
             bool res = usb_ControlCMD.Read(ChannelIndex, ref _buffer);
             _dualByte = BitConverter.ToUInt16(_buffer.Reverse().ToArray(), 0);
             return res;
@@ -128,7 +128,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool RW_ControlCMD(ushort cmd)
         {
-            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray(); ;
+            _buffer = BitConverter.GetBytes(cmd).Reverse().ToArray();
             bool res = usb_ControlCMD.Read(ref _buffer);
             _dualByte = BitConverter.ToUInt16(_buffer.Reverse().ToArray(), 0);
             return res;
@@ -143,8 +143,7 @@ namespace Fennovel.BP.DataStruct
         public static bool ReadByte(int ChannelIndex, byte cmd)
         {
             // Only _byte is updated; _buffer and _dualByte keep their earlier values.
-            bool res = usb_SingleByte.Read(ChannelIndex, cmd, ref _byte);
-            return res;
+            return usb_SingleByte.Read(ChannelIndex, cmd, ref _byte);
         }
         public static async Task<bool> ReadByteAsync(int ChannelIndex, byte cmd)
         {
@@ -156,8 +155,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool ReadByte(byte cmd)
         {
-            bool res = usb_SingleByte.Read(cmd, ref _byte);
-            return res;
+            return usb_SingleByte.Read(cmd, ref _byte);
         }
         public static async Task<bool> ReadByteAsync(byte cmd)
         {
@@ -168,8 +166,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool WriteByte(int ChannelIndex, byte cmd, byte data)
         {
-            bool res = usb_SingleByte.Write(ChannelIndex, cmd, data);
-            return res;
+            return usb_SingleByte.Write(ChannelIndex, cmd, data);
         }
         public static async Task<bool> WriteByteAsync(int ChannelIndex, byte cmd, byte data)
         {
@@ -180,8 +177,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool WriteByte(byte cmd, byte data)
         {
-            bool res = usb_SingleByte.Write(cmd, data);
-            return res;
+            return usb_SingleByte.Write(cmd, data);
         }
         public static async Task<bool> WriteByteAsync(byte cmd, byte data)
         {
@@ -222,36 +218,31 @@ namespace Fennovel.BP.DataStruct
         public static bool WriteWord(int ChannelIndex, byte cmd, ushort data)
         {
             // The word is sent high byte first: 0x1234 goes out as 12 34.
-            bool res = usb_DualByte.Write(ChannelIndex, cmd, BitConverter.GetBytes(data).Reverse().ToArray());
-            return res;
+            return usb_DualByte.Write(ChannelIndex, cmd, BitConverter.GetBytes(data).Reverse().ToArray());
         }
 
         public static bool WriteMultibyteNoCRC(int ChannelIndex, byte cmd, byte[] data)
         {
             // ToArray copies the data, so Write cannot change the caller's array. Null data
             // throws.
-            bool res = usb_MultiByteNoCRC.Write(ChannelIndex, cmd, data.ToArray());
-            return res;
+            return usb_MultiByteNoCRC.Write(ChannelIndex, cmd, data.ToArray());
         }
 
         public static bool WriteMultiByteNoCheckSum(int ChannelIndex, byte cmd, byte[] data)
         {
-            bool res = usb_MultiByteNoCheckSum.Write(ChannelIndex, cmd, data.ToArray());
-            return res;
+            return usb_MultiByteNoCheckSum.Write(ChannelIndex, cmd, data.ToArray());
         }
 
         public static bool ReadMultibyteNoCRC(int ChannelIndex, byte cmd, byte[] data)
         {
             // Results reach the caller only if Read fills the given array in place; _buffer is not
             // touched.
-            bool res = usb_MultiByteNoCRC.Read(ChannelIndex, cmd, ref data);
-            return res;
+            return usb_MultiByteNoCRC.Read(ChannelIndex, cmd, ref data);
         }
 
         public static bool WriteMultiByteNoInc(int ChannelIndex, byte cmd, byte[] data)
         {
-            bool res = usb_MultiByteNoInc.Write(ChannelIndex, cmd, data.ToArray());
-            return res;
+            return usb_MultiByteNoInc.Write(ChannelIndex, cmd, data.ToArray());
         }
 
         public static async Task<bool> WriteWordAsync(int ChannelIndex, byte cmd, ushort data)
@@ -263,8 +254,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool WriteWord(byte cmd, ushort data)
         {
-            bool res = usb_DualByte.Write(cmd, BitConverter.GetBytes(data).Reverse().ToArray());
-            return res;
+            return usb_DualByte.Write(cmd, BitConverter.GetBytes(data).Reverse().ToArray());
         }
         public static async Task<bool> WriteWordAsync(byte cmd, ushort data)
         {
@@ -308,8 +298,7 @@ namespace Fennovel.BP.DataStruct
             // A negative length throws OverflowException before any transfer. _dualByte is not
             // updated here.
             _buffer = new byte[length];
-            bool res = usb_MultiByteBackUp.Read(ChannelIndex, cmd, ref _buffer);
-            return res;
+            return usb_MultiByteBackUp.Read(ChannelIndex, cmd, ref _buffer);
         }
         public static async Task<bool> ReadBackUpAsync(int ChannelIndex, ushort cmd, int length)
         {
@@ -322,8 +311,7 @@ namespace Fennovel.BP.DataStruct
         {
             _buffer = new byte[length];
             // The length is passed both as an argument and as the buffer size.
-            bool res = usb_MultiByteFlash.Read(ChannelIndex, classNo, length, 0x00, ref _buffer);
-            return res;
+            return usb_MultiByteFlash.Read(ChannelIndex, classNo, length, 0x00, ref _buffer);
         }
 
         public static async Task<bool> ReadFlaahDataAsync(int ChannelIndex, byte classNo, byte length)
@@ -337,8 +325,7 @@ namespace Fennovel.BP.DataStruct
         {
             // The length travels as one byte, so buffers over 255 bytes wrap: 300 bytes would be
             // sent as 44. Null buffer throws.
-            bool res = usb_MultiByteFlash.Write(ChannelIndex, classNo, (byte)buffer.Length, 0x00, buffer);
-            return res;
+            return usb_MultiByteFlash.Write(ChannelIndex, classNo, (byte)buffer.Length, 0x00, buffer);
         }
 
         public static async Task<bool> WriteFlashDataAsync(int ChannelIndex, byte classNo, byte[] buffer)
@@ -350,8 +337,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool WriteBuffer(int ChannelIndex, byte cmd, byte[] buffer)
         {
-            bool res = usb_MultiByteSep.Write(ChannelIndex, cmd, buffer);
-            return res;
+            return usb_MultiByteSep.Write(ChannelIndex, cmd, buffer);
         }
         public static async Task<bool> WriteBufferAsync(int ChannelIndex, byte cmd, byte[] buffer)
         {
@@ -362,8 +348,7 @@ namespace Fennovel.BP.DataStruct
 
         public static bool WriteBuffer(byte cmd, byte[] buffer)
         {
-            bool res = usb_MultiByteSep.Write(cmd, buffer);
-            return res;
+            return usb_MultiByteSep.Write(cmd, buffer);
         }
         public static async Task<bool> WriteBufferAsync(byte cmd, byte[] buffer)
         {
