@@ -109,21 +109,21 @@ namespace Fennovel.BP.DataStruct
         {
             // Holds the Unsealed367303 classes, which are the targets whose ranges cover chip
             // addresses.
-            var sealedClass = FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Unsealed367303).Select(x => x.Value).ToList();
-            foreach (var ucap in FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Sealed367303).Select(x => x.Value))
+            var unsealedClasses = FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Unsealed367303).Select(x => x.Value).ToList();
+            foreach (var sealedItem in FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Sealed367303).Select(x => x.Value))
             {
-                for (var j = 0; j < ucap.ShuffleTable.Length; j++)
+                for (var j = 0; j < sealedItem.ShuffleTable.Length; j++)
                 {
-                    int chipAddress = ucap.ShuffleTable[j];
+                    int chipAddress = sealedItem.ShuffleTable[j];
                     // Takes the first unsealed class whose range [ChipAddress,
                     // ChipAddress+ClassLen) holds the address. ElementAt(0) throws when none does,
                     // leaving the buffers partly converted.
-                    var ucapItem = sealedClass.Where(c => chipAddress >= c.ChipAddress && chipAddress < c.ChipAddress + c.ClassLen).ElementAt(0);
-                    byte data = ucap.GetClassBuffer()[j];
+                    var unsealedItem = unsealedClasses.Where(c => chipAddress >= c.ChipAddress && chipAddress < c.ChipAddress + c.ClassLen).ElementAt(0);
+                    byte data = sealedItem.GetClassBuffer()[j];
                     // The int XOR is cut to a byte, so only the address's low byte has an effect.
                     data = (byte)(data ^ chipAddress);
-                    data = (byte)(data ^ ucap.ClassID.Value);
-                    ucapItem.SetClassBufferValue((ushort)(chipAddress - ucapItem.ChipAddress), data);
+                    data = (byte)(data ^ sealedItem.ClassID.Value);
+                    unsealedItem.SetClassBufferValue((ushort)(chipAddress - unsealedItem.ChipAddress), data);
                 }
             }
         }
@@ -134,17 +134,17 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         private static void ConvertUFItoAFI()
         {
-            var sealedClass = FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Unsealed367303).Select(x => x.Value).ToList();
-            foreach (var ucap in FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Sealed367303).Select(x => x.Value))
+            var unsealedClasses = FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Unsealed367303).Select(x => x.Value).ToList();
+            foreach (var sealedItem in FlashClass.ClassDict.Where(x => x.Value.ClassType == ClassTypes.Sealed367303).Select(x => x.Value))
             {
-                for (var j = 0; j < ucap.ShuffleTable.Length; j++)
+                for (var j = 0; j < sealedItem.ShuffleTable.Length; j++)
                 {
-                    int chipAddress = ucap.ShuffleTable[j];
-                    var ucapItem = sealedClass.Where(c => chipAddress >= c.ChipAddress && chipAddress < c.ChipAddress + c.ClassLen).ElementAt(0);
-                    byte data = ucapItem.GetClassBuffer()[(ushort)(chipAddress - ucapItem.ChipAddress)];
-                    data = (byte)(data ^ ucap.ClassID.Value);
+                    int chipAddress = sealedItem.ShuffleTable[j];
+                    var unsealedItem = unsealedClasses.Where(c => chipAddress >= c.ChipAddress && chipAddress < c.ChipAddress + c.ClassLen).ElementAt(0);
+                    byte data = unsealedItem.GetClassBuffer()[(ushort)(chipAddress - unsealedItem.ChipAddress)];
+                    data = (byte)(data ^ sealedItem.ClassID.Value);
                     data = (byte)(data ^ chipAddress);
-                    ucap.SetClassBufferValue(j, data);
+                    sealedItem.SetClassBufferValue(j, data);
                 }
             }
         }
