@@ -72,11 +72,11 @@ namespace Fennovel.BP.DataStruct
                 FlagBitStruct.Create(0, "OV") };
             // Called before any group is added for this channel.
             FlagBitGroup.Init();
-            // The ids 0x01000016 and 0x01000017 are looked up again by GetFlagBitGroup for the
-            // Pack Status and Battery Status items. Change both places together. Sorting by
+            // The FlagBitGroupEnum ids are looked up again by GetFlagBitGroup for the
+            // Pack Status and Battery Status items. Sorting by
             // bitIndex makes the stored order ascending, whatever order the literal lists use.
-            FlagBitGroup.Add(channelIndex, 0x01000016, "PACK Status", packStatus.OrderBy(x => x.bitIndex).ToList());
-            FlagBitGroup.Add(channelIndex, 0x01000017, "Battery Status", batteryStatus.OrderBy(x => x.bitIndex).ToList());
+            FlagBitGroup.Add(channelIndex, (uint)FlagBitGroupEnum.PackStatus, "PACK Status", packStatus.OrderBy(x => x.bitIndex).ToList());
+            FlagBitGroup.Add(channelIndex, (uint)FlagBitGroupEnum.BatteryStatus, "Battery Status", batteryStatus.OrderBy(x => x.bitIndex).ToList());
             #endregion
             #region SBSSetBitArray
             // CurrentIndex is static, so it holds the channel of the most recently constructed
@@ -129,8 +129,8 @@ namespace Fennovel.BP.DataStruct
                 SBSDataListItem.Create("RemainingCapacity", "mAh", USB.Create(USBR_367309.ReadInt32), SBSDataStruct.Create(SBS_367309.SBS_UInt32, 0x17, "D", "RemCap    ")),
                 SBSDataListItem.Create("RSOC", "", "%", USB.Create(USBR_367309.ReadSM), null, CaliCMD.NULL, SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x18, "D", ACCESS.R, actsSBSSOC, "SOC    ")),
                 SBSDataListItem.Create("Cycle Count", "-", USB.Create(USBR_367309.ReadSM), SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x19, "D", "CCount    ")),
-                SBSDataListItem.Create("Pack Status", "", "hex", USB.Create(USBR_367309.ReadSM), new SETBITARRAY(FlagBitGroup.GetFlagBitGroup(channelIndex, 0x01000016).setBitArray), CaliCMD.NULL, SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x1a, "X4", "PackStatus    ")),
-                SBSDataListItem.Create("Battery Status", "", "hex", USB.Create(USBR_367309.ReadSM), new SETBITARRAY(FlagBitGroup.GetFlagBitGroup(channelIndex, 0x01000017).setBitArray), CaliCMD.NULL, SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x1b, "X4", ACCESS.R, actsSBSBatteryStatus, "BatteryStatus    ")),
+                SBSDataListItem.Create("Pack Status", "", "hex", USB.Create(USBR_367309.ReadSM), new SETBITARRAY(FlagBitGroup.GetFlagBitGroup(channelIndex, (uint)FlagBitGroupEnum.PackStatus).setBitArray), CaliCMD.NULL, SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x1a, "X4", "PackStatus    ")),
+                SBSDataListItem.Create("Battery Status", "", "hex", USB.Create(USBR_367309.ReadSM), new SETBITARRAY(FlagBitGroup.GetFlagBitGroup(channelIndex, (uint)FlagBitGroupEnum.BatteryStatus).setBitArray), CaliCMD.NULL, SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x1b, "X4", ACCESS.R, actsSBSBatteryStatus, "BatteryStatus    ")),
                 SBSDataListItem.Create("Pack Config", "-",SBSDataStruct.Create(SBS_367309.SBS_UInt16, 0x1c, "X4", "Pack Config    ")),
                 SBSDataListItem.Create("ManufactureAccess", "hex", USB.Create(USBR_367309.ReadControl, USBW_367309.WriteControl), SBSDataStruct.Create(SBS_367309.SBS_Control, 0x30, "X4", ACCESS.RW, "ManufactureAccess    "))
             };
