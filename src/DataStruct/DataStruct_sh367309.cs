@@ -239,10 +239,10 @@ namespace Fennovel.BP.DataStruct
                 ToList().ForEach(x => { Calibration.AddSBSItem(x.caliCMD, x); });
             // ZeroCurrent and RTC exist only for calibration. They are not placed in SBS0 or SBS1,
             // so they are registered by hand.
-            var a1 = SBSDataListItem.Create("ZeroCurrent", "", "mA", USB.Create(USBR_367309.ReadSM), null, CaliCMD.CaliZeroCur1, SBSDataStruct.Create(SBS_367309.SBS_Int16, 0xff, "D", "ZeroCurrent1    "));
-            var a2 = SBSDataListItem.Create("RTC", "", "mA", USB.Create(USBR_367309.ReadMultiByte), null, CaliCMD.CaliRTC, SBSDataStruct.Create(SBS_367309.SBS_RTC, 0x0c, "D", "RTC    "));
-            Calibration.AddSBSItem(a1.caliCMD, a1);
-            Calibration.AddSBSItem(a2.caliCMD, a2);
+            var zeroCurrent = SBSDataListItem.Create("ZeroCurrent", "", "mA", USB.Create(USBR_367309.ReadSM), null, CaliCMD.CaliZeroCur1, SBSDataStruct.Create(SBS_367309.SBS_Int16, 0xff, "D", "ZeroCurrent1    "));
+            var rtc = SBSDataListItem.Create("RTC", "", "mA", USB.Create(USBR_367309.ReadMultiByte), null, CaliCMD.CaliRTC, SBSDataStruct.Create(SBS_367309.SBS_RTC, 0x0c, "D", "RTC    "));
+            Calibration.AddSBSItem(zeroCurrent.caliCMD, zeroCurrent);
+            Calibration.AddSBSItem(rtc.caliCMD, rtc);
             // dictData is referenced without an instance and is created the first time any channel
             // is constructed.
             if (dictData == null)
