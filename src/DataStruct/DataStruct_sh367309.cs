@@ -235,7 +235,7 @@ namespace Fennovel.BP.DataStruct
 
             // Registers each live item that has a calibration command under that command. Five
             // items have one: Total Voltage, CADC Current and External Tempe1–3.
-            EnumSBSList().Where(sbs => sbs.caliCMD != CaliCMD.NULL).Select(x => x).
+            EnumSBSList().Where(sbs => sbs.caliCMD != CaliCMD.NULL).
                 ToList().ForEach(x => { Calibration.AddSBSItem(x.caliCMD, x); });
             // ZeroCurrent and RTC exist only for calibration. They are not placed in SBS0 or SBS1,
             // so they are registered by hand.

@@ -778,7 +778,7 @@ namespace Fennovel.BP.DataStruct
             // Only rows whose caliCMD is not CaliCMD.NULL are registered. RSOC, Pack Status and
             // Battery Status pass CaliCMD.NULL explicitly, so they are skipped. ToList is what
             // makes List<T>.ForEach available here.
-            EnumSBSList().Where(sbs => sbs.caliCMD != CaliCMD.NULL).Select(x => x).ToList()
+            EnumSBSList().Where(sbs => sbs.caliCMD != CaliCMD.NULL).ToList()
                         .ForEach(x =>
                         {
                             Calibration.AddSBSItem(x.caliCMD, x);
