@@ -186,7 +186,7 @@ namespace Fennovel.BP.DataStruct
             // Every bit from 15 down to 0 appears exactly once, so after sorting there is one
             // entry per bit at the position equal to its bit index. Bits 15 and 7–4 carry only a
             // dash label.
-            var PerformState = new System.Collections.Generic.List<FlagBitStruct>() 
+            var ProtectionState = new System.Collections.Generic.List<FlagBitStruct>() 
             {
                 FlagBitStruct.Create(15, "—"      ),
                 FlagBitStruct.Create(14, "CTO"    ),        //芯片过温保护
@@ -242,7 +242,7 @@ namespace Fennovel.BP.DataStruct
             FlagBitGroup.Add(channelIndex, (uint)FlagBitGroupEnum.PackStatus, "PACK Status", PackStatus.OrderBy(x => x.bitIndex).ToList());
             // The Battery Status row of SBS1 reads the group stored under this key, so it too must
             // be added before SBS1 is created.
-            FlagBitGroup.Add(channelIndex, (uint)FlagBitGroupEnum.BatteryStatus, "Battery Status", PerformState.OrderBy(x => x.bitIndex).ToList());
+            FlagBitGroup.Add(channelIndex, (uint)FlagBitGroupEnum.BatteryStatus, "Battery Status", ProtectionState.OrderBy(x => x.bitIndex).ToList());
             #endregion
 
             #endregion
