@@ -18,7 +18,7 @@ namespace Fennovel.BP.DataStruct
         //****************************************************************************************
         protected USB m_usb;
         //Data of inner item
-        protected BasicTuple eh;
+        protected BasicTuple innerData;
         //****************************************************************************************
         public virtual bool SetInnerData(string str)
         {
@@ -39,7 +39,7 @@ namespace Fennovel.BP.DataStruct
             return null;
         }
         /// <summary>
-        /// Both m_usb and eh stay null here. Any subclass built this way must not use them before
+        /// Both m_usb and innerData stay null here. Any subclass built this way must not use them before
         /// they are set.
         /// </summary>
         public DataListItemBase()
@@ -53,7 +53,7 @@ namespace Fennovel.BP.DataStruct
         public DataListItemBase(USB usb, BasicTuple data)
         {
             this.m_usb = usb;
-            this.eh = data;
+            this.innerData = data;
         }
     }
     /// <summary>
