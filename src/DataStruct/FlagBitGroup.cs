@@ -38,7 +38,7 @@ namespace Fennovel.BP.DataStruct
         /// The row the next group constructed starts at. Add sets it to the rows its channel's
         /// groups already take, and Init resets it to 0.
         /// </summary>
-        private static int startLine1 = 0;
+        private static int nextStartLine = 0;
 
         /// <summary>
         /// Set by Init: the next Add starts its channel's groups anew.
@@ -298,7 +298,7 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public static void Init()
         {
-            FlagBitGroup.startLine1 = 0;
+            FlagBitGroup.nextStartLine = 0;
             FlagBitGroup.rebuild = true;
         }
 
@@ -316,13 +316,13 @@ namespace Fennovel.BP.DataStruct
             this.u_targetCommand = targetCommand;
             this.s_flagName = flagName;
             this.bitList = bitList;
-            this.startLine = FlagBitGroup.startLine1;
+            this.startLine = FlagBitGroup.nextStartLine;
             // Integer division means bits beyond the last full set of eight get no row: 12 bits
             // gives one line.
             this.lineCount = (int)(this.bitList.Count / bitCountPerLine);
 
             // The next group constructed starts directly below this one.
-            FlagBitGroup.startLine1 += this.lineCount;
+            FlagBitGroup.nextStartLine += this.lineCount;
         }
 
         public static void Add(int ChannelIndex, uint targetCommand, string flagName, List<FlagBitStruct> bitList)
@@ -337,7 +337,7 @@ namespace Fennovel.BP.DataStruct
                 dictFlagGroup[ChannelIndex] = new List<FlagBitGroup>();
                 FlagBitGroup.rebuild = false;
             }
-            FlagBitGroup.startLine1 = dictFlagGroup[ChannelIndex].Sum(x => x.lineCount);
+            FlagBitGroup.nextStartLine = dictFlagGroup[ChannelIndex].Sum(x => x.lineCount);
 
             dictFlagGroup[ChannelIndex].Add(new FlagBitGroup(ChannelIndex, targetCommand, flagName, bitList));
         }
