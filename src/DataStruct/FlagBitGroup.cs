@@ -143,7 +143,7 @@ namespace Fennovel.BP.DataStruct
 
             int index1;
             bool FirstLoop = false;
-            int index2 = 0;
+            int firstGroupLineCount = 0;
             foreach (var p in dictFlagGroup[ChanIndex].OrderBy(x => x.startLine))
             {
 
@@ -174,7 +174,7 @@ namespace Fennovel.BP.DataStruct
                     FirstLoop = true;
                     // Kept so that later groups' startLine can be turned into a row number inside
                     // grid2.
-                    index2 = p.lineCount;
+                    firstGroupLineCount = p.lineCount;
                 }
                 else
                 {
@@ -185,10 +185,11 @@ namespace Fennovel.BP.DataStruct
                         int currReverseLine1 = grid2.Rows.Count - 2 - DataGriw_Rowbar_Gap;
                         grid2.Rows[currReverseLine1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-                        // p.startLine - index2 is where this group begins in grid2. For example,
-                        // if the first group has 2 lines and the next is a one-line group at
-                        // startLine 2, that group's first grid2 row is 0 and shows bits 7..0.
-                        int index3 = p.lineCount - (currReverseLine1 - (p.startLine - index2));
+                        // p.startLine - firstGroupLineCount is where this group begins in grid2.
+                        // For example, if the first group has 2 lines and the next is a one-line
+                        // group at startLine 2, that group's first grid2 row is 0 and shows bits
+                        // 7..0.
+                        int index3 = p.lineCount - (currReverseLine1 - (p.startLine - firstGroupLineCount));
                         index3 *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
