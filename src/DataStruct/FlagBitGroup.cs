@@ -358,8 +358,8 @@ namespace Fennovel.BP.DataStruct
         {
             int value = 0;
 
-            int TempIndexStart = ((this.lineCount - (line - this.startLine) - 1) * 8);
-            int TempIndexEnd = TempIndexStart + 8;
+            int TempIndexStart = ((this.lineCount - (line - this.startLine) - 1) * bitCountPerLine);
+            int TempIndexEnd = TempIndexStart + bitCountPerLine;
             // If the row runs past the end of bitList, the exception is swallowed and the bits
             // gathered so far are returned.
             try
