@@ -320,7 +320,7 @@ namespace Fennovel.BP.DataStruct
             this.startLine = FlagBitGroup.nextStartLine;
             // Integer division means bits beyond the last full set of eight get no row: 12 bits
             // gives one line.
-            this.lineCount = (int)(this.bitList.Count / bitCountPerLine);
+            this.lineCount = this.bitList.Count / bitCountPerLine;
 
             // The next group constructed starts directly below this one.
             FlagBitGroup.nextStartLine += this.lineCount;

@@ -83,7 +83,7 @@ namespace Fennovel.BP.DataStruct
             if(shuffleTable != null)
             {
                     ShuffleTable = new int[shuffleTable.Length];
-                    Array.Copy((Array)shuffleTable, 0, (Array)this.ShuffleTable, 0, shuffleTable.Length);
+                    Array.Copy(shuffleTable, 0, this.ShuffleTable, 0, shuffleTable.Length);
             }
 
         }
@@ -139,7 +139,7 @@ namespace Fennovel.BP.DataStruct
                 this.classBuffer = new byte[(int)this.ClassLen];
                 Array.Clear(this.classBuffer, 0, this.classBuffer.Length);
             }
-            Array.Copy((Array)buf, 0, (Array)this.classBuffer, (long)index, (long)buf.Length);
+            Array.Copy(buf, 0, this.classBuffer, (long)index, (long)buf.Length);
         }
 
         public bool ReadClassFromChip(int ChannelIndex)

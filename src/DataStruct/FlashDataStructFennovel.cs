@@ -496,7 +496,7 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public override BitArray GetValueBitwise()
         {
-            return new BitArray((byte[])this.buffer.Reverse().ToArray());
+            return new BitArray(this.buffer.Reverse().ToArray());
         }
 
         /// <summary>

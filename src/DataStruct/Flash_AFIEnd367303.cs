@@ -46,7 +46,7 @@ namespace Fennovel.BP.DataStruct
 
             // The shown form parses above 0xFFFF, so its top 16 bits are taken as the word:
             // 0x12340000 >> 16 = 0x1234. Any other value above 0xFFFF returns false.
-            if (value > (uint)0xFFFF)
+            if (value > 0xFFFF)
             {
                 flag &= (value & 0xFFFF) == 0;
                 value = value >> 16;

@@ -571,12 +571,12 @@ namespace Fennovel.BP.DataStruct
             data.Append(((short)uValue).ToString().PadLeft(5, ' ') + " ");
             // RemainingEnergy and FullChargeEnergy are kept per channel for TrueSBS, which shows
             // them without reading this buffer. They change only when this group is rendered.
-            RemainingEnergy[ChannelIndex] = (int)(short)uValue;
+            RemainingEnergy[ChannelIndex] = (short)uValue;
 
             uValue = (ushort)((buffer[26]) * 256);
             uValue += buffer[27];
             data.Append(((short)uValue).ToString().PadLeft(5, ' ') + " ");
-            FullChargeEnergy[ChannelIndex] = (int)(short)uValue;
+            FullChargeEnergy[ChannelIndex] = (short)uValue;
 
             uValue = (ushort)((buffer[28]) * 256);
             uValue += buffer[29];
@@ -632,12 +632,12 @@ namespace Fennovel.BP.DataStruct
             data.Append(((short)uValue).ToString().PadLeft(5, ' ') + " ");
             // FilteredRE and FilteredFCE are cached here for TrueSBS. They change only when this
             // group is rendered.
-            FilteredRE[ChannelIndex] = (int)(short)uValue;
+            FilteredRE[ChannelIndex] = (short)uValue;
 
             uValue = (ushort)((buffer[4]) * 256);
             uValue += buffer[5];
             data.Append(((short)uValue).ToString().PadLeft(5, ' ') + " ");
-            FilteredFCE[ChannelIndex] = (int)(short)uValue;
+            FilteredFCE[ChannelIndex] = (short)uValue;
 
             uValue = (ushort)((buffer[6]) * 256);
             uValue += buffer[7];

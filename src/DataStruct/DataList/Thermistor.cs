@@ -177,7 +177,7 @@ namespace Fennovel.BP.DataStruct.DataList
                 return 0xFF;
             }
 
-            return (byte)GetRegByResi(nResi);
+            return GetRegByResi(nResi);
         }
     }
 }
