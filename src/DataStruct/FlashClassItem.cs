@@ -70,12 +70,12 @@ namespace Fennovel.BP.DataStruct
 
             // Rounds up to whole pages. For example, length 70 gives 2 pages plus 6 bytes, so 3
             // pages and a 96-byte buffer. Length 0 gives an empty buffer.
-            int maxPageCount = classLen / 32;
-            int pageFrag = classLen % 32;
+            int maxPageCount = classLen / pageLength;
+            int pageFrag = classLen % pageLength;
             if (pageFrag != 0)
                 maxPageCount++;
 
-            classBuffer = new byte[maxPageCount * 32];
+            classBuffer = new byte[maxPageCount * pageLength];
             Array.Clear(classBuffer, 0, maxPageCount);
             this.ChipAddress = chipAddress;
 
