@@ -177,8 +177,7 @@ namespace Fennovel.BP.DataStruct
         public void WriteBitToData(ref BitArray bit)
         {
             this.m_data.SetValueBitWise(ref bit);
-            string returnstr  = m_data.GetStringFromBuffer();
-            this.WriteFlashValueToChipAsync(returnstr);
+            this.WriteFlashValueToChipAsync(m_data.GetStringFromBuffer());
         }
 
         //将写入Flash数据写入芯片，并完成相应的更新状态动作

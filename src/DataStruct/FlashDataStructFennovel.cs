@@ -399,8 +399,7 @@ namespace Fennovel.BP.DataStruct
                 err = "输入值超出范围限定，请输入" + min.ToString() + "到" + max.ToString() + "之间的数值";
             else
                 err = "The value entered is out of limits. Please enter a value between " + min.ToString() + " and " + max.ToString();
-            Exception ex = new Exception(err);
-            throw(ex);
+            throw new Exception(err);
         }
 
 
@@ -442,8 +441,7 @@ namespace Fennovel.BP.DataStruct
                 err = "输入数据有误，请输入" + min.ToString() + "到" + max.ToString() + "之间" + time.ToString() + "的倍数";
             else
                 err = "The value entered is error. Please enter a value that is a multiple of " + time.ToString() + " between " + min.ToString() + " and " + max.ToString();
-            Exception ex = new Exception(err);
-            throw (ex);
+            throw new Exception(err);
         }
         #endregion
         #endregion

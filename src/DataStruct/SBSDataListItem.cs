@@ -223,8 +223,6 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public bool GetListFromSpooler(ref byte[] SpoolerBuffer)
         {
-            bool rusult = false;
-
             this.innerdata_buf = new byte[this.m_data.GetBufferLength()];
             Array.Copy(SpoolerBuffer, this.m_data.HubOffset, this.innerdata_buf, 0, this.m_data.GetBufferLength());
 
@@ -235,8 +233,7 @@ namespace Fennovel.BP.DataStruct
 
             this.m_data.SetStaticVariables();
 
-            rusult = true;
-            return rusult;
+            return true;
         }
 
         public byte[] GetBufferFromString(string str)

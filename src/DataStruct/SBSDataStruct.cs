@@ -184,38 +184,32 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public static SBSDataStruct Create(SBS_367303 type, byte nCommand, String sFmt, ACCESS nAccess, List<Action<int, string>> action, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367303 type, byte nCommand, String sFmt, ACCESS nAccess, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367303 type, byte nCommand, string sFmt, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367309 type, byte nCommand, String sFmt, ACCESS nAccess, List<Action<int, string>> action, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367309 type, byte nCommand, String sFmt, ACCESS nAccess, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367309 type, byte nCommand, string sFmt, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName));
         }
 
         /// <summary>
