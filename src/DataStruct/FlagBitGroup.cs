@@ -141,7 +141,7 @@ namespace Fennovel.BP.DataStruct
                 col.ReadOnly = true;
             }
 
-            int index1;
+            int line;
             bool FirstLoop = false;
             int firstGroupLineCount = 0;
             foreach (var p in dictFlagGroup[ChanIndex].OrderBy(x => x.startLine))
@@ -149,26 +149,26 @@ namespace Fennovel.BP.DataStruct
 
                 if (!FirstLoop)
                 {
-                    for (index1 = 0; index1 < p.lineCount; index1++)
+                    for (line = 0; line < p.lineCount; line++)
                     {
                         grid1.Rows.Add();
 
                         // While AllowUserToAddRows is still true, the grid keeps a trailing
                         // new-row placeholder, so the row just added is Count - 2. That is why
                         // AllowUserToAddRows is switched off only after both grids are filled.
-                        int currReverseLine1 = grid1.Rows.Count - 2 - DataGriw_Rowbar_Gap;
-                        grid1.Rows[currReverseLine1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                        int row = grid1.Rows.Count - 2 - DataGriw_Rowbar_Gap;
+                        grid1.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
                         // The top row shows the highest bits. With lineCount 2 and startLine 0,
                         // row 0 gets bits 15..8 and row 1 gets bits 7..0, each read left to right
                         // from high to low.
-                        int index3 = p.lineCount - (currReverseLine1 - p.startLine);
-                        index3 *= bitCountPerLine;
+                        int bit = p.lineCount - (row - p.startLine);
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid1.Rows[currReverseLine1].Cells[j].Value = p.bitList[index3].getBitName();
-                            grid1.Rows[currReverseLine1].Cells[j].Style.BackColor = Color.LightGray;
+                            bit--;
+                            grid1.Rows[row].Cells[j].Value = p.bitList[bit].getBitName();
+                            grid1.Rows[row].Cells[j].Style.BackColor = Color.LightGray;
                         }
                     }
                     FirstLoop = true;
@@ -178,24 +178,24 @@ namespace Fennovel.BP.DataStruct
                 }
                 else
                 {
-                    for (index1 = 0; index1 < p.lineCount; index1++)
+                    for (line = 0; line < p.lineCount; line++)
                     {
                         grid2.Rows.Add();
 
-                        int currReverseLine1 = grid2.Rows.Count - 2 - DataGriw_Rowbar_Gap;
-                        grid2.Rows[currReverseLine1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                        int row = grid2.Rows.Count - 2 - DataGriw_Rowbar_Gap;
+                        grid2.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
                         // p.startLine - firstGroupLineCount is where this group begins in grid2.
                         // For example, if the first group has 2 lines and the next is a one-line
                         // group at startLine 2, that group's first grid2 row is 0 and shows bits
                         // 7..0.
-                        int index3 = p.lineCount - (currReverseLine1 - (p.startLine - firstGroupLineCount));
-                        index3 *= bitCountPerLine;
+                        int bit = p.lineCount - (row - (p.startLine - firstGroupLineCount));
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid2.Rows[currReverseLine1].Cells[j].Value = p.bitList[index3].getBitName();
-                            grid2.Rows[currReverseLine1].Cells[j].Style.BackColor = Color.LightGray;
+                            bit--;
+                            grid2.Rows[row].Cells[j].Value = p.bitList[bit].getBitName();
+                            grid2.Rows[row].Cells[j].Style.BackColor = Color.LightGray;
                         }
                     }
                 }
@@ -223,7 +223,7 @@ namespace Fennovel.BP.DataStruct
         public static void UpdateDataGridView(int ChanIndex, ref DataGridView grid1, ref DataGridView grid2)
         {
 
-            int currReverseLine1 = -1;
+            int row = -1;
             bool FirstLoop = false;
             int FirstLoopLineCount = 0;
             foreach (var v in dictFlagGroup[ChanIndex])
@@ -250,14 +250,14 @@ namespace Fennovel.BP.DataStruct
 
                     for (index = 0; index < v.lineCount; index++)
                     {
-                        currReverseLine1 += 1;
-                        int index3 = v.lineCount - (currReverseLine1 - v.startLine);
-                        index3 *= bitCountPerLine;
+                        row += 1;
+                        int bit = v.lineCount - (row - v.startLine);
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid1.Rows[currReverseLine1].Cells[j].Value = v.bitList[index3].getBitName();
-                            grid1.Rows[currReverseLine1].Cells[j].Style.BackColor = v.bitList[index3].getBitColor();
+                            bit--;
+                            grid1.Rows[row].Cells[j].Value = v.bitList[bit].getBitName();
+                            grid1.Rows[row].Cells[j].Style.BackColor = v.bitList[bit].getBitColor();
                         }
                     }
                     FirstLoop = true;
@@ -266,7 +266,7 @@ namespace Fennovel.BP.DataStruct
                 else
                 {
                     // The row before this group's first row in grid2.
-                    currReverseLine1 = v.startLine - FirstLoopLineCount - 1;
+                    row = v.startLine - FirstLoopLineCount - 1;
                     if (v.bitarray == null)
                     {
                         continue;
@@ -278,14 +278,14 @@ namespace Fennovel.BP.DataStruct
 
                     for (index = 0; index < v.lineCount; index++)
                     {
-                        currReverseLine1 += 1;
-                        int index3 = v.lineCount - (currReverseLine1 - (v.startLine - FirstLoopLineCount));
-                        index3 *= bitCountPerLine;
+                        row += 1;
+                        int bit = v.lineCount - (row - (v.startLine - FirstLoopLineCount));
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid2.Rows[currReverseLine1].Cells[j].Value = v.bitList[index3].getBitName();
-                            grid2.Rows[currReverseLine1].Cells[j].Style.BackColor = v.bitList[index3].getBitColor();
+                            bit--;
+                            grid2.Rows[row].Cells[j].Value = v.bitList[bit].getBitName();
+                            grid2.Rows[row].Cells[j].Style.BackColor = v.bitList[bit].getBitColor();
                         }
                     }
 
@@ -364,9 +364,9 @@ namespace Fennovel.BP.DataStruct
             // gathered so far are returned.
             try
             {
-                for (int TempIndex = TempIndexStart, index3 = 0; TempIndex < TempIndexEnd; TempIndex++, index3++)
+                for (int TempIndex = TempIndexStart, bit = 0; TempIndex < TempIndexEnd; TempIndex++, bit++)
                 {
-                    value |= this.bitList[TempIndex].getBitValue() << index3;
+                    value |= this.bitList[TempIndex].getBitValue() << bit;
                 }
             }
             catch (ArgumentOutOfRangeException){}
