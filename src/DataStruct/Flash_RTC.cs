@@ -33,7 +33,7 @@ namespace Fennovel.BP.DataStruct
 
         public override bool GetBufferFromString(string sValue, string sfmt, ref byte[] buffer, FlashCheckOption checkOption, BIGLITTLEEDEN BigorLittle)
         {
-            uint[] Wvalue = new uint[GetbyteCount()];
+            uint[] fields = new uint[GetbyteCount()];
             bool flag = false;
             string[] values = sValue.Split(new char[] { '/' });
             // Input must split into three parts on '/', the third into two on a space, and the
@@ -43,35 +43,35 @@ namespace Fennovel.BP.DataStruct
             {
                 return false;
             }
-            string[] values2 = values[2].Split(new char[] { ' ' });
-            if (values2.Length != 2)
+            string[] dayAndTime = values[2].Split(new char[] { ' ' });
+            if (dayAndTime.Length != 2)
             {
                 return false;
             }
-            string[] timeValues = values2[1].Split(new char[] { ':' });
+            string[] timeValues = dayAndTime[1].Split(new char[] { ':' });
             if (timeValues.Length != 3)
             {
                 return false;
             }
-            values[2] = values2[0];
+            values[2] = dayAndTime[0];
             // The year is parsed as hex and cut to a byte, which drops the "20": "2024" becomes
             // 0x2024 and then 0x24.
-            flag = uint.TryParse(values[0], System.Globalization.NumberStyles.HexNumber, null, out  Wvalue[5]);
-            flag &= uint.TryParse(values[1], System.Globalization.NumberStyles.HexNumber, null, out  Wvalue[4]);
-            flag &= uint.TryParse(values[2], System.Globalization.NumberStyles.HexNumber, null, out  Wvalue[3]);
-            flag &= uint.TryParse(timeValues[0], System.Globalization.NumberStyles.HexNumber, null, out  Wvalue[2]);
-            flag &= uint.TryParse(timeValues[1], System.Globalization.NumberStyles.HexNumber, null, out  Wvalue[1]);
-            flag &= uint.TryParse(timeValues[2], System.Globalization.NumberStyles.HexNumber, null, out  Wvalue[0]);
+            flag = uint.TryParse(values[0], System.Globalization.NumberStyles.HexNumber, null, out  fields[5]);
+            flag &= uint.TryParse(values[1], System.Globalization.NumberStyles.HexNumber, null, out  fields[4]);
+            flag &= uint.TryParse(values[2], System.Globalization.NumberStyles.HexNumber, null, out  fields[3]);
+            flag &= uint.TryParse(timeValues[0], System.Globalization.NumberStyles.HexNumber, null, out  fields[2]);
+            flag &= uint.TryParse(timeValues[1], System.Globalization.NumberStyles.HexNumber, null, out  fields[1]);
+            flag &= uint.TryParse(timeValues[2], System.Globalization.NumberStyles.HexNumber, null, out  fields[0]);
 
             // Each field keeps only its low 8 bits. A field that fails to parse stays 0, the
             // buffer is still written, and false is returned.
-            byte[] pintbuf1 = new byte[Wvalue.Length];
-            for (int i = 0; i < Wvalue.Length; i++)
+            byte[] bytes = new byte[fields.Length];
+            for (int i = 0; i < fields.Length; i++)
             {
-                pintbuf1[i] = (byte)Wvalue[i];
+                bytes[i] = (byte)fields[i];
             }
             this.Value = sValue;
-            buffer = pintbuf1;
+            buffer = bytes;
             return flag;
         }
         
