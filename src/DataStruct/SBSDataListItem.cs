@@ -125,7 +125,7 @@ namespace Fennovel.BP.DataStruct
             return this.m_data.GetBufferLength();
         }
 
-        private bool SetInnerData1(string str)
+        private bool WriteAndReadBack(string str)
         {
             bool rusult = false;
             // Null means the text couldn't be turned into bytes; then nothing is written and false
@@ -158,11 +158,11 @@ namespace Fennovel.BP.DataStruct
             return rusult;
         }
 
-        private Task<bool> SetInnerDataAsync1(string str)
+        private Task<bool> WriteAndReadBackAsync(string str)
         {
             // Runs on a thread-pool thread, so the bit array callback and the scan flag changes
             // happen off the UI thread.
-            Task<bool> task = new Task<bool>(() => { return this.SetInnerData1(str); });
+            Task<bool> task = new Task<bool>(() => { return this.WriteAndReadBack(str); });
             task.Start();
             return task;
         }
@@ -170,12 +170,12 @@ namespace Fennovel.BP.DataStruct
   
         public override bool SetInnerData(string str)
         {
-            return this.SetInnerData1(str);
+            return this.WriteAndReadBack(str);
         }
 
         public void SetInnerDataAsync(string str)
         {
-            this.SetInnerDataAsync1(str);
+            this.WriteAndReadBackAsync(str);
         }
 
        
