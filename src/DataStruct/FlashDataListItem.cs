@@ -31,7 +31,7 @@ namespace Fennovel.BP.DataStruct
         private FlashValueStatus fvStatus;
         private readonly string s_Unit;
 
-        private FlashUpdateStatus b_UpdateStatus;
+        private FlashUpdateStatus updateStatus;
         private string s_ErrMessage;
         
 
@@ -131,13 +131,13 @@ namespace Fennovel.BP.DataStruct
                 else
                 {
                     this.fvStatus = FlashValueStatus.OK;
-                    this.b_UpdateStatus = FlashUpdateStatus.Normal;
+                    this.updateStatus = FlashUpdateStatus.Normal;
                 }
             }
             else
             {
                 this.fvStatus = FlashValueStatus.OK;
-                this.b_UpdateStatus = FlashUpdateStatus.Normal;
+                this.updateStatus = FlashUpdateStatus.Normal;
             }
 
             // This becomes the baseline for the next scan, so a single change shows Err once and
@@ -204,11 +204,11 @@ namespace Fennovel.BP.DataStruct
                 // what the chip holds.
                 if (this.s_Value != strin)
                 {
-                    this.b_UpdateStatus = FlashUpdateStatus.ValueChangeFail;
+                    this.updateStatus = FlashUpdateStatus.ValueChangeFail;
                 }
                 else
                 {
-                    this.b_UpdateStatus = FlashUpdateStatus.Normal;
+                    this.updateStatus = FlashUpdateStatus.Normal;
                 }
             }
             catch(Exception err)
@@ -216,7 +216,7 @@ namespace Fennovel.BP.DataStruct
                 // Any parse or USB failure restores the previous value and shows a modal box.
                 // Through the async wrapper, this happens on the worker thread.
                 this.s_ErrMessage = err.Message;
-                this.b_UpdateStatus = FlashUpdateStatus.OutRange;
+                this.updateStatus = FlashUpdateStatus.OutRange;
                 this.s_Value = previous;
                 using (Form_MessageBox FormMessageBox = new Form_MessageBox(err.Message))
                 {
@@ -257,7 +257,7 @@ namespace Fennovel.BP.DataStruct
             this.m_data.GetBufferFromString(value, FlashCheckOption.NULL);
         }
 
-        public FlashUpdateStatus GetUpdateStatus() { return this.b_UpdateStatus; }
+        public FlashUpdateStatus GetUpdateStatus() { return this.updateStatus; }
         public string GetErrMessage() { return this.s_ErrMessage; }
         #region Constructor
         public FlashDataListItem() : this("", "", "", ClassTypes.NULL, null, null) { }
