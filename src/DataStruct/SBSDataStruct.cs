@@ -67,7 +67,7 @@ namespace Fennovel.BP.DataStruct
         /// Byte offset of this entry within its channel's block, handed out in creation order.
         /// </summary>
         public readonly int HubOffset;
-        private static int HubOffsetInit;
+        private static int nextHubOffset;
         protected byte[] buffer;
 
         public readonly int ChannelIndex;
@@ -169,8 +169,8 @@ namespace Fennovel.BP.DataStruct
             n_MaxValue = nMaxValue;
             this.s_LogName = sLogName;
 
-            HubOffset = HubOffsetInit;
-            HubOffsetInit += GetBufferLength();
+            HubOffset = nextHubOffset;
+            nextHubOffset += GetBufferLength();
             // Takes the channel set by the latest Init, so entries must be created after Init for
             // their channel.
             ChannelIndex = CurrentChanIndex;
@@ -389,7 +389,7 @@ namespace Fennovel.BP.DataStruct
         {
             // Restarts offsets for the new channel. Every call also appends one empty slot to each
             // per-channel list, so a channel's index must equal the number of earlier Init calls.
-            HubOffsetInit = 0;
+            nextHubOffset = 0;
 
             CurrentChanIndex = index;
             InitStaticVariable();
