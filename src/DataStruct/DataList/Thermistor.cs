@@ -20,12 +20,12 @@ namespace Fennovel.BP.DataStruct.DataList
             m_RefSet = false;
             m_nRref = 10000;
         }
-        private Int32 GetIntFromString(string Int)
+        private Int32 GetIntFromString(string text)
         {
             Int32 nTemp = 0;
 
             // Unparsable text becomes 0.
-            Int32.TryParse(Int, out nTemp);
+            Int32.TryParse(text, out nTemp);
 
             return nTemp;
         }
