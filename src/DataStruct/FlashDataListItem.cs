@@ -89,7 +89,7 @@ namespace Fennovel.BP.DataStruct
         /// <summary>
         /// Only ACCESS.R counts as read-only.
         /// </summary>
-        public bool IsReadOnly() { return m_data.s_Access == ACCESS.R ? true : false; ; }
+        public bool IsReadOnly() { return m_data.s_Access == ACCESS.R; }
         public FlashValueStatus GetValueStatus() { return this.fvStatus; }
         public string GetValue() { return this.s_Value; }
         public byte[] GetFlashValue() { return this.m_data.GetInnerData(); }

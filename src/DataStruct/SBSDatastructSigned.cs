@@ -60,7 +60,7 @@ namespace Fennovel.BP.DataStruct
 
             // Written back most significant byte first to match GetDataFromBuffer, so -2 becomes
             // FF FE.
-            return BitConverter.GetBytes(value).Reverse().ToArray(); ;
+            return BitConverter.GetBytes(value).Reverse().ToArray();
         }
     }
 
