@@ -45,27 +45,27 @@ namespace Fennovel.BP.DataStruct
         public override bool GetBufferFromString(string sValue, string sfmt, ref byte[] buffer, FlashCheckOption checkOption, BIGLITTLEEDEN BigorLittle)
         {
             bool ret = false;
-            double tmp;
+            double celsius;
             {
-                ret = double.TryParse(sValue,out tmp);//角度Temperature_C
+                ret = double.TryParse(sValue,out celsius);//角度Temperature_C
                 if (ret == true)
                 {
-                    ret = CheckRange(ref tmp, MaxValue.Value, MinValue.Value, checkOption);
+                    ret = CheckRange(ref celsius, MaxValue.Value, MinValue.Value, checkOption);
                 }
                 else if (checkOption.HasFlag(FlashCheckOption.Warn))
                 {
                     OutofRange<double>(MaxValue.Value, MinValue.Value);
                 }
             }
-            UInt16 tmp2 = TemperatureK(tmp);
-            Value = tmp2;
+            UInt16 deciKelvin = TemperatureK(celsius);
+            Value = deciKelvin;
             if (BigorLittle == BIGLITTLEEDEN.Little)
             {
-                buffer = BitConverter.GetBytes(tmp2);
+                buffer = BitConverter.GetBytes(deciKelvin);
             }
             else
             {
-                buffer = BitConverter.GetBytes(tmp2).Reverse().ToArray();
+                buffer = BitConverter.GetBytes(deciKelvin).Reverse().ToArray();
             }
             return ret;
         }
