@@ -376,7 +376,7 @@ namespace Fennovel.BP.DataStruct
         }
         //****************************************************************************************
         //GetString
-        public virtual string GetStringFromBuffer(byte[] buf1)
+        public virtual string GetStringFromBuffer(byte[] buf)
         {
             // The conversion methods below throw unless a subclass overrides them. Calling an
             // unsupported conversion fails loudly instead of returning a default.

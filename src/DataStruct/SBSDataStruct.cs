@@ -343,13 +343,13 @@ namespace Fennovel.BP.DataStruct
             return new BitArray(buffer.Reverse().ToArray());
         }
 
-        public override string GetStringFromBuffer(byte[] buf1)
+        public override string GetStringFromBuffer(byte[] buf)
         {
             // Clearing first leaves trailing bytes zero when the input is shorter, instead of
             // stale; extra input bytes are dropped. Needs a non-null buffer, which the NULL type
             // does not have.
             Array.Clear(buffer, 0, buffer.Length);
-            Array.Copy(buf1, buffer, Math.Min(buf1.Length, buffer.Length));
+            Array.Copy(buf, buffer, Math.Min(buf.Length, buffer.Length));
 
             //转字符串
             var str = GetStringFromValue();
