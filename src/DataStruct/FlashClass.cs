@@ -188,7 +188,7 @@ namespace Fennovel.BP.DataStruct
             return ret;
         }
 
-        public static bool WriteSingleClassFromChip(int ChannelIndex, ushort key, ref byte[] buf)
+        public static bool WriteSingleClassToChip(int ChannelIndex, ushort key, ref byte[] buf)
         {
             if (ClassDict.ContainsKey(key) == false)
                 throw new Exception("ClassID ain't exist!");
@@ -199,7 +199,7 @@ namespace Fennovel.BP.DataStruct
         /// Unlike the progress overload, this one writes in dictionary enumeration order, not
         /// sorted by ID.
         /// </summary>
-        public static bool WriteSelectedClassFromChip(int ChannelIndex)
+        public static bool WriteSelectedClassToChip(int ChannelIndex)
         {
             MainForm.IsScaning[ChannelIndex] = false;
             bool ret = (from dict in ClassDict
@@ -215,7 +215,7 @@ namespace Fennovel.BP.DataStruct
         /// Writes every selected block, then reads them all back. The read pass runs only if every
         /// write succeeded.
         /// </summary>
-        public static bool WriteSelectedClassFromChip(int ChannelIndex, ProgressBarNotify<long> setProgressBar)
+        public static bool WriteSelectedClassToChip(int ChannelIndex, ProgressBarNotify<long> setProgressBar)
         {
             MainForm.IsScaning[ChannelIndex] = false;
             var select = (from dict in ClassDict

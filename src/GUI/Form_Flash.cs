@@ -411,7 +411,7 @@ namespace Fennovel.BP.GUI
                     FlashClass.AddClassSelected(key);
                 }
             }
-            bool ret = FlashClass.WriteSelectedClassFromChip(ChannelIndex, SetProBar1);
+            bool ret = FlashClass.WriteSelectedClassToChip(ChannelIndex, SetProBar1);
             if (!ret)
             {
                 RefreshGrids();
