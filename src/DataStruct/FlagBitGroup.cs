@@ -142,12 +142,12 @@ namespace Fennovel.BP.DataStruct
             }
 
             int line;
-            bool FirstLoop = false;
+            bool firstGroupDone = false;
             int firstGroupLineCount = 0;
             foreach (var p in dictFlagGroup[ChanIndex].OrderBy(x => x.startLine))
             {
 
-                if (!FirstLoop)
+                if (!firstGroupDone)
                 {
                     for (line = 0; line < p.lineCount; line++)
                     {
@@ -171,7 +171,7 @@ namespace Fennovel.BP.DataStruct
                             grid1.Rows[row].Cells[j].Style.BackColor = Color.LightGray;
                         }
                     }
-                    FirstLoop = true;
+                    firstGroupDone = true;
                     // Kept so that later groups' startLine can be turned into a row number inside
                     // grid2.
                     firstGroupLineCount = p.lineCount;
@@ -224,21 +224,21 @@ namespace Fennovel.BP.DataStruct
         {
 
             int row = -1;
-            bool FirstLoop = false;
-            int FirstLoopLineCount = 0;
+            bool firstGroupDone = false;
+            int firstGroupLineCount = 0;
             foreach (var v in dictFlagGroup[ChanIndex])
             {
                 int index;
 
-                if (!FirstLoop)
+                if (!firstGroupDone)
                 {
                     // A first group with no data yet keeps its grey placeholder. The flag still
                     // flips and its line count is kept, so the next group goes to grid2 as in
                     // InitDataGridView.
                     if (v.bitarray == null)
                     {
-                        FirstLoop = true;
-                        FirstLoopLineCount = v.lineCount;
+                        firstGroupDone = true;
+                        firstGroupLineCount = v.lineCount;
                         continue;
                     }
                     // The bit array must hold at least bitList.Count bits; element i drives
@@ -260,13 +260,13 @@ namespace Fennovel.BP.DataStruct
                             grid1.Rows[row].Cells[j].Style.BackColor = v.bitList[bit].getBitColor();
                         }
                     }
-                    FirstLoop = true;
-                    FirstLoopLineCount = v.lineCount;
+                    firstGroupDone = true;
+                    firstGroupLineCount = v.lineCount;
                 }
                 else
                 {
                     // The row before this group's first row in grid2.
-                    row = v.startLine - FirstLoopLineCount - 1;
+                    row = v.startLine - firstGroupLineCount - 1;
                     if (v.bitarray == null)
                     {
                         continue;
@@ -279,7 +279,7 @@ namespace Fennovel.BP.DataStruct
                     for (index = 0; index < v.lineCount; index++)
                     {
                         row += 1;
-                        int bit = v.lineCount - (row - (v.startLine - FirstLoopLineCount));
+                        int bit = v.lineCount - (row - (v.startLine - firstGroupLineCount));
                         bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
