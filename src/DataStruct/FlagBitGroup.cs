@@ -38,7 +38,7 @@ namespace Fennovel.BP.DataStruct
         /// The row the next group constructed starts at. Add sets it to the rows its channel's
         /// groups already take, and Init resets it to 0.
         /// </summary>
-        private static int startLine1 = 0;
+        private static int nextStartLine = 0;
 
         /// <summary>
         /// Set by Init: the next Add starts its channel's groups anew.
@@ -141,60 +141,61 @@ namespace Fennovel.BP.DataStruct
                 col.ReadOnly = true;
             }
 
-            int index1;
-            bool FirstLoop = false;
-            int index2 = 0;
+            int line;
+            bool firstGroupDone = false;
+            int firstGroupLineCount = 0;
             foreach (var p in dictFlagGroup[ChanIndex].OrderBy(x => x.startLine))
             {
 
-                if (!FirstLoop)
+                if (!firstGroupDone)
                 {
-                    for (index1 = 0; index1 < p.lineCount; index1++)
+                    for (line = 0; line < p.lineCount; line++)
                     {
                         grid1.Rows.Add();
 
                         // While AllowUserToAddRows is still true, the grid keeps a trailing
                         // new-row placeholder, so the row just added is Count - 2. That is why
                         // AllowUserToAddRows is switched off only after both grids are filled.
-                        int currReverseLine1 = grid1.Rows.Count - 2 - DataGriw_Rowbar_Gap;
-                        grid1.Rows[currReverseLine1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                        int row = grid1.Rows.Count - 2 - DataGriw_Rowbar_Gap;
+                        grid1.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
                         // The top row shows the highest bits. With lineCount 2 and startLine 0,
                         // row 0 gets bits 15..8 and row 1 gets bits 7..0, each read left to right
                         // from high to low.
-                        int index3 = p.lineCount - (currReverseLine1 - p.startLine);
-                        index3 *= bitCountPerLine;
+                        int bit = p.lineCount - (row - p.startLine);
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid1.Rows[currReverseLine1].Cells[j].Value = p.bitList[index3].getBitName();
-                            grid1.Rows[currReverseLine1].Cells[j].Style.BackColor = Color.LightGray;
+                            bit--;
+                            grid1.Rows[row].Cells[j].Value = p.bitList[bit].getBitName();
+                            grid1.Rows[row].Cells[j].Style.BackColor = Color.LightGray;
                         }
                     }
-                    FirstLoop = true;
+                    firstGroupDone = true;
                     // Kept so that later groups' startLine can be turned into a row number inside
                     // grid2.
-                    index2 = p.lineCount;
+                    firstGroupLineCount = p.lineCount;
                 }
                 else
                 {
-                    for (index1 = 0; index1 < p.lineCount; index1++)
+                    for (line = 0; line < p.lineCount; line++)
                     {
                         grid2.Rows.Add();
 
-                        int currReverseLine1 = grid2.Rows.Count - 2 - DataGriw_Rowbar_Gap;
-                        grid2.Rows[currReverseLine1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                        int row = grid2.Rows.Count - 2 - DataGriw_Rowbar_Gap;
+                        grid2.Rows[row].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-                        // p.startLine - index2 is where this group begins in grid2. For example,
-                        // if the first group has 2 lines and the next is a one-line group at
-                        // startLine 2, that group's first grid2 row is 0 and shows bits 7..0.
-                        int index3 = p.lineCount - (currReverseLine1 - (p.startLine - index2));
-                        index3 *= bitCountPerLine;
+                        // p.startLine - firstGroupLineCount is where this group begins in grid2.
+                        // For example, if the first group has 2 lines and the next is a one-line
+                        // group at startLine 2, that group's first grid2 row is 0 and shows bits
+                        // 7..0.
+                        int bit = p.lineCount - (row - (p.startLine - firstGroupLineCount));
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid2.Rows[currReverseLine1].Cells[j].Value = p.bitList[index3].getBitName();
-                            grid2.Rows[currReverseLine1].Cells[j].Style.BackColor = Color.LightGray;
+                            bit--;
+                            grid2.Rows[row].Cells[j].Value = p.bitList[bit].getBitName();
+                            grid2.Rows[row].Cells[j].Style.BackColor = Color.LightGray;
                         }
                     }
                 }
@@ -222,22 +223,22 @@ namespace Fennovel.BP.DataStruct
         public static void UpdateDataGridView(int ChanIndex, ref DataGridView grid1, ref DataGridView grid2)
         {
 
-            int currReverseLine1 = -1;
-            bool FirstLoop = false;
-            int FirstLoopLineCount = 0;
+            int row = -1;
+            bool firstGroupDone = false;
+            int firstGroupLineCount = 0;
             foreach (var v in dictFlagGroup[ChanIndex])
             {
                 int index;
 
-                if (!FirstLoop)
+                if (!firstGroupDone)
                 {
                     // A first group with no data yet keeps its grey placeholder. The flag still
                     // flips and its line count is kept, so the next group goes to grid2 as in
                     // InitDataGridView.
                     if (v.bitarray == null)
                     {
-                        FirstLoop = true;
-                        FirstLoopLineCount = v.lineCount;
+                        firstGroupDone = true;
+                        firstGroupLineCount = v.lineCount;
                         continue;
                     }
                     // The bit array must hold at least bitList.Count bits; element i drives
@@ -249,23 +250,23 @@ namespace Fennovel.BP.DataStruct
 
                     for (index = 0; index < v.lineCount; index++)
                     {
-                        currReverseLine1 += 1;
-                        int index3 = v.lineCount - (currReverseLine1 - v.startLine);
-                        index3 *= bitCountPerLine;
+                        row += 1;
+                        int bit = v.lineCount - (row - v.startLine);
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid1.Rows[currReverseLine1].Cells[j].Value = v.bitList[index3].getBitName();
-                            grid1.Rows[currReverseLine1].Cells[j].Style.BackColor = v.bitList[index3].getBitColor();
+                            bit--;
+                            grid1.Rows[row].Cells[j].Value = v.bitList[bit].getBitName();
+                            grid1.Rows[row].Cells[j].Style.BackColor = v.bitList[bit].getBitColor();
                         }
                     }
-                    FirstLoop = true;
-                    FirstLoopLineCount = v.lineCount;
+                    firstGroupDone = true;
+                    firstGroupLineCount = v.lineCount;
                 }
                 else
                 {
                     // The row before this group's first row in grid2.
-                    currReverseLine1 = v.startLine - FirstLoopLineCount - 1;
+                    row = v.startLine - firstGroupLineCount - 1;
                     if (v.bitarray == null)
                     {
                         continue;
@@ -277,14 +278,14 @@ namespace Fennovel.BP.DataStruct
 
                     for (index = 0; index < v.lineCount; index++)
                     {
-                        currReverseLine1 += 1;
-                        int index3 = v.lineCount - (currReverseLine1 - (v.startLine - FirstLoopLineCount));
-                        index3 *= bitCountPerLine;
+                        row += 1;
+                        int bit = v.lineCount - (row - (v.startLine - firstGroupLineCount));
+                        bit *= bitCountPerLine;
                         for (int j = 0; j < bitCountPerLine; j++)
                         {
-                            index3--;
-                            grid2.Rows[currReverseLine1].Cells[j].Value = v.bitList[index3].getBitName();
-                            grid2.Rows[currReverseLine1].Cells[j].Style.BackColor = v.bitList[index3].getBitColor();
+                            bit--;
+                            grid2.Rows[row].Cells[j].Value = v.bitList[bit].getBitName();
+                            grid2.Rows[row].Cells[j].Style.BackColor = v.bitList[bit].getBitColor();
                         }
                     }
 
@@ -298,7 +299,7 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public static void Init()
         {
-            FlagBitGroup.startLine1 = 0;
+            FlagBitGroup.nextStartLine = 0;
             FlagBitGroup.rebuild = true;
         }
 
@@ -316,13 +317,13 @@ namespace Fennovel.BP.DataStruct
             this.u_targetCommand = targetCommand;
             this.s_flagName = flagName;
             this.bitList = bitList;
-            this.startLine = FlagBitGroup.startLine1;
+            this.startLine = FlagBitGroup.nextStartLine;
             // Integer division means bits beyond the last full set of eight get no row: 12 bits
             // gives one line.
-            this.lineCount = (int)(this.bitList.Count / bitCountPerLine);
+            this.lineCount = this.bitList.Count / bitCountPerLine;
 
             // The next group constructed starts directly below this one.
-            FlagBitGroup.startLine1 += this.lineCount;
+            FlagBitGroup.nextStartLine += this.lineCount;
         }
 
         public static void Add(int ChannelIndex, uint targetCommand, string flagName, List<FlagBitStruct> bitList)
@@ -337,7 +338,7 @@ namespace Fennovel.BP.DataStruct
                 dictFlagGroup[ChannelIndex] = new List<FlagBitGroup>();
                 FlagBitGroup.rebuild = false;
             }
-            FlagBitGroup.startLine1 = dictFlagGroup[ChannelIndex].Sum(x => x.lineCount);
+            FlagBitGroup.nextStartLine = dictFlagGroup[ChannelIndex].Sum(x => x.lineCount);
 
             dictFlagGroup[ChannelIndex].Add(new FlagBitGroup(ChannelIndex, targetCommand, flagName, bitList));
         }
@@ -357,15 +358,15 @@ namespace Fennovel.BP.DataStruct
         {
             int value = 0;
 
-            int TempIndexStart = ((this.lineCount - (line - this.startLine) - 1) * 8);
-            int TempIndexEnd = TempIndexStart + 8;
+            int TempIndexStart = ((this.lineCount - (line - this.startLine) - 1) * bitCountPerLine);
+            int TempIndexEnd = TempIndexStart + bitCountPerLine;
             // If the row runs past the end of bitList, the exception is swallowed and the bits
             // gathered so far are returned.
             try
             {
-                for (int TempIndex = TempIndexStart, index3 = 0; TempIndex < TempIndexEnd; TempIndex++, index3++)
+                for (int TempIndex = TempIndexStart, bit = 0; TempIndex < TempIndexEnd; TempIndex++, bit++)
                 {
-                    value |= this.bitList[TempIndex].getBitValue() << index3;
+                    value |= this.bitList[TempIndex].getBitValue() << bit;
                 }
             }
             catch (ArgumentOutOfRangeException){}

@@ -70,12 +70,12 @@ namespace Fennovel.BP.DataStruct
 
             // Rounds up to whole pages. For example, length 70 gives 2 pages plus 6 bytes, so 3
             // pages and a 96-byte buffer. Length 0 gives an empty buffer.
-            int maxPageCount = classLen / 32;
-            int pageFrag = classLen % 32;
+            int maxPageCount = classLen / pageLength;
+            int pageFrag = classLen % pageLength;
             if (pageFrag != 0)
                 maxPageCount++;
 
-            classBuffer = new byte[maxPageCount * 32];
+            classBuffer = new byte[maxPageCount * pageLength];
             Array.Clear(classBuffer, 0, maxPageCount);
             this.ChipAddress = chipAddress;
 
@@ -83,7 +83,7 @@ namespace Fennovel.BP.DataStruct
             if(shuffleTable != null)
             {
                     ShuffleTable = new int[shuffleTable.Length];
-                    Array.Copy((Array)shuffleTable, 0, (Array)this.ShuffleTable, 0, shuffleTable.Length);
+                    Array.Copy(shuffleTable, 0, this.ShuffleTable, 0, shuffleTable.Length);
             }
 
         }
@@ -139,7 +139,7 @@ namespace Fennovel.BP.DataStruct
                 this.classBuffer = new byte[(int)this.ClassLen];
                 Array.Clear(this.classBuffer, 0, this.classBuffer.Length);
             }
-            Array.Copy((Array)buf, 0, (Array)this.classBuffer, (long)index, (long)buf.Length);
+            Array.Copy(buf, 0, this.classBuffer, (long)index, (long)buf.Length);
         }
 
         public bool ReadClassFromChip(int ChannelIndex)

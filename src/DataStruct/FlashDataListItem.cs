@@ -31,7 +31,7 @@ namespace Fennovel.BP.DataStruct
         private FlashValueStatus fvStatus;
         private readonly string s_Unit;
 
-        private FlashUpdateStatus b_UpdateStatus;
+        private FlashUpdateStatus updateStatus;
         private string s_ErrMessage;
         
 
@@ -89,7 +89,7 @@ namespace Fennovel.BP.DataStruct
         /// <summary>
         /// Only ACCESS.R counts as read-only.
         /// </summary>
-        public bool IsReadOnly() { return m_data.s_Access == ACCESS.R ? true : false; ; }
+        public bool IsReadOnly() { return m_data.s_Access == ACCESS.R; }
         public FlashValueStatus GetValueStatus() { return this.fvStatus; }
         public string GetValue() { return this.s_Value; }
         public byte[] GetFlashValue() { return this.m_data.GetInnerData(); }
@@ -131,13 +131,13 @@ namespace Fennovel.BP.DataStruct
                 else
                 {
                     this.fvStatus = FlashValueStatus.OK;
-                    this.b_UpdateStatus = FlashUpdateStatus.Normal;
+                    this.updateStatus = FlashUpdateStatus.Normal;
                 }
             }
             else
             {
                 this.fvStatus = FlashValueStatus.OK;
-                this.b_UpdateStatus = FlashUpdateStatus.Normal;
+                this.updateStatus = FlashUpdateStatus.Normal;
             }
 
             // This becomes the baseline for the next scan, so a single change shows Err once and
@@ -177,8 +177,7 @@ namespace Fennovel.BP.DataStruct
         public void WriteBitToData(ref BitArray bit)
         {
             this.m_data.SetValueBitWise(ref bit);
-            string returnstr  = m_data.GetStringFromBuffer();
-            this.WriteFlashValueToChipAsync(returnstr);
+            this.WriteFlashValueToChipAsync(m_data.GetStringFromBuffer());
         }
 
         //将写入Flash数据写入芯片，并完成相应的更新状态动作
@@ -205,11 +204,11 @@ namespace Fennovel.BP.DataStruct
                 // what the chip holds.
                 if (this.s_Value != strin)
                 {
-                    this.b_UpdateStatus = FlashUpdateStatus.ValueChangeFail;
+                    this.updateStatus = FlashUpdateStatus.ValueChangeFail;
                 }
                 else
                 {
-                    this.b_UpdateStatus = FlashUpdateStatus.Normal;
+                    this.updateStatus = FlashUpdateStatus.Normal;
                 }
             }
             catch(Exception err)
@@ -217,7 +216,7 @@ namespace Fennovel.BP.DataStruct
                 // Any parse or USB failure restores the previous value and shows a modal box.
                 // Through the async wrapper, this happens on the worker thread.
                 this.s_ErrMessage = err.Message;
-                this.b_UpdateStatus = FlashUpdateStatus.OutRange;
+                this.updateStatus = FlashUpdateStatus.OutRange;
                 this.s_Value = previous;
                 using (Form_MessageBox FormMessageBox = new Form_MessageBox(err.Message))
                 {
@@ -258,7 +257,7 @@ namespace Fennovel.BP.DataStruct
             this.m_data.GetBufferFromString(value, FlashCheckOption.NULL);
         }
 
-        public FlashUpdateStatus GetUpdateStatus() { return this.b_UpdateStatus; }
+        public FlashUpdateStatus GetUpdateStatus() { return this.updateStatus; }
         public string GetErrMessage() { return this.s_ErrMessage; }
         #region Constructor
         public FlashDataListItem() : this("", "", "", ClassTypes.NULL, null, null) { }

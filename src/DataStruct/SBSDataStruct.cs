@@ -67,7 +67,7 @@ namespace Fennovel.BP.DataStruct
         /// Byte offset of this entry within its channel's block, handed out in creation order.
         /// </summary>
         public readonly int HubOffset;
-        private static int HubOffsetInit;
+        private static int nextHubOffset;
         protected byte[] buffer;
 
         public readonly int ChannelIndex;
@@ -169,8 +169,8 @@ namespace Fennovel.BP.DataStruct
             n_MaxValue = nMaxValue;
             this.s_LogName = sLogName;
 
-            HubOffset = HubOffsetInit;
-            HubOffsetInit += GetBufferLength();
+            HubOffset = nextHubOffset;
+            nextHubOffset += GetBufferLength();
             // Takes the channel set by the latest Init, so entries must be created after Init for
             // their channel.
             ChannelIndex = CurrentChanIndex;
@@ -184,38 +184,32 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public static SBSDataStruct Create(SBS_367303 type, byte nCommand, String sFmt, ACCESS nAccess, List<Action<int, string>> action, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367303 type, byte nCommand, String sFmt, ACCESS nAccess, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367303 type, byte nCommand, string sFmt, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367309 type, byte nCommand, String sFmt, ACCESS nAccess, List<Action<int, string>> action, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, action, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367309 type, byte nCommand, String sFmt, ACCESS nAccess, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, nAccess, null, null, null, LogName));
         }
 
         public static SBSDataStruct Create(SBS_367309 type, byte nCommand, string sFmt, string LogName)
         {
-            var A = new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName);
-            return Create(type, A);
+            return Create(type, new SBSDataStruct(nCommand, sFmt, ACCESS.R, null, null, null, LogName));
         }
 
         /// <summary>
@@ -349,13 +343,13 @@ namespace Fennovel.BP.DataStruct
             return new BitArray(buffer.Reverse().ToArray());
         }
 
-        public override string GetStringFromBuffer(byte[] buf1)
+        public override string GetStringFromBuffer(byte[] buf)
         {
             // Clearing first leaves trailing bytes zero when the input is shorter, instead of
             // stale; extra input bytes are dropped. Needs a non-null buffer, which the NULL type
             // does not have.
             Array.Clear(buffer, 0, buffer.Length);
-            Array.Copy(buf1, buffer, Math.Min(buf1.Length, buffer.Length));
+            Array.Copy(buf, buffer, Math.Min(buf.Length, buffer.Length));
 
             //转字符串
             var str = GetStringFromValue();
@@ -395,7 +389,7 @@ namespace Fennovel.BP.DataStruct
         {
             // Restarts offsets for the new channel. Every call also appends one empty slot to each
             // per-channel list, so a channel's index must equal the number of earlier Init calls.
-            HubOffsetInit = 0;
+            nextHubOffset = 0;
 
             CurrentChanIndex = index;
             InitStaticVariable();
