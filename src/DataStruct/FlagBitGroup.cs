@@ -35,8 +35,8 @@ namespace Fennovel.BP.DataStruct
         public readonly string s_flagName;
 
         /// <summary>
-        /// The row the next group constructed starts at. Add sets it to the rows its channel's
-        /// groups already take, and Init resets it to 0.
+        /// The row the group being constructed starts at: Add sets it to the rows its channel's
+        /// groups already take.
         /// </summary>
         private static int nextStartLine = 0;
 
@@ -299,7 +299,6 @@ namespace Fennovel.BP.DataStruct
         /// </summary>
         public static void Init()
         {
-            FlagBitGroup.nextStartLine = 0;
             FlagBitGroup.rebuild = true;
         }
 
@@ -321,9 +320,6 @@ namespace Fennovel.BP.DataStruct
             // Integer division means bits beyond the last full set of eight get no row: 12 bits
             // gives one line.
             this.lineCount = this.bitList.Count / bitCountPerLine;
-
-            // The next group constructed starts directly below this one.
-            FlagBitGroup.nextStartLine += this.lineCount;
         }
 
         public static void Add(int ChannelIndex, uint targetCommand, string flagName, List<FlagBitStruct> bitList)
